@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+
+namespace Framework
+{
+    public class RandomUtil
+    {
+        /// <summary>
+        /// 是否通过千分比概率
+        /// </summary>
+        /// <param name="percent"></param>
+        /// <returns></returns>
+        public static bool IsHitPercent(float percent)
+        {
+            return IsHitPercent((int)(percent * 1000));
+        }
+
+        /// <summary>
+        /// 是否通过千分比概率
+        /// </summary>
+        public static bool IsHitPercent(int percent)
+        {
+            if (percent >= 1000)
+            {
+                return true;
+            }
+            if (percent <= 0)
+            {
+                return false;
+            }
+            return UnityEngine.Random.Range(0, 1000) <= percent;
+        }
+
+        /// <summary>
+        /// 生成随机数
+        /// </summary>
+        /// <param name="iMax">随机数最大值</param>
+        /// <param name="iNum">要生成的随机数个数</param>
+        /// <returns></returns>
+        public static List<int> GenerateRandom(int iMax, int iNum)
+        {
+            List<int> iValues = new List<int>();
+            for (int i = 0; i < iNum; i++)
+            {
+                System.Random ran = new System.Random(unchecked((int)System.DateTime.Now.Ticks) * i);
+                int iValue = ran.Next(iMax);
+                iValues.Add(iValue);
+            }
+            return iValues;
+        }
+
+        /// <summary>
+        /// 生成随机数
+        /// </summary>
+        /// <param name="max">随机数最大值</param>
+        /// <returns></returns>
+        public static int GenerateRandom(int max)
+        {
+            System.Random ran = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
+            int iValue = ran.Next(max);
+            return iValue;
+        }
+    }
+}
