@@ -40,7 +40,7 @@ namespace Framework
         public void PreloadResAssetBundleAsset(Resource res, Action<Resource> callback)
         {
             // In Direct mode there is no bundle to preload, so the callback runs immediately.
-            if (Singleton<ResourceCache>.Instance.resLoadMode == LoadMode.Direct)
+            if (Singleton<ResourceCache>.Instance.resLoadMode == ResourceLoadMode.DIRECT)
             {
                 if (callback != null)
                 {
@@ -67,7 +67,7 @@ namespace Framework
 
         public void GetAssetAsync(Resource res, Action<UnityEngine.Object> callback = null, string assetName = null, Type assetType = null)
         {
-            if (Singleton<ResourceCache>.Instance.resLoadMode == LoadMode.Direct)
+            if (Singleton<ResourceCache>.Instance.resLoadMode == ResourceLoadMode.DIRECT)
             {
                 if (callback != null)
                 {

@@ -55,9 +55,6 @@ namespace Framework
             CrossScenePathNode destNode = Singleton<ObjectPool<CrossScenePathNode>>.Instance.GetObject();
             destNode.sceneId = destId;
             _nodesDict[destNode.sceneId] = destNode;
-            // Creating the destination as Open lets the search set its parent when a teleport
-            // reaches it.
-            destNode.visitFlag = CrossScenePathNode.NodeFlag.Open;
 
             _openTable.Enqueue(srcNode);
             srcNode.visitFlag = CrossScenePathNode.NodeFlag.Open;
@@ -98,13 +95,13 @@ namespace Framework
                             node = Singleton<ObjectPool<CrossScenePathNode>>.Instance.GetObject();
                             _nodesDict[sceneId] = node;
                             node.sceneId = sceneId;
-                            node.visitFlag = CrossScenePathNode.NodeFlag.Open;
                         }
 
-                        // Closed scenes are skipped, so an expanded scene is never queued again
-                        // and cycles between scenes end.
-                        if (node.visitFlag == CrossScenePathNode.NodeFlag.Open)
+                        // Only unvisited scenes are queued, so each scene keeps the first, fewest-
+                        // teleport route that reached it, and cycles between scenes end.
+                        if (node.visitFlag == CrossScenePathNode.NodeFlag.Unvisited)
                         {
+                            node.visitFlag = CrossScenePathNode.NodeFlag.Open;
                             node.parent = closeNode;
                             node.parentTeleportId = tpId;
                             _openTable.Enqueue(node);

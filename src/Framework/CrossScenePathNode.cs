@@ -8,8 +8,7 @@ namespace Framework
         public enum NodeFlag
         {
             /// <summary>
-            /// Unvisited only after Reset; the finder sets Open when a node is created and Closed
-            /// when it is dequeued.
+            /// Unvisited until the finder queues the node (Open); Closed once it is dequeued.
             /// </summary>
             Unvisited=0,
             Open=1,

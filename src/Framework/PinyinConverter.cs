@@ -5,11 +5,13 @@ namespace Framework
 {
     public static class PinyinConverter
     {
+        private static readonly Encoding GB2312 = CodePagesEncodingProvider.Instance.GetEncoding(936);
+
         public static String HZToPYSimple(String chineseStr)
         {
             try
             {
-                byte[] strBytes = System.Text.Encoding.Default.GetBytes(chineseStr);
+                byte[] strBytes = GB2312.GetBytes(chineseStr);
                 String strReturn = string.Empty;
                 int i = 0;
                 while (i < strBytes.Length)
@@ -28,7 +30,7 @@ namespace Framework
                     }
                     else if (Convert.ToByte(strBytes[i]) > 127)
                     {
-                        String code = System.Text.Encoding.Default.GetString(strBytes, i, 2);
+                        String code = GB2312.GetString(strBytes, i, 2);
                         code = HZToCode(code);
                         if (code.Length > 0)
                         {
@@ -59,7 +61,7 @@ namespace Framework
             try
             {
                 String strReturn = string.Empty;
-                byte[] buffer = System.Text.Encoding.Default.GetBytes(chineseStr);
+                byte[] buffer = GB2312.GetBytes(chineseStr);
                 if (buffer.Length > 1)
                 {
                     int tag1 = buffer[0], tag2 = buffer[1];
@@ -80,7 +82,7 @@ namespace Framework
                             max = limitArr[i + 1];
                         if (limitArr[i] <= tag && tag < max)
                         {
-                            strReturn = System.Text.Encoding.Default.GetString(new byte[] { (byte)(65 + i) });
+                            strReturn = GB2312.GetString(new byte[] { (byte)(65 + i) });
                             break;
                         }
                     }

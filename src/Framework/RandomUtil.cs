@@ -27,7 +27,7 @@ namespace Framework
             {
                 return false;
             }
-            return UnityEngine.Random.Range(0, 1000) <= percent;
+            return UnityEngine.Random.Range(0, 1000) < percent;
         }
 
         /// <summary>
@@ -39,9 +39,9 @@ namespace Framework
         public static List<int> GenerateRandom(int iMax, int iNum)
         {
             List<int> iValues = new List<int>();
+            System.Random ran = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
             for (int i = 0; i < iNum; i++)
             {
-                System.Random ran = new System.Random(unchecked((int)System.DateTime.Now.Ticks) * i);
                 int iValue = ran.Next(iMax);
                 iValues.Add(iValue);
             }

@@ -12,7 +12,7 @@ namespace Framework
             Type type = Type.GetType(fullQulifiedName);
             if (type != null)
             {
-                object ret = type.Assembly.CreateInstance(fullQulifiedName);
+                object ret = type.Assembly.CreateInstance(type.FullName);
                 return ret;
             }
             return null;

@@ -84,7 +84,7 @@ namespace Framework
                 bool has = _setting.ContainsKey(ResLoadModeKey);
                 if(!has)
                 {
-                    return ResourceLoadMode.Direct;
+                    return ResourceLoadMode.DIRECT;
                 }
 
                 // Throws on a non-numeric value; an out-of-range number casts to an undefined

@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using Debugger;
 
 namespace Framework
 {
@@ -113,14 +112,13 @@ namespace Framework
             char ch;
             for (int i = 0; i < codeCount; i++)
             {
-                int randomI = random.Next();
-                if (randomI % 2 == 0)
+                if (random.Next(2) == 0)
                 {
-                    ch = (char)('0' + (ushort)(randomI % 10));
+                    ch = (char)('0' + random.Next(10));
                 }
                 else
                 {
-                    ch = (char)('A' + (ushort)(randomI % 26));
+                    ch = (char)('A' + random.Next(26));
                 }
                 str += ch.ToString();
             }

@@ -1,0 +1,7 @@
+namespace Framework
+{
+    public enum EGameConfigAdSdk
+    {
+        Topon = 0,
+    }
+}

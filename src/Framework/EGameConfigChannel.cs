@@ -1,0 +1,7 @@
+namespace Framework
+{
+    public enum EGameConfigChannel
+    {
+        Common = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Framework
+{
+    public enum EGameConfigUrlType
+    {
+        NotHotUpdate = 0,
+    }
+}
