@@ -29,6 +29,24 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// A point inside the sphere of radius 1, uniformly distributed.
+        /// </summary>
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                while (true)
+                {
+                    Vector3 p = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+                    if (p.sqrMagnitude <= 1f)
+                    {
+                        return p;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// A float from min to max, both included.
         /// </summary>
         public static float Range(float min, float max)

@@ -1,0 +1,4 @@
+-- The game's entry script: GameMain calls Main() once the bindings are registered.
+function Main()
+    print("Main started")
+end

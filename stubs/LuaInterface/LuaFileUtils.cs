@@ -1,0 +1,63 @@
+// Stand-in for ToLua's LuaInterface.LuaFileUtils: finds Lua scripts by module name on the search
+// paths, by default the Lua folder under Application.dataPath.
+using System.Collections.Generic;
+using System.IO;
+
+namespace LuaInterface
+{
+    public class LuaFileUtils
+    {
+        private static LuaFileUtils _instance;
+        private readonly List<string> _searchPaths = new List<string>();
+
+        public static LuaFileUtils Instance
+        {
+            get { return _instance ?? (_instance = new LuaFileUtils()); }
+        }
+
+        /// <summary>
+        /// Whether scripts come from asset bundles instead of files.
+        /// </summary>
+        public bool beZip { get; set; }
+
+        /// <summary>
+        /// A path pattern such as "dir/?.lua"; the first added is searched first.
+        /// </summary>
+        public void AddSearchPath(string path)
+        {
+            if (!_searchPaths.Contains(path))
+            {
+                _searchPaths.Add(path);
+            }
+        }
+
+        /// <summary>
+        /// The file for a script name ("a.b", "a/b" or "a/b.lua"), or null.
+        /// </summary>
+        public string FindFile(string fileName)
+        {
+            if (fileName.EndsWith(".lua"))
+            {
+                fileName = fileName.Substring(0, fileName.Length - 4);
+            }
+            fileName = fileName.Replace('.', '/');
+            var paths = new List<string>(_searchPaths);
+            paths.Add(UnityEngine.Application.dataPath + "/Lua/?.lua");
+            foreach (string pattern in paths)
+            {
+                string path = pattern.Replace("?", fileName);
+                if (File.Exists(path))
+                {
+                    return path;
+                }
+            }
+            return null;
+        }
+
+        public byte[] ReadFile(string fileName)
+        {
+            string path = FindFile(fileName);
+            return path == null ? null : File.ReadAllBytes(path);
+        }
+    }
+}
