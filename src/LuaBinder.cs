@@ -11,6 +11,8 @@ public static class LuaBinder
         L.BeginModule(null);
         Framework_FogSetterWrap.Register(L);
         Framework_GeometryUtilWrap.Register(L);
+        Framework_GameObjectUtilWrap.Register(L);
+        GoUtilWrap.Register(L);
         L.EndModule();
     }
 }

@@ -25,6 +25,8 @@ namespace UnityEngine
         private float m_Aspect = 1f;
         private bool m_AspectSet;
         private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
+        private Matrix4x4 m_Projection;
+        private bool m_ProjectionSet;
 
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -136,6 +138,56 @@ namespace UnityEngine
         public int pixelWidth { get { return (int)Math.Round(pixelRect.width); } }
 
         public int pixelHeight { get { return (int)Math.Round(pixelRect.height); } }
+
+        /// <summary>
+        /// The projection, in OpenGL's convention: from the field of view (or orthographic size),
+        /// aspect and clip planes, unless one was set. Rendering is not done, and the conversions
+        /// above do not use it.
+        /// </summary>
+        public Matrix4x4 projectionMatrix
+        {
+            get { return m_ProjectionSet ? m_Projection : ComputeProjection(); }
+            set
+            {
+                m_Projection = value;
+                m_ProjectionSet = true;
+            }
+        }
+
+        /// <summary>
+        /// Goes back to the projection computed from the camera's settings.
+        /// </summary>
+        public void ResetProjectionMatrix()
+        {
+            m_ProjectionSet = false;
+        }
+
+        private Matrix4x4 ComputeProjection()
+        {
+            float near = nearClipPlane;
+            float far = farClipPlane;
+            Matrix4x4 m = new Matrix4x4();
+            if (orthographic)
+            {
+                float top = orthographicSize;
+                float right = top * aspect;
+                m.m00 = 1f / right;
+                m.m11 = 1f / top;
+                m.m22 = -2f / (far - near);
+                m.m23 = -(far + near) / (far - near);
+                m.m33 = 1f;
+            }
+            else
+            {
+                float cot = 1f / (float)Math.Tan(m_FieldOfView * 0.5f * Mathf.Deg2Rad);
+                m.m00 = cot / aspect;
+                m.m11 = cot;
+                m.m22 = -(far + near) / (far - near);
+                m.m23 = -2f * far * near / (far - near);
+                m.m32 = -1f;
+            }
+            return m;
+        }
 
         /// <summary>
         /// World to camera space, in OpenGL's convention: the camera looks down -Z (scale is ignored).

@@ -1,0 +1,129 @@
+// Stand-in for DOTween's DG.Tweening.DOTween: makes tweens (To) and kills them by target. The tweens
+// run in the engine's frame loop through the hidden DOTweenComponent, made on first use.
+using System.Collections.Generic;
+using DG.Tweening.Core;
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public static class DOTween
+    {
+        private static readonly List<Tween> s_Tweens = new List<Tween>();
+        private static DOTweenComponent s_Runner;
+
+        /// <summary>
+        /// A tween of a value that lives nowhere but in the setter: from startValue to endValue.
+        /// </summary>
+        public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
+        {
+            return Add(new TweenerCore<float>(null, setter, startValue, endValue, duration, LerpFloat));
+        }
+
+        public static TweenerCore<float> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        {
+            return Add(new TweenerCore<float>(getter, setter, 0f, endValue, duration, LerpFloat));
+        }
+
+        public static TweenerCore<double> To(DOGetter<double> getter, DOSetter<double> setter, double endValue, float duration)
+        {
+            return Add(new TweenerCore<double>(getter, setter, 0d, endValue, duration, (a, b, t) => a + (b - a) * t));
+        }
+
+        /// <summary>
+        /// Steps are rounded to the nearest whole number.
+        /// </summary>
+        public static TweenerCore<int> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
+        {
+            return Add(new TweenerCore<int>(getter, setter, 0, endValue, duration,
+                (a, b, t) => (int)System.Math.Round(a + (b - a) * (double)t)));
+        }
+
+        public static TweenerCore<Vector2> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
+        {
+            return Add(new TweenerCore<Vector2>(getter, setter, default(Vector2), endValue, duration, (a, b, t) => a + (b - a) * t));
+        }
+
+        public static TweenerCore<Vector3> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
+        {
+            return Add(new TweenerCore<Vector3>(getter, setter, default(Vector3), endValue, duration, (a, b, t) => a + (b - a) * t));
+        }
+
+        public static TweenerCore<Color> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
+        {
+            return Add(new TweenerCore<Color>(getter, setter, default(Color), endValue, duration, (a, b, t) => a + (b - a) * t));
+        }
+
+        /// <summary>
+        /// Kills every tween whose target is targetOrId; with complete each first jumps to its end and
+        /// calls OnComplete. Returns how many were killed.
+        /// </summary>
+        public static int Kill(object targetOrId, bool complete = false)
+        {
+            if (targetOrId == null)
+            {
+                return 0;
+            }
+            int killed = 0;
+            foreach (Tween tween in s_Tweens.ToArray())
+            {
+                if (tween.m_Active && ReferenceEquals(tween.target, targetOrId))
+                {
+                    tween.Kill(complete);
+                    killed++;
+                }
+            }
+            return killed;
+        }
+
+        private static float LerpFloat(float a, float b, float t)
+        {
+            return a + (b - a) * t;
+        }
+
+        private static T Add<T>(T tween) where T : Tween
+        {
+            if (s_Runner == null)
+            {
+                GameObject go = new GameObject("[DOTween]");
+                Object.DontDestroyOnLoad(go);
+                s_Runner = go.AddComponent<DOTweenComponent>();
+            }
+            s_Tweens.Add(tween);
+            return tween;
+        }
+
+        internal static void Remove(Tween tween)
+        {
+            tween.m_Active = false;
+            s_Tweens.Remove(tween);
+        }
+
+        /// <summary>
+        /// One frame for every tween running at its start.
+        /// </summary>
+        internal static void StepAll(float deltaTime)
+        {
+            foreach (Tween tween in s_Tweens.ToArray())
+            {
+                tween.Step(deltaTime);
+            }
+        }
+
+        /// <summary>
+        /// The runner is gone: its tweens stop without completing.
+        /// </summary>
+        internal static void Clear(DOTweenComponent runner)
+        {
+            if ((object)runner != s_Runner)
+            {
+                return;
+            }
+            foreach (Tween tween in s_Tweens)
+            {
+                tween.m_Active = false;
+            }
+            s_Tweens.Clear();
+            s_Runner = null;
+        }
+    }
+}
