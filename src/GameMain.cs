@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's start, held by the first scene: reads the settings from the data folder, starts the
-/// Lua state with the bindings and runs Main() of Lua/Main.lua. Everything else is started from
+/// Lua state with the bindings, sets up ResourceCache.Instance by the load mode settings (its
+/// loaders hang on this object) and runs Main() of Lua/Main.lua. Everything else is started from
 /// Lua or by the engine.
 /// </summary>
 public class GameMain : MonoBehaviour
@@ -26,6 +27,8 @@ public class GameMain : MonoBehaviour
         luaState = new LuaState();
         LuaBinder.Bind(luaState);
         luaState.Start();
+        ResourceCache.Instance.Init(gameObject, resourceLoadMode.resLoadMode);
+        ResourceCache.Instance.isLuaBundle = resourceLoadMode.isLuaBundle;
         luaState.DoFile("Main.lua");
         LuaFunction main = luaState.GetFunction("Main");
         main.Call();

@@ -2,7 +2,8 @@ using LuaInterface;
 
 /// <summary>
 /// Registers the wraps with a Lua state, the global module first, then Framework. Static
-/// libraries sit in the global module, so scripts call them as Lib.Func(...).
+/// libraries sit in the global module, so scripts call them as Lib.Func(...); classes sit in the
+/// module of their namespace, so scripts reach them as Framework.Class.
 /// </summary>
 public static class LuaBinder
 {
@@ -11,6 +12,11 @@ public static class LuaBinder
         L.BeginModule(null);
         Framework_FogSetterWrap.Register(L);
         Framework_GeometryUtilWrap.Register(L);
+        L.BeginModule("Framework");
+        Framework_ResourceWrap.Register(L);
+        Framework_Singleton_ResourceCacheWrap.Register(L);
+        Framework_ResourceCacheWrap.Register(L);
+        L.EndModule();
         L.EndModule();
     }
 }

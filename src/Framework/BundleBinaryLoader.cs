@@ -130,6 +130,7 @@ namespace Framework
                                 isDone = false;
                             }
                             res.SetAssetBundle(assetBundle);
+                            res.ErrorText = assetBundle == null ? "Load asset bundle [" + fullPath + "] failed" : null;
                         }
                     }
                     finally

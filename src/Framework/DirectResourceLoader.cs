@@ -147,10 +147,11 @@ namespace Framework
             
             // This is a real-time wait, unaffected by Time.timeScale.
             yield return new WaitForSecondsRealtime(0.01f);
+            asset = UnityEditor.AssetDatabase.LoadAssetAtPath<UnityEngine.Object>(fullPath);
 
             if (asset == null)
             {
-                if (res.TryLoadCount < MAX_CONCUR_COUNT)
+                if (res.TryLoadCount < Resource.MAX_TRY_COUNT)
                 {
                     // The attempt count lives on the Resource, so it carries across the recursive
                     // calls.

@@ -91,6 +91,7 @@ namespace Framework
 
         void DestroyOldBG()
         {
+            CancelInvoke("_DelayLoad");
             if (image != null)
             {
                 if(_resource != null && _resource.IsSuccess)

@@ -186,6 +186,24 @@ namespace Framework
 			}
 		}
 
+		/// <summary>
+		/// The same for a finished UnityWebRequest's handler: a bundle from a bundle handler, bytes or
+		/// text from any handler. A plain handler holds no texture or clip, so those types and any
+		/// other type value leave every field untouched.
+		/// </summary>
+		public void SetWWWAsset(UnityEngine.Networking.DownloadHandler handler)
+		{
+			if( _resType == ResourceType.ASSET_BUNDLE )
+			{
+				_assetBundle = ((UnityEngine.Networking.DownloadHandlerAssetBundle)handler).assetBundle;
+			}else if(_resType == ResourceType.BYTES){
+				_assetBytes = handler.data;
+			}else if( _resType == ResourceType.TEXT )
+			{
+				_assetString = handler.text;
+			}
+		}
+
         //不会立即加载
         public void SetAssetBundle(AssetBundle ab)
         {
@@ -346,9 +364,10 @@ namespace Framework
 		/// </summary>
 		public IEnumerator GetAssetAsync( string assetName = null, Type assetType = null, Action<UnityEngine.Object> callback = null)
 		{
-			// On a failed or unfinished load the coroutine ends without calling callback.
+			// On a failed or unfinished load the callback gets null at once.
 			if (!IsSuccess)
 			{
+                callback(null);
                 yield break;
 			}
 

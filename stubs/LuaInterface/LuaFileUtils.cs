@@ -1,7 +1,10 @@
 // Stand-in for ToLua's LuaInterface.LuaFileUtils: finds Lua scripts by module name on the search
-// paths, by default the Lua folder under Application.dataPath.
+// paths, by default the Lua folder under Application.dataPath. While beZip is set, a script is first
+// looked for in the bundles added with AddSearchBundle, as a text asset named after its path
+// ("a.b" is the asset "a/b.lua").
 using System.Collections.Generic;
 using System.IO;
+using UnityEngine;
 
 namespace LuaInterface
 {
@@ -9,6 +12,7 @@ namespace LuaInterface
     {
         private static LuaFileUtils _instance;
         private readonly List<string> _searchPaths = new List<string>();
+        private readonly Dictionary<string, AssetBundle> _searchBundles = new Dictionary<string, AssetBundle>();
 
         public static LuaFileUtils Instance
         {
@@ -29,6 +33,15 @@ namespace LuaInterface
             {
                 _searchPaths.Add(path);
             }
+        }
+
+        /// <summary>
+        /// A bundle of scripts, searched while beZip is set; a second bundle of the same name replaces
+        /// the first.
+        /// </summary>
+        public void AddSearchBundle(string name, AssetBundle bundle)
+        {
+            _searchBundles[name] = bundle;
         }
 
         /// <summary>
@@ -56,6 +69,18 @@ namespace LuaInterface
 
         public byte[] ReadFile(string fileName)
         {
+            if (beZip)
+            {
+                string assetName = (fileName.EndsWith(".lua") ? fileName.Substring(0, fileName.Length - 4) : fileName).Replace('.', '/') + ".lua";
+                foreach (AssetBundle bundle in _searchBundles.Values)
+                {
+                    TextAsset script = bundle.LoadAsset(assetName, typeof(TextAsset)) as TextAsset;
+                    if (script != null)
+                    {
+                        return script.bytes;
+                    }
+                }
+            }
             string path = FindFile(fileName);
             return path == null ? null : File.ReadAllBytes(path);
         }

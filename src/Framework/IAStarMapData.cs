@@ -1,0 +1,10 @@
+namespace Framework
+{
+    /// <summary>
+    /// The grid AStarPathFinder searches.
+    /// </summary>
+    public interface IAStarMapData
+    {
+        bool IsWalkable(int gridX, int gridY);
+    }
+}

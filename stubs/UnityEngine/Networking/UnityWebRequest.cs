@@ -1,0 +1,145 @@
+// Stand-in for the Unity engine's UnityEngine.Networking.UnityWebRequest: http and https through
+// HttpClient on a worker thread; a file path (plain or file://) is read from disk at once.
+// isDone turns true on the main thread once the transfer has ended. A file that cannot be read, or
+// a request that fails or is aborted, is a network error; an HTTP status of 400 or more an HTTP
+// error; error then says what went wrong.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine.Networking
+{
+    public class UnityWebRequest : IDisposable
+    {
+        private static readonly HttpClient s_Client = new HttpClient();
+
+        private readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
+        private Task<Result> m_Transfer;
+        private bool m_IsDone;
+
+        private sealed class Result
+        {
+            public byte[] Data;
+            public long Code;
+            public string Error;
+            public bool NetworkError;
+        }
+
+        public UnityWebRequest(string url, string method)
+        {
+            this.url = url;
+            this.method = method;
+        }
+
+        public string url { get; set; }
+
+        public string method { get; set; }
+
+        public DownloadHandler downloadHandler { get; set; }
+
+        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
+
+        public long responseCode { get; private set; }
+
+        public string error { get; private set; }
+
+        public bool isNetworkError { get; private set; }
+
+        public bool isHttpError { get; private set; }
+
+        public bool isDone
+        {
+            get
+            {
+                if (!m_IsDone && m_Transfer != null && m_Transfer.IsCompleted)
+                {
+                    Finish(m_Transfer.Result);
+                }
+                return m_IsDone;
+            }
+        }
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            if (m_Transfer == null)
+            {
+                m_Transfer = IsHttp(url) ? Task.Run(() => Download(url, method, m_Cancel.Token)) : Task.FromResult(ReadFile(url));
+            }
+            return new UnityWebRequestAsyncOperation(this);
+        }
+
+        public void Abort()
+        {
+            if (!isDone)
+            {
+                m_Cancel.Cancel();
+                Finish(new Result { NetworkError = true, Error = "Request aborted" });
+            }
+        }
+
+        public void Dispose()
+        {
+            if (disposeDownloadHandlerOnDispose && downloadHandler != null)
+            {
+                downloadHandler.Dispose();
+            }
+        }
+
+        private void Finish(Result result)
+        {
+            m_IsDone = true;
+            responseCode = result.Code;
+            error = result.Error;
+            isNetworkError = result.NetworkError;
+            isHttpError = !result.NetworkError && result.Code >= 400;
+            if (downloadHandler != null && result.Data != null)
+            {
+                downloadHandler.m_Data = result.Data;
+            }
+        }
+
+        private static bool IsHttp(string url)
+        {
+            return url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
+        }
+
+        private static async Task<Result> Download(string url, string method, CancellationToken cancel)
+        {
+            try
+            {
+                using (HttpResponseMessage response = await s_Client.SendAsync(new HttpRequestMessage(new HttpMethod(method), url), cancel))
+                {
+                    Result result = new Result { Code = (long)response.StatusCode, Data = await response.Content.ReadAsByteArrayAsync(cancel) };
+                    if (result.Code >= 400)
+                    {
+                        result.Error = "HTTP/1.1 " + result.Code + " " + response.ReasonPhrase;
+                    }
+                    return result;
+                }
+            }
+            catch (Exception e)
+            {
+                return new Result { NetworkError = true, Error = "Cannot connect to destination host: " + e.Message };
+            }
+        }
+
+        private static Result ReadFile(string url)
+        {
+            string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url;
+            if (path.Length > 2 && path[0] == '/' && path[2] == ':')
+            {
+                path = path.Substring(1);
+            }
+            try
+            {
+                return new Result { Code = 200, Data = File.ReadAllBytes(path) };
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return new Result { NetworkError = true, Error = "Cannot read file " + path + ": " + e.Message };
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for the Unity engine's UnityEngine.UI.Image: holds the sprite it shows; nothing is drawn.
+namespace UnityEngine.UI
+{
+    public class Image : Graphic
+    {
+        private Sprite m_OverrideSprite;
+
+        public Sprite sprite { get; set; }
+
+        /// <summary>
+        /// Shown instead of sprite while set; reading it gives the sprite shown.
+        /// </summary>
+        public Sprite overrideSprite
+        {
+            get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; }
+            set { m_OverrideSprite = value; }
+        }
+    }
+}
