@@ -30,7 +30,6 @@ namespace UnityEngine
     {
         private readonly List<KeyValuePair<string, JsonElement>> m_Assets = new List<KeyValuePair<string, JsonElement>>();
         private readonly Dictionary<string, Object> m_Loaded = new Dictionary<string, Object>();
-        private bool m_Unloaded;
 
         private AssetBundle()
         {
@@ -77,7 +76,7 @@ namespace UnityEngine
         /// </summary>
         public Object LoadAsset(string name, Type type)
         {
-            if (m_Unloaded || name == null)
+            if (m_Destroyed || name == null)
             {
                 return null;
             }
@@ -109,7 +108,7 @@ namespace UnityEngine
 
         public Object[] LoadAllAssets()
         {
-            if (m_Unloaded)
+            if (m_Destroyed)
             {
                 return new Object[0];
             }
@@ -117,12 +116,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Nothing more can be loaded from the bundle; with true, the objects loaded from it are
-        /// destroyed too.
+        /// The bundle is destroyed (it then compares equal to null) and nothing more can be loaded
+        /// from it; with true, the objects loaded from it are destroyed too.
         /// </summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
-            m_Unloaded = true;
+            m_Destroyed = true;
             if (unloadAllLoadedObjects)
             {
                 foreach (Object obj in m_Loaded.Values)

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine's UnityEngine.Networking.UnityWebRequest: http and https through
-// HttpClient on a worker thread; a file path (plain or file://) is read from disk at once.
-// isDone turns true on the main thread once the transfer has ended. A file that cannot be read, or
-// a request that fails or is aborted, is a network error; an HTTP status of 400 or more an HTTP
-// error; error then says what went wrong.
+// HttpClient on a worker thread; a file path (plain or file://) is read from disk at once. As in the
+// engine, isDone turns true no earlier than the frame after SendWebRequest, once the transfer has
+// ended. A file that cannot be read, or a request that fails or is aborted, is a network error; an
+// HTTP status of 400 or more an HTTP error; error then says what went wrong.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -17,6 +17,7 @@ namespace UnityEngine.Networking
 
         private readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
         private Task<Result> m_Transfer;
+        private int m_SendFrame;
         private bool m_IsDone;
 
         private sealed class Result
@@ -53,7 +54,7 @@ namespace UnityEngine.Networking
         {
             get
             {
-                if (!m_IsDone && m_Transfer != null && m_Transfer.IsCompleted)
+                if (!m_IsDone && m_Transfer != null && m_Transfer.IsCompleted && Time.frameCount > m_SendFrame)
                 {
                     Finish(m_Transfer.Result);
                 }
@@ -65,6 +66,7 @@ namespace UnityEngine.Networking
         {
             if (m_Transfer == null)
             {
+                m_SendFrame = Time.frameCount;
                 m_Transfer = IsHttp(url) ? Task.Run(() => Download(url, method, m_Cancel.Token)) : Task.FromResult(ReadFile(url));
             }
             return new UnityWebRequestAsyncOperation(this);
