@@ -127,10 +127,10 @@ namespace Framework
 			buff.WriteBytes(bigEndian.GetBytes(extId), 2, false);
 			buff.WriteByte(cmd);
 			buff.WriteByte(flag);
-			buff.WriteBytes(bigEndian.GetBytes(upTag), 1, false);
+			buff.WriteByte(upTag);
 			buff.WriteBytes(thisData, thisData.Length, false);
 			buffer = buff.Buff;
-			if (CLogger.enableLog && SocketMgr.Instance.NeedLog((int)ExtId, (int)Cmd))
+			if (CLogger.enableLog && SocketMgr.Instance.NeedLog(ExtId, Cmd))
 			{
 				CLogger.Log("==> Sender Auto Serialize Message,extId=" + ExtId + ",cmd=" + Cmd + ",size=" + packetSize);
 			}

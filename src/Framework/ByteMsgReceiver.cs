@@ -153,7 +153,7 @@ namespace Framework
 				newMessage.Buffer = data;
 				
 
-				if (CLogger.enableLog && SocketMgr.Instance.NeedLog((int)newMessage.ExtId, (int)newMessage.Cmd))
+				if (CLogger.enableLog && SocketMgr.Instance.NeedLog(newMessage.ExtId, newMessage.Cmd))
 				{
 					CLogger.Log("<== Receiver Message,extId=" + newMessage.ExtId + ",cmd=" + newMessage.Cmd + ",status=" + newMessage.ResultCode +
 						",size=" + newMessage.PacketSize, newMessage.ResultCode > 1 ? "#FFA500" : "#00FF00");
@@ -249,7 +249,7 @@ namespace Framework
         public void Disconnect()
         {
             running = false;
-            thread.Abort();
+            socket.Close();
         }
 		
 		private void Destroy()

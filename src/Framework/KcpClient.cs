@@ -188,10 +188,10 @@ namespace Framework {
 
         }
 
-        /// <summary>
-        /// Only the Lua connect handler is invoked from here.
-        /// </summary>
         private void InvokConnectCallBack(int socketType, bool isConnectSuccess) {
+            if (connectCallBack != null) {
+                connectCallBack(socketType, isConnectSuccess);
+            }
             if (null == connectLuaHandler) {
                 return;
             }
@@ -205,6 +205,9 @@ namespace Framework {
         }
 
         private void InvokDisConnectCallBack(int socketType) {
+            if (disconnectCallback != null) {
+                disconnectCallback(socketType);
+            }
             if (null == disconnectLuaHandler) {
                 return;
             }
@@ -254,6 +257,7 @@ namespace Framework {
                 }
 
             }else if (isErrorOccurred) {
+                Status = SocketStatus.DisConnect;
                 InvokConnectCallBack(socketType, false);
                 kcpConnector = null;
             }
@@ -269,6 +273,7 @@ namespace Framework {
                 kcpHandler.Update();
             }else {
                 // A stopped handler is reported once as a disconnect and then cleared.
+                Status = SocketStatus.DisConnect;
                 InvokDisConnectCallBack(socketType);
                 kcpHandler = null;
             }

@@ -313,7 +313,7 @@ namespace Framework
                 var tmp = (sn - average) * (sn - average);
                 total += tmp;
             }
-            result = Math.Sqrt(total) / dictionary.Count;
+            result = total / dictionary.Count;
             return result;
         }
 

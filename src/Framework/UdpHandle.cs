@@ -70,6 +70,10 @@ namespace Framework
         {
             // Runs on a thread-pool thread, so the listener is called off the Unity main thread.
             // EndReceive overwrites serverAddr with the sender's endpoint.
+            // After Close, or an ICMP refusal when no server listens, EndReceive throws: logged,
+            // and receiving ends.
+            try
+            {
             UdpClient udp = (UdpClient)ar.AsyncState;
             byte[] data = udp.EndReceive(ar, ref serverAddr);
 
@@ -79,6 +83,11 @@ namespace Framework
                 listener.UdpReceived(data);
             }
             udp.BeginReceive(Received, ar.AsyncState);
+            }
+            catch (Exception e)
+            {
+                CLogger.LogError("UdpHandle.Received: " + e);
+            }
         }
 
         public void Send(byte[] dgram, int bytes)

@@ -1,0 +1,48 @@
+// Stand-in for the game's servers, for runs: starts the TCP message server and the KCP/UDP server
+// on 127.0.0.1 and serves until Ctrl+C.
+//   Servers [--tcp PORT] [--kcp PORT]      (0, the default, takes any free port)
+using System;
+using System.Threading;
+
+namespace Servers
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int tcpPort = 0;
+            int kcpPort = 0;
+            for (int i = 0; i < args.Length; i += 2)
+            {
+                if (i + 1 < args.Length && args[i] == "--tcp")
+                {
+                    tcpPort = int.Parse(args[i + 1]);
+                }
+                else if (i + 1 < args.Length && args[i] == "--kcp")
+                {
+                    kcpPort = int.Parse(args[i + 1]);
+                }
+                else
+                {
+                    Console.Error.WriteLine("usage: Servers [--tcp PORT] [--kcp PORT]");
+                    return 2;
+                }
+            }
+
+            using (TcpMsgServer tcp = new TcpMsgServer(tcpPort))
+            using (KcpMsgServer kcp = new KcpMsgServer(kcpPort))
+            {
+                Console.WriteLine("tcp 127.0.0.1:" + tcp.Port);
+                Console.WriteLine("kcp 127.0.0.1:" + kcp.Port);
+                ManualResetEvent stop = new ManualResetEvent(false);
+                Console.CancelKeyPress += (sender, e) =>
+                {
+                    e.Cancel = true;
+                    stop.Set();
+                };
+                stop.WaitOne();
+            }
+            return 0;
+        }
+    }
+}
