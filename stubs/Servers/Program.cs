@@ -1,7 +1,8 @@
 // Stand-in for the game's servers, for runs: starts the TCP message server and the KCP/UDP server
-// on 127.0.0.1 and serves until Ctrl+C.
+// on 127.0.0.1 and serves until Ctrl+C (SIGINT) or SIGTERM.
 //   Servers [--tcp PORT] [--kcp PORT]      (0, the default, takes any free port)
 using System;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace Servers
@@ -35,12 +36,16 @@ namespace Servers
                 Console.WriteLine("tcp 127.0.0.1:" + tcp.Port);
                 Console.WriteLine("kcp 127.0.0.1:" + kcp.Port);
                 ManualResetEvent stop = new ManualResetEvent(false);
-                Console.CancelKeyPress += (sender, e) =>
+                Action<PosixSignalContext> onSignal = context =>
                 {
-                    e.Cancel = true;
+                    context.Cancel = true;
                     stop.Set();
                 };
-                stop.WaitOne();
+                using (PosixSignalRegistration.Create(PosixSignal.SIGINT, onSignal))
+                using (PosixSignalRegistration.Create(PosixSignal.SIGTERM, onSignal))
+                {
+                    stop.WaitOne();
+                }
             }
             return 0;
         }
