@@ -40,8 +40,8 @@ namespace Framework
         }
 
         /// <summary>
-        /// Only Shake clears _shakeJustDone. Once a shake has run out, this keeps returning true
-        /// until the next Shake, even after Clear.
+        /// Stays true for one step after a shake runs out, so that the step that zeroes the offset
+        /// still runs; that step clears _shakeJustDone.
         /// </summary>
         public bool isShaking()
         {
@@ -117,6 +117,7 @@ namespace Framework
             }
             else
             {
+                _shakeJustDone = false;
                 _offset.x = 0.0f;
                 _offset.y = 0.0f;
                 _offset.z = 0.0f;

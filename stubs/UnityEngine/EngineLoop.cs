@@ -2,7 +2,8 @@
 // Unity API): the frame loop that the player program and the tests drive, and the host's settings
 // (data paths). One frame: Time advances; pending Starts; fixed steps (FixedUpdate, then
 // WaitForFixedUpdate coroutines); Update; Invokes and timed destroys; coroutines (null,
-// WaitForSeconds, ...); LateUpdate; canvases; WaitForEndOfFrame coroutines; the frame's destroys.
+// WaitForSeconds, ...); Animators and Animations (their clips' events); LateUpdate; canvases;
+// WaitForEndOfFrame coroutines; the frame's destroys.
 using System;
 
 namespace UnityEngine
@@ -75,6 +76,8 @@ namespace UnityEngine
                 Lifecycle.RunInvokes();
                 Lifecycle.RunTimedDestroys();
                 CoroutineScheduler.RunPhase(CoroutineScheduler.Phase.AfterUpdate);
+                Animator.UpdateAllInternal(Time.deltaTime);
+                Animation.UpdateAllInternal(Time.deltaTime);
 
                 foreach (MonoBehaviour behaviour in Lifecycle.Behaviours.ToArray())
                 {

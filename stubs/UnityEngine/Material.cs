@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's UnityEngine.Material: a shader and its colour properties (nothing is
-// drawn). color is the "_Color" property.
+// Stand-in for the Unity engine's UnityEngine.Material: a shader, its colour properties and texture
+// offsets and scales (nothing is drawn). color is the "_Color" property, mainTextureOffset the
+// "_MainTex" offset.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +8,8 @@ namespace UnityEngine
     public class Material : Object
     {
         private readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
+        private readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
+        private readonly Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
 
         public Material(Shader shader)
         {
@@ -25,6 +28,8 @@ namespace UnityEngine
             {
                 m_Colors[pair.Key] = pair.Value;
             }
+            m_Offsets = new Dictionary<string, Vector2>(source.m_Offsets);
+            m_Scales = new Dictionary<string, Vector2>(source.m_Scales);
         }
 
         public Shader shader { get; set; }
@@ -47,6 +52,26 @@ namespace UnityEngine
         {
             Color value;
             return m_Colors.TryGetValue(name, out value) ? value : new Color(1f, 1f, 1f, 1f);
+        }
+
+        public Vector2 mainTextureOffset
+        {
+            get
+            {
+                Vector2 value;
+                return m_Offsets.TryGetValue("_MainTex", out value) ? value : new Vector2(0f, 0f);
+            }
+            set { SetTextureOffset("_MainTex", value); }
+        }
+
+        public void SetTextureOffset(string name, Vector2 value)
+        {
+            m_Offsets[name] = value;
+        }
+
+        public void SetTextureScale(string name, Vector2 value)
+        {
+            m_Scales[name] = value;
         }
     }
 }

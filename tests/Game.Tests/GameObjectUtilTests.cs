@@ -18,7 +18,7 @@ public class GameObjectUtilTests
 {
     private const float Frame = 1f / 30f;
 
-    private static GameMain Start(string mainLua)
+    internal static GameMain Start(string mainLua)
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Path.Combine(dir, "Lua"));

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UnityEngine.UI.Graphic: the base of the UI components that draw. Nothing
-// is drawn; the colour and whether it takes raycasts are stored. It needs a RectTransform.
+// is drawn; the colour, the material and whether it takes raycasts are stored. It needs a RectTransform.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -16,5 +16,7 @@ namespace UnityEngine.UI
         }
 
         public virtual bool raycastTarget { get; set; } = true;
+
+        public virtual Material material { get; set; }
     }
 }
