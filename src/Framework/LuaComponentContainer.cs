@@ -276,6 +276,7 @@ namespace Framework
             int len = _tempList.Count;
             for (int i = 0; i < len; i++)
             {
+                if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].awakeFunc != null)
                 {
                     _tempList[i].awakeFunc.Call(_tempList[i].compTarget);
@@ -316,6 +317,7 @@ namespace Framework
             int len = _tempList.Count;
             for (int i = 0; i < len; i++)
             {
+                if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].triggerEnterFunc != null)
                 {
                     _tempList[i].triggerEnterFunc.Call(_tempList[i].compTarget, collider);
@@ -332,6 +334,7 @@ namespace Framework
             int len = _tempList.Count;
             for (int i = 0; i < len; i++)
             {
+                if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].triggerExitFunc != null)
                 {
                     _tempList[i].triggerExitFunc.Call(_tempList[i].compTarget, collider);
@@ -348,6 +351,7 @@ namespace Framework
             int len = _tempList.Count;
             for (int i = 0; i < len; i++)
             {
+                if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].enableFunc != null)
                 {
                     _tempList[i].enableFunc.Call(_tempList[i].compTarget);
@@ -364,6 +368,7 @@ namespace Framework
             int len = _tempList.Count;
             for (int i = 0; i < len; i++)
             {
+                if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].disableFunc != null)
                 {
                     _tempList[i].disableFunc.Call(_tempList[i].compTarget);
@@ -380,6 +385,7 @@ namespace Framework
             int len = _tempList.Count;
             for (int i = 0; i < len; i++)
             {
+                if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].destroyFunc != null)
                 {
                     _tempList[i].destroyFunc.Call(_tempList[i].compTarget);

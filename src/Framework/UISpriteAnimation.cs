@@ -70,6 +70,7 @@ namespace Framework
             {
                 startIndex = endIndex;
             }
+            _curIndex = startIndex;
 
             _image = GetComponent<Image>();
             _isPlaying = true;
@@ -91,7 +92,7 @@ namespace Framework
                     if (++_curIndex > endIndex)
                     {
                         // When isLoop is false, playback stops after endIndex has been shown.
-                        _curIndex = 0;
+                        _curIndex = startIndex;
                         _isPlaying = isLoop;
                     }
                 }

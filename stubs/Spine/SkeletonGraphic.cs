@@ -52,7 +52,7 @@ namespace Spine.Unity
             }
         }
 
-        void Awake()
+        protected override void Awake()
         {
             Initialize(false);
         }

@@ -2,7 +2,8 @@
 // Unity API): the frame loop that the player program and the tests drive, and the host's settings
 // (data paths). One frame: Time advances; pending Starts; fixed steps (FixedUpdate, then
 // WaitForFixedUpdate coroutines); Update; Invokes and timed destroys; coroutines (null,
-// WaitForSeconds, ...); LateUpdate; canvases; WaitForEndOfFrame coroutines; the frame's destroys.
+// WaitForSeconds, ...); LateUpdate; canvases; WaitForEndOfFrame coroutines; the frame's destroys;
+// the end of the frame's input.
 using System;
 
 namespace UnityEngine
@@ -87,6 +88,7 @@ namespace UnityEngine
                 Canvas.UpdateCanvasesInternal();
                 CoroutineScheduler.RunPhase(CoroutineScheduler.Phase.EndOfFrame);
                 Lifecycle.ProcessPendingDestroys();
+                Input.EndFrameInternal();
             }
             finally
             {
@@ -106,8 +108,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every live object at once (OnDisable, OnDestroy), drops pending coroutines,
-        /// Invokes and destroys, and puts Time, the Application quit flag, Screen and
-        /// RenderSettings back to their defaults.
+        /// Invokes and destroys, and puts Time, the Application quit flag, Screen,
+        /// RenderSettings and Input back to their defaults.
         /// </summary>
         public static void Reset()
         {
@@ -116,6 +118,7 @@ namespace UnityEngine
             Application.ResetInternal();
             Screen.ResetInternal();
             RenderSettings.ResetInternal();
+            Input.ResetInternal();
         }
     }
 }

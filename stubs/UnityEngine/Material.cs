@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's UnityEngine.Material: a shader and its colour properties (nothing is
-// drawn). color is the "_Color" property.
+// Stand-in for the Unity engine's UnityEngine.Material: a shader and its colour properties, the main
+// texture's tiling and the render queue (nothing is drawn). color is the "_Color" property.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,6 +21,9 @@ namespace UnityEngine
         {
             shader = source.shader;
             name = source.name;
+            mainTextureScale = source.mainTextureScale;
+            mainTextureOffset = source.mainTextureOffset;
+            renderQueue = source.renderQueue;
             foreach (KeyValuePair<string, Color> pair in source.m_Colors)
             {
                 m_Colors[pair.Key] = pair.Value;
@@ -28,6 +31,16 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
+
+        public Vector2 mainTextureScale { get; set; } = new Vector2(1f, 1f);
+
+        public Vector2 mainTextureOffset { get; set; }
+
+        /// <summary>
+        /// The order of drawing; the stand-in's shaders have no queue of their own, so it starts at
+        /// the geometry queue, 2000.
+        /// </summary>
+        public int renderQueue { get; set; } = 2000;
 
         public Color color
         {

@@ -3,5 +3,8 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
+        protected virtual void Awake()
+        {
+        }
     }
 }

@@ -16,5 +16,10 @@ namespace UnityEngine.UI
         }
 
         public virtual bool raycastTarget { get; set; } = true;
+
+        public RectTransform rectTransform
+        {
+            get { return GetComponent<RectTransform>(); }
+        }
     }
 }
