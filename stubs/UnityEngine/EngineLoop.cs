@@ -3,7 +3,7 @@
 // (data paths). One frame: Time advances; pending Starts; fixed steps (FixedUpdate, then
 // WaitForFixedUpdate coroutines); Update; Invokes and timed destroys; coroutines (null,
 // WaitForSeconds, ...); Animators and Animations (their clips' events); LateUpdate; canvases;
-// WaitForEndOfFrame coroutines; the frame's destroys.
+// WaitForEndOfFrame coroutines; the frame's destroys; the end of the frame's input.
 using System;
 
 namespace UnityEngine
@@ -90,6 +90,7 @@ namespace UnityEngine
                 Canvas.UpdateCanvasesInternal();
                 CoroutineScheduler.RunPhase(CoroutineScheduler.Phase.EndOfFrame);
                 Lifecycle.ProcessPendingDestroys();
+                Input.EndFrameInternal();
             }
             finally
             {
@@ -109,8 +110,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every live object at once (OnDisable, OnDestroy), drops pending coroutines,
-        /// Invokes and destroys, and puts Time, the Application quit flag, Screen and
-        /// RenderSettings back to their defaults.
+        /// Invokes and destroys, and puts Time, the Application quit flag, Screen,
+        /// RenderSettings and Input back to their defaults.
         /// </summary>
         public static void Reset()
         {
@@ -119,6 +120,7 @@ namespace UnityEngine
             Application.ResetInternal();
             Screen.ResetInternal();
             RenderSettings.ResetInternal();
+            Input.ResetInternal();
         }
     }
 }

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine's UnityEngine.Material: a shader, its colour properties and texture
-// offsets and scales (nothing is drawn). color is the "_Color" property, mainTextureOffset the
-// "_MainTex" offset.
+// Stand-in for the Unity engine's UnityEngine.Material: a shader, its colour properties, the main
+// texture's offset and tiling, and the render queue (nothing is drawn). color is the "_Color"
+// property, mainTextureOffset the "_MainTex" offset.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,6 +24,7 @@ namespace UnityEngine
         {
             shader = source.shader;
             name = source.name;
+            renderQueue = source.renderQueue;
             foreach (KeyValuePair<string, Color> pair in source.m_Colors)
             {
                 m_Colors[pair.Key] = pair.Value;
@@ -33,6 +34,12 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
+
+        /// <summary>
+        /// The order of drawing; the stand-in's shaders have no queue of their own, so it starts at
+        /// the geometry queue, 2000.
+        /// </summary>
+        public int renderQueue { get; set; } = 2000;
 
         public Color color
         {
@@ -62,6 +69,16 @@ namespace UnityEngine
                 return m_Offsets.TryGetValue("_MainTex", out value) ? value : new Vector2(0f, 0f);
             }
             set { SetTextureOffset("_MainTex", value); }
+        }
+
+        public Vector2 mainTextureScale
+        {
+            get
+            {
+                Vector2 value;
+                return m_Scales.TryGetValue("_MainTex", out value) ? value : new Vector2(1f, 1f);
+            }
+            set { SetTextureScale("_MainTex", value); }
         }
 
         public void SetTextureOffset(string name, Vector2 value)

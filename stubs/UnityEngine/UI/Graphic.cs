@@ -18,5 +18,10 @@ namespace UnityEngine.UI
         public virtual bool raycastTarget { get; set; } = true;
 
         public virtual Material material { get; set; }
+
+        public RectTransform rectTransform
+        {
+            get { return GetComponent<RectTransform>(); }
+        }
     }
 }
