@@ -577,17 +577,18 @@ public partial class UITableview : UIDragContainerForLua
         }
 
         var cell = GetCellAtIndex(idx);
+        // A row that is not shown has no cell to take out, but the layout and the shown indices
+        // after it still change.
+        bool shown = cell != null;
 
-        if (cell == null)
+        if (shown)
         {
-            return;
+            _usedCells.Remove(cell);
+            _indices.Remove(cell.index);
         }
 
-        _usedCells.Remove(cell);
-        _indices.Remove(cell.index);
-
         // reset position for all cells which are after this cell
-        if (recycle)
+        if (shown && recycle)
         {
             _freeCells.Add(cell);
             cell.gameObject.SetActive(false);
@@ -598,11 +599,12 @@ public partial class UITableview : UIDragContainerForLua
 
         // Sorting lines up _indices[i] with _usedCells[i], which is kept sorted by index.
         _indices.Sort();
-        if (_indices.Count > 0)
+        // Rows removed after the shown run move no cell and free no slot.
+        if (_indices.Count > 0 && (shown || idx < _indices[0]))
         {
             for (int i = 0; i < _indices.Count; ++i)
             {
-                if (_indices[i] < cell.index)
+                if (_indices[i] < idx)
                 {
                     continue;
                 }

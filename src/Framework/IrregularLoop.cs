@@ -406,9 +406,9 @@ namespace Framework
                 {
                     break;
                 }
-                // A row that starts left of the viewport, or above it (a larger y), lies before
-                // it, so the search moves later.
-                if (cellPoint.x < visualPoint.x || cellPoint.y >= visualPoint.y)
+                // A row that starts left of the viewport (horizontal), or above its top (vertical),
+                // lies before it, so the search moves later.
+                if (Direction == ScrollDir.Horizontal ? cellPoint.x < visualPoint.x : cellPoint.y > visualRect.yMax)
                 {
                     low = need;
                 }

@@ -65,7 +65,16 @@ namespace Framework
         /// <param name="hasTransition"></param>
         public RectTransform AppendCell(IrregularInfo irregularInfo, bool hasTransition = true)
         {
-            return AddCell(irregularInfo, irregularLoop.InfoList.Length, hasTransition);
+            // An array can't grow in place: a copy one longer, holding the new row last, replaces it.
+            var infoList = new IrregularInfo[irregularLoop.InfoList.Length + 1];
+            irregularLoop.InfoList.CopyTo(infoList, 0);
+            infoList[infoList.Length - 1] = irregularInfo;
+            irregularLoop.UpdateIrregularInfo(infoList, true, false);
+            if (hasTransition)
+            {
+                SetTransition();
+            }
+            return irregularLoop.GetRenderCellRect(infoList.Length - 1);
         }
 
         public void FocusLastCell(bool hasTransition = false)

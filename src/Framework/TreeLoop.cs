@@ -184,11 +184,13 @@ namespace Framework
 
         public void Init(ScrollDir direction, List<TreeRootInfo> infoList, TreeRootUpdateDelegate rootUpdateDelegate, TreeNodeUpdateDelegate nodeUpdateDelegate)
         {
-            if (_Init(direction, infoList))
+            // Stored before _Init, which binds the first cells, and only when _Init will accept.
+            if (!HasInit)
             {
                 this.nodeUpdateDelegate = nodeUpdateDelegate;
                 this.rootUpdateDelegate = rootUpdateDelegate;
             }
+            _Init(direction, infoList);
         }
 
         private bool _Init(ScrollDir direction, List<TreeRootInfo> infoList)
@@ -740,6 +742,7 @@ namespace Framework
                 var root = InfoList[i];
 
                 pos[dimension] = invertedIndex * count;
+                pos[unSetTion] = 0;
                 size[dimension] = root.length;
                 size[unSetTion] = unSetSize;
 
@@ -768,7 +771,7 @@ namespace Framework
                     // 当 ChildMaskRatio 为负数时， 起始点为自身大小的-1（ChildMaskRatio为1）+ 显示部分的大小
                     if (root.ChildMaskRatio < 0)
                     {
-                        if (j < (1 + root.ChildMaskRatio)* eachLineChildCount)
+                        if (j / childEachCount < (1 + root.ChildMaskRatio)* eachLineChildCount)
                         {
                             pos[dimension] = invertedIndex*count;
                         }
@@ -776,7 +779,7 @@ namespace Framework
                         {
                             // Shifts the lines back by the hidden part, so the visible bottom
                             // lines start right after the root.
-                            pos[dimension] = pos[dimension] - visualChildLength*(1 + root.ChildMaskRatio);
+                            pos[dimension] = pos[dimension] - invertedIndex*visualChildLength*(1 + root.ChildMaskRatio);
                         }
                     }
 
@@ -897,11 +900,11 @@ namespace Framework
                     float visualPercent;
                     if (rootInfo.ChildMaskRatio >= 0)
                     {
-                        visualPercent = rootInfo.ChildMaskRatio * eachLineChildCount - info.index;
+                        visualPercent = rootInfo.ChildMaskRatio * eachLineChildCount - info.index / rootInfo.childNodeCountEachLine;
                     }
                     else
                     {
-                        visualPercent = -rootInfo.ChildMaskRatio * eachLineChildCount - (rootInfo.childNodeInfoList.Count - info.index - 1);
+                        visualPercent = -rootInfo.ChildMaskRatio * eachLineChildCount - (eachLineChildCount - info.index / rootInfo.childNodeCountEachLine - 1);
                     }
 
                     // Mask components are added once and kept. They are only switched off while

@@ -40,8 +40,8 @@ namespace Framework
         private Action onFocusComplete = null;
 
         /// <summary>
-        /// Example: one earlier root of length 50 with 3 children of length 40 at ratio 1 gives
-        /// 170. With content 1000 and viewport 400, the result is 170 / 600 ≈ 0.283, or 0.717 when
+        /// Example: one earlier root of length 50 with 3 children of length 40, one a line, at ratio 1
+        /// gives 170. With content 1000 and viewport 400, the result is 170 / 600 ≈ 0.283, or 0.717 when
         /// vertical.
         /// </summary>
         public void FocusRoot(int rootIndex, bool hasTransition = true, Action onFocusComplete = null)
@@ -70,8 +70,9 @@ namespace Framework
                 posSize += rootInfo.length;
                 // rootInfo.childNodeLength : 子节点长度（dat数据中的childNodeLength）
                 // ChildMaskRatio : 子节点遮罩比率  >0:顶部显示   <0:底部显示,该值的绝对值越大表示子节点开放的比例越高
-                // 该节点下子节点的数量 childNodeInfoList.Count
-                posSize += rootInfo.childNodeLength * rootInfo.ChildMaskRatio * rootInfo.childNodeInfoList.Count;
+                // 该节点下子节点的行数 childNodeInfoList.Count / childNodeCountEachLine（向上取整）
+                var lineCount = Mathf.CeilToInt((float)rootInfo.childNodeInfoList.Count / rootInfo.childNodeCountEachLine);
+                posSize += rootInfo.childNodeLength * Mathf.Abs(rootInfo.ChildMaskRatio) * lineCount;
             }
 
             //算出整个内容区域除以显示区域后的差值,就是可以滑动的长度(实际数值非比例数值)
@@ -126,15 +127,16 @@ namespace Framework
                 posSize += rootInfo.length;
                 // rootInfo.childNodeLength : 子节点长度（dat数据中的childNodeLength）
                 // ChildMaskRatio : 子节点遮罩比率  >0:顶部显示   <0:底部显示,该值的绝对值越大表示子节点开放的比例越高
-                // 该节点下子节点的数量 childNodeInfoList.Count
+                // 该节点下子节点的行数 childNodeInfoList.Count / childNodeCountEachLine（向上取整）
+                var lineCount = Mathf.CeilToInt((float)rootInfo.childNodeInfoList.Count / rootInfo.childNodeCountEachLine);
                 if (i == rootIndex)
                 {
                     // The target root counts as fully expanded whatever its current ratio is.
-                    posSize += rootInfo.childNodeLength*rootInfo.childNodeInfoList.Count;
+                    posSize += rootInfo.childNodeLength*lineCount;
                 }
                 else
                 {
-                    posSize += rootInfo.childNodeLength*rootInfo.ChildMaskRatio*rootInfo.childNodeInfoList.Count;
+                    posSize += rootInfo.childNodeLength*Mathf.Abs(rootInfo.ChildMaskRatio)*lineCount;
                 }
             }
 
