@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's UnityEngine.UI.Selectable: the base of the UI controls the user works
-// (button, input field, slider, toggle). Nothing is drawn; whether the control takes input is stored.
+// Stand-in for the Unity engine's UnityEngine.UI.Selectable: the base of the UI controls the user can
+// operate, with its interactable flag and the Graphic that shows its state (stored only).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -7,5 +7,7 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
+
+        public Graphic targetGraphic { get; set; }
     }
 }
