@@ -30,6 +30,12 @@ namespace Framework
 
         public void RequestWithLuaTable(string url, LuaTable lt, HttpConnCallback callback = null, float timeout = 10f)
         {
+            WWWForm form = new WWWForm();
+            foreach (var field in lt.ToDictTable())
+            {
+                form.AddField(field.Key.ToString(), field.Value.ToString());
+            }
+            StartCoroutine(AysnRequestNew(url, form, callback, timeout));
         }
 
         private IEnumerator AysnRequest(string url, WWWForm form, HttpConnCallback callback, float timeout)

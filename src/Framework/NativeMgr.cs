@@ -43,7 +43,7 @@ namespace Framework
 
         public string CallStaticStringDefault(string clazz, string method, string param, string defaultValue)
         {
-            return CallStaticString(clazz, method, param);
+            return CallOrDefault(() => CallStaticString(clazz, method, param), defaultValue);
         }
 
         public int CallStaticInt(string clazz, string method, string param)
@@ -54,7 +54,7 @@ namespace Framework
 
         public int CallStaticIntDefault(string clazz, string method, string param, int defaultValue)
         {
-            return CallStaticInt(clazz, method, param);
+            return CallOrDefault(() => CallStaticInt(clazz, method, param), defaultValue);
         }
 
         public bool CallStaticBool(string clazz, string method, string param)
@@ -65,7 +65,7 @@ namespace Framework
 
         public bool CallStaticBoolDefault(string clazz, string method, string param, bool defaultValue)
         {
-            return CallStaticBool(clazz, method, param);
+            return CallOrDefault(() => CallStaticBool(clazz, method, param), defaultValue);
         }
 
         public long CallStaticLong(string clazz, string method, string param)
@@ -76,7 +76,7 @@ namespace Framework
 
         public long CallStaticLongDefault(string clazz, string method, string param, long defaultValue)
         {
-            return CallStaticLong(clazz, method, param);
+            return CallOrDefault(() => CallStaticLong(clazz, method, param), defaultValue);
         }
 
         public float CallStaticFloat(string clazz, string method, string param)
@@ -87,9 +87,25 @@ namespace Framework
 
         public float CallStaticFloatDefault(string clazz, string method, string param, float defaultValue)
         {
-            return CallStaticFloat(clazz, method, param);
+            return CallOrDefault(() => CallStaticFloat(clazz, method, param), defaultValue);
         }
         
+        /// <summary>
+        /// The call's result, or defaultValue when the call cannot be made (off-device, or the
+        /// Java side throws).
+        /// </summary>
+        private static T CallOrDefault<T>(Func<T> call, T defaultValue)
+        {
+            try
+            {
+                return call();
+            }
+            catch (Exception)
+            {
+                return defaultValue;
+            }
+        }
+
         /// <summary>
         /// Delivers the message to the Lua callback, with the target as self when one was set. Does
         /// nothing until SetCallback has set a handler.

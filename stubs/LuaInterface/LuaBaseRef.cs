@@ -318,6 +318,25 @@ namespace LuaInterface
         }
 
         /// <summary>
+        /// Every key of the table with its value, as pairs() gives them; numbers as boxed double.
+        /// </summary>
+        public Dictionary<object, object> ToDictTable()
+        {
+            KLua lua = luaState.lua;
+            int top = lua.GetTop();
+            PushTo(luaState.L);
+            var pairs = new Dictionary<object, object>();
+            lua.PushNil();
+            while (lua.Next(top + 1))
+            {
+                pairs[ToLua.ToVarObject(luaState.L, -2)] = ToLua.ToVarObject(luaState.L, -1);
+                lua.Pop(1);
+            }
+            lua.SetTop(top);
+            return pairs;
+        }
+
+        /// <summary>
         /// The values at 1..#t, in order.
         /// </summary>
         public object[] ToArray()

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.WWW: a GET through the UnityWebRequest stand-in (http,
+// Stand-in for the Unity engine's UnityEngine.WWW: a GET (a POST with a form) through the UnityWebRequest stand-in (http,
 // https or a file path), waited for by yielding it. On success error is null and the payload is
 // read as bytes, text, a texture (a PNG gives its size), a stand-in bundle or an audio clip.
 using System;
@@ -17,6 +17,13 @@ namespace UnityEngine
             this.url = url;
             m_Request = new UnityWebRequest(url, "GET");
             m_Request.downloadHandler = new DownloadHandler();
+            m_Request.SendWebRequest();
+        }
+
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            m_Request = UnityWebRequest.Post(url, form);
             m_Request.SendWebRequest();
         }
 

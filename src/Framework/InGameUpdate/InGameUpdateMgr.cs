@@ -229,6 +229,11 @@ namespace Framework.InGameUpdate
                         _Download(_downloadingList);
                     }
                 }
+                else
+                {
+                    _isDownloading = true;
+                    _OnAllDownloaded();
+                }
             }
             else
             {
@@ -264,7 +269,7 @@ namespace Framework.InGameUpdate
                 CLogger.LogWarn(error);
                 _downloadMgr.StopService();
                 _downloadMgr.SaveTransferProgress("SaveOnError:" + task.file);
-                EventCenter.Broadcast((int)InGameUpdateEventType.GroupDownloadFail, _currDownloadingGroup, task, new Action(()=> {
+                EventCenter.Broadcast((int)InGameUpdateEventType.GroupDownloadFail, task, new Action(()=> {
                     _downloadMgr.StartService();
                 }));
             }
@@ -390,7 +395,7 @@ namespace Framework.InGameUpdate
 
         private void _OnRequestDownloadManifestSuccess()
         {
-            var entry = _handlerMap[InGameUpdateEventType.RequestDownloadManifestSuccess];
+            var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.RequestDownloadManifestSuccess);
             if (entry != null)
             {
                 entry.Call();
@@ -399,7 +404,7 @@ namespace Framework.InGameUpdate
 
         private void _OnRequestDownloadManifestFailed(Action requestAgain)
         {
-            var entry = _handlerMap[InGameUpdateEventType.RequestDownloadManifestFailed];
+            var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.RequestDownloadManifestFailed);
             _nextAction = requestAgain;
             if (entry != null)
             {
@@ -409,7 +414,7 @@ namespace Framework.InGameUpdate
 
         private void _OnDiskSpaceInsufficient()
         {
-            var entry = _handlerMap[InGameUpdateEventType.DiskSpaceInsufficient];
+            var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.DiskSpaceInsufficient);
             if (entry != null)
             {
                 entry.Call();
@@ -418,7 +423,7 @@ namespace Framework.InGameUpdate
 
         private void _OnStartDownloadNotify(string downloadGroup, long currReceivedBytes, long totalBytesReceived, Action startDownload)
         {
-            var entry = _handlerMap[InGameUpdateEventType.StartDownloadNotify];
+            var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.StartDownloadNotify);
             _nextAction = startDownload;
             if (entry != null)
             {
@@ -428,7 +433,7 @@ namespace Framework.InGameUpdate
 
         private void _OnGroupDownloadProgress(long currReceivedBytes, long totalBytesReceived)
         {
-            var entry = _handlerMap[InGameUpdateEventType.GroupDownloadProgress];
+            var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.GroupDownloadProgress);
             if (entry != null)
             {
                 entry.Call(currReceivedBytes, totalBytesReceived);
@@ -437,7 +442,7 @@ namespace Framework.InGameUpdate
 
         private void _OnGroupDownloadFail(DownloadTask task, Action downloadAgain)
         {
-            var entry = _handlerMap[InGameUpdateEventType.GroupDownloadFail];
+            var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.GroupDownloadFail);
             _nextAction = downloadAgain;
             if (entry != null)
             {
@@ -448,7 +453,7 @@ namespace Framework.InGameUpdate
         private void _OnGroupDownloadSuccess(string downloadGroup)
         {
             _downloadingGroupList.Remove(downloadGroup);
-            var entry = _handlerMap[InGameUpdateEventType.GroupDownloadSuccess];
+            var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.GroupDownloadSuccess);
             if (entry != null)
             {
                 entry.Call(downloadGroup);

@@ -69,10 +69,7 @@ namespace Framework.InGameUpdate
 
         public void AddDownloadItem(DownloadFileInfo item)
         {
-            if(!_assets.ContainsKey(item.path))
-            {
-                _assets.Add(item.path, item);
-            }
+            _assets[item.path] = item;
         }
     }
 }

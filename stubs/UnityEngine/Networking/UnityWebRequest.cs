@@ -1,9 +1,11 @@
 // Stand-in for the Unity engine's UnityEngine.Networking.UnityWebRequest: http and https through
 // HttpClient on a worker thread; a file path (plain or file://) is read from disk at once. As in the
 // engine, isDone turns true no earlier than the frame after SendWebRequest, once the transfer has
-// ended. A file that cannot be read, or a request that fails or is aborted, is a network error; an
+// ended. Post sends a form (application/x-www-form-urlencoded) with the headers set on the request.
+// A file that cannot be read, or a request that fails or is aborted, is a network error; an
 // HTTP status of 400 or more an HTTP error; error then says what went wrong.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Threading;
@@ -16,6 +18,8 @@ namespace UnityEngine.Networking
         private static readonly HttpClient s_Client = new HttpClient();
 
         private readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
+        private readonly List<KeyValuePair<string, string>> m_Headers = new List<KeyValuePair<string, string>>();
+        private byte[] m_Body;
         private Task<Result> m_Transfer;
         private int m_SendFrame;
         private bool m_IsDone;
@@ -32,6 +36,15 @@ namespace UnityEngine.Networking
         {
             this.url = url;
             this.method = method;
+        }
+
+        public static UnityWebRequest Post(string uri, WWWForm form)
+        {
+            UnityWebRequest request = new UnityWebRequest(uri, "POST");
+            request.downloadHandler = new DownloadHandler();
+            request.m_Body = form.data;
+            request.SetRequestHeader("Content-Type", "application/x-www-form-urlencoded");
+            return request;
         }
 
         public string url { get; set; }
@@ -67,9 +80,14 @@ namespace UnityEngine.Networking
             if (m_Transfer == null)
             {
                 m_SendFrame = Time.frameCount;
-                m_Transfer = IsHttp(url) ? Task.Run(() => Download(url, method, m_Cancel.Token)) : Task.FromResult(ReadFile(url));
+                m_Transfer = IsHttp(url) ? Task.Run(() => Download(CreateMessage(), m_Cancel.Token)) : Task.FromResult(ReadFile(url));
             }
             return new UnityWebRequestAsyncOperation(this);
+        }
+
+        public void SetRequestHeader(string name, string value)
+        {
+            m_Headers.Add(new KeyValuePair<string, string>(name, value));
         }
 
         public void Abort()
@@ -107,11 +125,28 @@ namespace UnityEngine.Networking
             return url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
         }
 
-        private static async Task<Result> Download(string url, string method, CancellationToken cancel)
+        private HttpRequestMessage CreateMessage()
+        {
+            HttpRequestMessage message = new HttpRequestMessage(new HttpMethod(method), url);
+            if (m_Body != null)
+            {
+                message.Content = new ByteArrayContent(m_Body);
+            }
+            foreach (KeyValuePair<string, string> header in m_Headers)
+            {
+                if (!message.Headers.TryAddWithoutValidation(header.Key, header.Value) && message.Content != null)
+                {
+                    message.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                }
+            }
+            return message;
+        }
+
+        private static async Task<Result> Download(HttpRequestMessage message, CancellationToken cancel)
         {
             try
             {
-                using (HttpResponseMessage response = await s_Client.SendAsync(new HttpRequestMessage(new HttpMethod(method), url), cancel))
+                using (HttpResponseMessage response = await s_Client.SendAsync(message, cancel))
                 {
                     Result result = new Result { Code = (long)response.StatusCode, Data = await response.Content.ReadAsByteArrayAsync(cancel) };
                     if (result.Code >= 400)

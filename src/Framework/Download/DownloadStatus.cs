@@ -1,0 +1,10 @@
+namespace Framework.Download
+{
+    public enum DownloadStatus
+    {
+        Waiting,
+        Downloading,
+        Complete,
+        Failed,
+    }
+}

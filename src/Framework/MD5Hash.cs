@@ -1,0 +1,17 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Framework
+{
+    public static class MD5Hash
+    {
+        /// <summary>
+        /// The MD5 of the string's UTF-8 bytes, as 32 lower-case hex digits.
+        /// </summary>
+        public static string Get(string input)
+        {
+            return Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(input)));
+        }
+    }
+}
