@@ -697,4 +697,660 @@ public partial class DelegateFactory
     {
         ToLua.Push(L, (Delegate)o);
     }
+    /// <summary>
+    /// Wraps a script function as the log callback: the message, the stack trace and the LogType,
+    /// which the script gets as its number.
+    /// </summary>
+    public UnityEngine.Application.LogCallback UnityEngine_Application_LogCallback(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            UnityEngine.Application.LogCallback objFunc =  (string parameter1,string parameter2,UnityEngine.LogType parameter3) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            UnityEngine_Application_LogCallback_Event target = new UnityEngine_Application_LogCallback_Event(func);
+            UnityEngine.Application.LogCallback result = new UnityEngine.Application.LogCallback(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            UnityEngine_Application_LogCallback_Event target = new UnityEngine_Application_LogCallback_Event(func, self);
+            UnityEngine.Application.LogCallback result = new UnityEngine.Application.LogCallback(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_UnityEngine_Application_LogCallback(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.Application.LogCallback), L, pos);
+    }
+    private void Push_UnityEngine_Application_LogCallback(System.IntPtr L, UnityEngine.Application.LogCallback o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public System.Action<bool> System_Action_bool(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            System.Action<bool> objFunc =  (bool parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            System_Action_bool_Event target = new System_Action_bool_Event(func);
+            System.Action<bool> result = new System.Action<bool>(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            System_Action_bool_Event target = new System_Action_bool_Event(func, self);
+            System.Action<bool> result = new System.Action<bool>(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_System_Action_bool(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(System.Action<bool>), L, pos);
+    }
+    private void Push_System_Action_bool(System.IntPtr L, System.Action<bool> o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public System.Func<bool> System_Func_bool(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            System.Func<bool> objFunc =  () =>
+            {
+                bool ret =  default(bool);
+                return ret;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            System_Func_bool_Event target = new System_Func_bool_Event(func);
+            System.Func<bool> result = new System.Func<bool>(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            System_Func_bool_Event target = new System_Func_bool_Event(func, self);
+            System.Func<bool> result = new System.Func<bool>(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_System_Func_bool(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(System.Func<bool>), L, pos);
+    }
+    private void Push_System_Func_bool(System.IntPtr L, System.Func<bool> o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public UnityEngine.AudioClip.PCMReaderCallback UnityEngine_AudioClip_PCMReaderCallback(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            UnityEngine.AudioClip.PCMReaderCallback objFunc =  (float[] parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            UnityEngine_AudioClip_PCMReaderCallback_Event target = new UnityEngine_AudioClip_PCMReaderCallback_Event(func);
+            UnityEngine.AudioClip.PCMReaderCallback result = new UnityEngine.AudioClip.PCMReaderCallback(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            UnityEngine_AudioClip_PCMReaderCallback_Event target = new UnityEngine_AudioClip_PCMReaderCallback_Event(func, self);
+            UnityEngine.AudioClip.PCMReaderCallback result = new UnityEngine.AudioClip.PCMReaderCallback(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_UnityEngine_AudioClip_PCMReaderCallback(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.AudioClip.PCMReaderCallback), L, pos);
+    }
+    private void Push_UnityEngine_AudioClip_PCMReaderCallback(System.IntPtr L, UnityEngine.AudioClip.PCMReaderCallback o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public UnityEngine.AudioClip.PCMSetPositionCallback UnityEngine_AudioClip_PCMSetPositionCallback(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            UnityEngine.AudioClip.PCMSetPositionCallback objFunc =  (int parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            UnityEngine_AudioClip_PCMSetPositionCallback_Event target = new UnityEngine_AudioClip_PCMSetPositionCallback_Event(func);
+            UnityEngine.AudioClip.PCMSetPositionCallback result = new UnityEngine.AudioClip.PCMSetPositionCallback(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            UnityEngine_AudioClip_PCMSetPositionCallback_Event target = new UnityEngine_AudioClip_PCMSetPositionCallback_Event(func, self);
+            UnityEngine.AudioClip.PCMSetPositionCallback result = new UnityEngine.AudioClip.PCMSetPositionCallback(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_UnityEngine_AudioClip_PCMSetPositionCallback(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.AudioClip.PCMSetPositionCallback), L, pos);
+    }
+    private void Push_UnityEngine_AudioClip_PCMSetPositionCallback(System.IntPtr L, UnityEngine.AudioClip.PCMSetPositionCallback o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public System.Action<UnityEngine.AsyncOperation> System_Action_UnityEngine_AsyncOperation(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            System.Action<UnityEngine.AsyncOperation> objFunc =  (UnityEngine.AsyncOperation parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            System_Action_UnityEngine_AsyncOperation_Event target = new System_Action_UnityEngine_AsyncOperation_Event(func);
+            System.Action<UnityEngine.AsyncOperation> result = new System.Action<UnityEngine.AsyncOperation>(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            System_Action_UnityEngine_AsyncOperation_Event target = new System_Action_UnityEngine_AsyncOperation_Event(func, self);
+            System.Action<UnityEngine.AsyncOperation> result = new System.Action<UnityEngine.AsyncOperation>(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_System_Action_UnityEngine_AsyncOperation(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(System.Action<UnityEngine.AsyncOperation>), L, pos);
+    }
+    private void Push_System_Action_UnityEngine_AsyncOperation(System.IntPtr L, System.Action<UnityEngine.AsyncOperation> o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public UnityEngine.Canvas.WillRenderCanvases UnityEngine_Canvas_WillRenderCanvases(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            UnityEngine.Canvas.WillRenderCanvases objFunc =  () =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            UnityEngine_Canvas_WillRenderCanvases_Event target = new UnityEngine_Canvas_WillRenderCanvases_Event(func);
+            UnityEngine.Canvas.WillRenderCanvases result = new UnityEngine.Canvas.WillRenderCanvases(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            UnityEngine_Canvas_WillRenderCanvases_Event target = new UnityEngine_Canvas_WillRenderCanvases_Event(func, self);
+            UnityEngine.Canvas.WillRenderCanvases result = new UnityEngine.Canvas.WillRenderCanvases(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_UnityEngine_Canvas_WillRenderCanvases(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.Canvas.WillRenderCanvases), L, pos);
+    }
+    private void Push_UnityEngine_Canvas_WillRenderCanvases(System.IntPtr L, UnityEngine.Canvas.WillRenderCanvases o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    /// <summary>
+    /// Wraps a script function as the input validator. The added character reaches the script as its
+    /// code, and the number the script returns is taken back as a character code.
+    /// </summary>
+    public UnityEngine.UI.InputField.OnValidateInput UnityEngine_UI_InputField_OnValidateInput(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            UnityEngine.UI.InputField.OnValidateInput objFunc =  (string parameter1,int parameter2,char parameter3) =>
+            {
+                char ret =  default(char);
+                return ret;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            UnityEngine_UI_InputField_OnValidateInput_Event target = new UnityEngine_UI_InputField_OnValidateInput_Event(func);
+            UnityEngine.UI.InputField.OnValidateInput result = new UnityEngine.UI.InputField.OnValidateInput(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            UnityEngine_UI_InputField_OnValidateInput_Event target = new UnityEngine_UI_InputField_OnValidateInput_Event(func, self);
+            UnityEngine.UI.InputField.OnValidateInput result = new UnityEngine.UI.InputField.OnValidateInput(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_UnityEngine_UI_InputField_OnValidateInput(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(UnityEngine.UI.InputField.OnValidateInput), L, pos);
+    }
+    private void Push_UnityEngine_UI_InputField_OnValidateInput(System.IntPtr L, UnityEngine.UI.InputField.OnValidateInput o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public Spine.AnimationState.TrackEntryDelegate Spine_AnimationState_TrackEntryDelegate(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            Spine.AnimationState.TrackEntryDelegate objFunc =  (Spine.TrackEntry parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            Spine_AnimationState_TrackEntryDelegate_Event target = new Spine_AnimationState_TrackEntryDelegate_Event(func);
+            Spine.AnimationState.TrackEntryDelegate result = new Spine.AnimationState.TrackEntryDelegate(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            Spine_AnimationState_TrackEntryDelegate_Event target = new Spine_AnimationState_TrackEntryDelegate_Event(func, self);
+            Spine.AnimationState.TrackEntryDelegate result = new Spine.AnimationState.TrackEntryDelegate(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_Spine_AnimationState_TrackEntryDelegate(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(Spine.AnimationState.TrackEntryDelegate), L, pos);
+    }
+    private void Push_Spine_AnimationState_TrackEntryDelegate(System.IntPtr L, Spine.AnimationState.TrackEntryDelegate o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public Spine.AnimationState.TrackEntryEventDelegate Spine_AnimationState_TrackEntryEventDelegate(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            Spine.AnimationState.TrackEntryEventDelegate objFunc =  (Spine.TrackEntry parameter1,Spine.Event parameter2) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            Spine_AnimationState_TrackEntryEventDelegate_Event target = new Spine_AnimationState_TrackEntryEventDelegate_Event(func);
+            Spine.AnimationState.TrackEntryEventDelegate result = new Spine.AnimationState.TrackEntryEventDelegate(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            Spine_AnimationState_TrackEntryEventDelegate_Event target = new Spine_AnimationState_TrackEntryEventDelegate_Event(func, self);
+            Spine.AnimationState.TrackEntryEventDelegate result = new Spine.AnimationState.TrackEntryEventDelegate(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_Spine_AnimationState_TrackEntryEventDelegate(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(Spine.AnimationState.TrackEntryEventDelegate), L, pos);
+    }
+    private void Push_Spine_AnimationState_TrackEntryEventDelegate(System.IntPtr L, Spine.AnimationState.TrackEntryEventDelegate o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate objFunc =  (Spine.Unity.SkeletonRenderer parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate_Event target = new Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate_Event(func);
+            Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate result = new Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate_Event target = new Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate_Event(func, self);
+            Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate result = new Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate), L, pos);
+    }
+    private void Push_Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate(System.IntPtr L, Spine.Unity.SkeletonRenderer.SkeletonRendererDelegate o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public Spine.Unity.MeshGeneratorDelegate Spine_Unity_MeshGeneratorDelegate(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            Spine.Unity.MeshGeneratorDelegate objFunc =  (Spine.Unity.MeshGeneratorBuffers parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            Spine_Unity_MeshGeneratorDelegate_Event target = new Spine_Unity_MeshGeneratorDelegate_Event(func);
+            Spine.Unity.MeshGeneratorDelegate result = new Spine.Unity.MeshGeneratorDelegate(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            Spine_Unity_MeshGeneratorDelegate_Event target = new Spine_Unity_MeshGeneratorDelegate_Event(func, self);
+            Spine.Unity.MeshGeneratorDelegate result = new Spine.Unity.MeshGeneratorDelegate(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_Spine_Unity_MeshGeneratorDelegate(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(Spine.Unity.MeshGeneratorDelegate), L, pos);
+    }
+    private void Push_Spine_Unity_MeshGeneratorDelegate(System.IntPtr L, Spine.Unity.MeshGeneratorDelegate o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public Spine.Unity.SkeletonRenderer.InstructionDelegate Spine_Unity_SkeletonRenderer_InstructionDelegate(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            Spine.Unity.SkeletonRenderer.InstructionDelegate objFunc =  (Spine.Unity.SkeletonRendererInstruction parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            Spine_Unity_SkeletonRenderer_InstructionDelegate_Event target = new Spine_Unity_SkeletonRenderer_InstructionDelegate_Event(func);
+            Spine.Unity.SkeletonRenderer.InstructionDelegate result = new Spine.Unity.SkeletonRenderer.InstructionDelegate(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            Spine_Unity_SkeletonRenderer_InstructionDelegate_Event target = new Spine_Unity_SkeletonRenderer_InstructionDelegate_Event(func, self);
+            Spine.Unity.SkeletonRenderer.InstructionDelegate result = new Spine.Unity.SkeletonRenderer.InstructionDelegate(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_Spine_Unity_SkeletonRenderer_InstructionDelegate(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(Spine.Unity.SkeletonRenderer.InstructionDelegate), L, pos);
+    }
+    private void Push_Spine_Unity_SkeletonRenderer_InstructionDelegate(System.IntPtr L, Spine.Unity.SkeletonRenderer.InstructionDelegate o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public Spine.Unity.UpdateBonesDelegate Spine_Unity_UpdateBonesDelegate(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            Spine.Unity.UpdateBonesDelegate objFunc =  (Spine.Unity.ISkeletonAnimation parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            Spine_Unity_UpdateBonesDelegate_Event target = new Spine_Unity_UpdateBonesDelegate_Event(func);
+            Spine.Unity.UpdateBonesDelegate result = new Spine.Unity.UpdateBonesDelegate(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            Spine_Unity_UpdateBonesDelegate_Event target = new Spine_Unity_UpdateBonesDelegate_Event(func, self);
+            Spine.Unity.UpdateBonesDelegate result = new Spine.Unity.UpdateBonesDelegate(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_Spine_Unity_UpdateBonesDelegate(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(Spine.Unity.UpdateBonesDelegate), L, pos);
+    }
+    private void Push_Spine_Unity_UpdateBonesDelegate(System.IntPtr L, Spine.Unity.UpdateBonesDelegate o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public System.Action<string, string, string> System_Action_string_string_string(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            System.Action<string, string, string> objFunc =  (string parameter1,string parameter2,string parameter3) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            System_Action_string_string_string_Event target = new System_Action_string_string_string_Event(func);
+            System.Action<string, string, string> result = new System.Action<string, string, string>(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            System_Action_string_string_string_Event target = new System_Action_string_string_string_Event(func, self);
+            System.Action<string, string, string> result = new System.Action<string, string, string>(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_System_Action_string_string_string(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(System.Action<string, string, string>), L, pos);
+    }
+    private void Push_System_Action_string_string_string(System.IntPtr L, System.Action<string, string, string> o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public VirtualJoystick.JoystickHandlerEntry.JoystickHandler VirtualJoystick_JoystickHandlerEntry_JoystickHandler(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            VirtualJoystick.JoystickHandlerEntry.JoystickHandler objFunc =  (UnityEngine.Vector2 parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            VirtualJoystick_JoystickHandlerEntry_JoystickHandler_Event target = new VirtualJoystick_JoystickHandlerEntry_JoystickHandler_Event(func);
+            VirtualJoystick.JoystickHandlerEntry.JoystickHandler result = new VirtualJoystick.JoystickHandlerEntry.JoystickHandler(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            VirtualJoystick_JoystickHandlerEntry_JoystickHandler_Event target = new VirtualJoystick_JoystickHandlerEntry_JoystickHandler_Event(func, self);
+            VirtualJoystick.JoystickHandlerEntry.JoystickHandler result = new VirtualJoystick.JoystickHandlerEntry.JoystickHandler(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_VirtualJoystick_JoystickHandlerEntry_JoystickHandler(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(VirtualJoystick.JoystickHandlerEntry.JoystickHandler), L, pos);
+    }
+    private void Push_VirtualJoystick_JoystickHandlerEntry_JoystickHandler(System.IntPtr L, VirtualJoystick.JoystickHandlerEntry.JoystickHandler o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public System.Action<UnityEngine.Collider> System_Action_UnityEngine_Collider(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            System.Action<UnityEngine.Collider> objFunc =  (UnityEngine.Collider parameter1) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            System_Action_UnityEngine_Collider_Event target = new System_Action_UnityEngine_Collider_Event(func);
+            System.Action<UnityEngine.Collider> result = new System.Action<UnityEngine.Collider>(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            System_Action_UnityEngine_Collider_Event target = new System_Action_UnityEngine_Collider_Event(func, self);
+            System.Action<UnityEngine.Collider> result = new System.Action<UnityEngine.Collider>(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_System_Action_UnityEngine_Collider(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(System.Action<UnityEngine.Collider>), L, pos);
+    }
+    private void Push_System_Action_UnityEngine_Collider(System.IntPtr L, System.Action<UnityEngine.Collider> o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    public AMTween.EasingFunction AMTween_EasingFunction(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            AMTween.EasingFunction objFunc =  (float parameter1,float parameter2,float parameter3,UnityEngine.AnimationCurve parameter4) =>
+            {
+                float ret =  default(float);
+                return ret;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            AMTween_EasingFunction_Event target = new AMTween_EasingFunction_Event(func);
+            AMTween.EasingFunction result = new AMTween.EasingFunction(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            AMTween_EasingFunction_Event target = new AMTween_EasingFunction_Event(func, self);
+            AMTween.EasingFunction result = new AMTween.EasingFunction(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_AMTween_EasingFunction(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(AMTween.EasingFunction), L, pos);
+    }
+    private void Push_AMTween_EasingFunction(System.IntPtr L, AMTween.EasingFunction o)
+    {
+        ToLua.Push(L, (Delegate)o);
+    }
+    /// <summary>
+    /// Same as the UILongPressTrigger handler. Its Push method opens DelegateFactory.6.cs.
+    /// </summary>
+    public Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler(LuaFunction func, LuaTable self, bool flag)
+    {
+        if (func == null)
+        {
+            Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler objFunc =  (int parameter1,object parameter2) =>
+            {
+                return;
+            };
+
+            return objFunc;
+        }
+        if (!flag)
+        {
+            Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler_Event target = new Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler_Event(func);
+            Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler result = new Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler(target.Call);
+            target.method = result.Method;
+            return result;
+        }
+        else
+        {
+            Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler_Event target = new Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler_Event(func, self);
+            Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler result = new Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler(target.CallWithSelf);
+            target.method = result.Method;
+            return result;
+        }
+    }
+    private bool Check_Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler(System.IntPtr L, int pos)
+    {
+        return TypeChecker.CheckDelegateType(typeof(Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler), L, pos);
+    }
 }

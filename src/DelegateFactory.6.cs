@@ -2,6 +2,14 @@ using System;
 using System.Collections.Generic;
 using LuaInterface;
 
+/// <summary>
+/// DelegateCreate is DelegateFactoryUtil.DelegateCreate: dict and DelegateTraits take one delegate
+/// type under both names.
+/// </summary>
+public partial class DelegateFactory : DelegateFactoryUtil
+{
+}
+
 public partial class DelegateFactory
 {
 	/// <summary>

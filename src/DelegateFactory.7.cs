@@ -908,4 +908,861 @@ public partial class DelegateFactory {
         public DG_Tweening_Core_DOGetter_UnityEngine_RectOffset_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
         }
     }
+    private partial class DG_Tweening_Core_DOGetter_UnityEngine_RectOffset_Event {
+        public UnityEngine.RectOffset Call() {
+            func.BeginPCall();
+            func.PCall();
+            UnityEngine.RectOffset a = (UnityEngine.RectOffset)func.CheckObject(typeof(UnityEngine.RectOffset));
+            func.EndPCall();
+            return a;
+        }
+        public UnityEngine.RectOffset CallWithSelf() {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PCall();
+            UnityEngine.RectOffset a = (UnityEngine.RectOffset)func.CheckObject(typeof(UnityEngine.RectOffset));
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class DG_Tweening_Core_DOSetter_UnityEngine_RectOffset_Event : LuaInterface.LuaDelegate {
+        public DG_Tweening_Core_DOSetter_UnityEngine_RectOffset_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public DG_Tweening_Core_DOSetter_UnityEngine_RectOffset_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.RectOffset param0) {
+            func.BeginPCall();
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.RectOffset param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_RectTransform_ReapplyDrivenProperties_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_RectTransform_ReapplyDrivenProperties_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_RectTransform_ReapplyDrivenProperties_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.RectTransform param0) {
+            func.BeginPCall();
+            func.PushSealed<UnityEngine.RectTransform>(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.RectTransform param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushSealed<UnityEngine.RectTransform>(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_Camera_CameraCallback_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_Camera_CameraCallback_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_Camera_CameraCallback_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.Camera param0) {
+            func.BeginPCall();
+            func.PushSealed<UnityEngine.Camera>(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.Camera param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushSealed<UnityEngine.Camera>(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_Application_AdvertisingIdentifierCallback_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_Application_AdvertisingIdentifierCallback_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_Application_AdvertisingIdentifierCallback_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(string param0, bool param1, string param2) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(string param0, bool param1, string param2) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_Application_LowMemoryCallback_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_Application_LowMemoryCallback_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_Application_LowMemoryCallback_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call() {
+            func.Call();
+        }
+        public void CallWithSelf() {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_Application_LogCallback_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_Application_LogCallback_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_Application_LogCallback_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(string param0, string param1, UnityEngine.LogType param2) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(string param0, string param1, UnityEngine.LogType param2) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_bool_Event : LuaInterface.LuaDelegate {
+        public System_Action_bool_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_bool_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(bool param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(bool param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Func_bool_Event : LuaInterface.LuaDelegate {
+        public System_Func_bool_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Func_bool_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public bool Call() {
+            func.BeginPCall();
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+        public bool CallWithSelf() {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class UnityEngine_AudioClip_PCMReaderCallback_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_AudioClip_PCMReaderCallback_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_AudioClip_PCMReaderCallback_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(float[] param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(float[] param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_AudioClip_PCMSetPositionCallback_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_AudioClip_PCMSetPositionCallback_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_AudioClip_PCMSetPositionCallback_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(int param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(int param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_UnityEngine_AsyncOperation_Event : LuaInterface.LuaDelegate {
+        public System_Action_UnityEngine_AsyncOperation_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_UnityEngine_AsyncOperation_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.AsyncOperation param0) {
+            func.BeginPCall();
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.AsyncOperation param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_Canvas_WillRenderCanvases_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_Canvas_WillRenderCanvases_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_Canvas_WillRenderCanvases_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call() {
+            func.Call();
+        }
+        public void CallWithSelf() {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class UnityEngine_UI_InputField_OnValidateInput_Event : LuaInterface.LuaDelegate {
+        public UnityEngine_UI_InputField_OnValidateInput_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UnityEngine_UI_InputField_OnValidateInput_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public char Call(string param0, int param1, char param2) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            char a = (char)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+        public char CallWithSelf(string param0, int param1, char param2) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            char a = (char)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class Spine_AnimationState_TrackEntryDelegate_Event : LuaInterface.LuaDelegate {
+        public Spine_AnimationState_TrackEntryDelegate_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public Spine_AnimationState_TrackEntryDelegate_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(Spine.TrackEntry param0) {
+            func.BeginPCall();
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(Spine.TrackEntry param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class Spine_AnimationState_TrackEntryEventDelegate_Event : LuaInterface.LuaDelegate {
+        public Spine_AnimationState_TrackEntryEventDelegate_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public Spine_AnimationState_TrackEntryEventDelegate_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(Spine.TrackEntry param0, Spine.Event param1) {
+            func.BeginPCall();
+            func.PushObject(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(Spine.TrackEntry param0, Spine.Event param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushObject(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate_Event : LuaInterface.LuaDelegate {
+        public Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public Spine_Unity_SkeletonRenderer_SkeletonRendererDelegate_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(Spine.Unity.SkeletonRenderer param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(Spine.Unity.SkeletonRenderer param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class Spine_Unity_MeshGeneratorDelegate_Event : LuaInterface.LuaDelegate {
+        public Spine_Unity_MeshGeneratorDelegate_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public Spine_Unity_MeshGeneratorDelegate_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(Spine.Unity.MeshGeneratorBuffers param0) {
+            func.BeginPCall();
+            func.PushValue<Spine.Unity.MeshGeneratorBuffers>(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(Spine.Unity.MeshGeneratorBuffers param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushValue<Spine.Unity.MeshGeneratorBuffers>(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class Spine_Unity_SkeletonRenderer_InstructionDelegate_Event : LuaInterface.LuaDelegate {
+        public Spine_Unity_SkeletonRenderer_InstructionDelegate_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public Spine_Unity_SkeletonRenderer_InstructionDelegate_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(Spine.Unity.SkeletonRendererInstruction param0) {
+            func.BeginPCall();
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(Spine.Unity.SkeletonRendererInstruction param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class Spine_Unity_UpdateBonesDelegate_Event : LuaInterface.LuaDelegate {
+        public Spine_Unity_UpdateBonesDelegate_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public Spine_Unity_UpdateBonesDelegate_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(Spine.Unity.ISkeletonAnimation param0) {
+            func.BeginPCall();
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(Spine.Unity.ISkeletonAnimation param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushObject(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_string_string_string_Event : LuaInterface.LuaDelegate {
+        public System_Action_string_string_string_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_string_string_string_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(string param0, string param1, string param2) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(string param0, string param1, string param2) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class VirtualJoystick_JoystickHandlerEntry_JoystickHandler_Event : LuaInterface.LuaDelegate {
+        public VirtualJoystick_JoystickHandlerEntry_JoystickHandler_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public VirtualJoystick_JoystickHandlerEntry_JoystickHandler_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.Vector2 param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.Vector2 param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_UnityEngine_Collider_Event : LuaInterface.LuaDelegate {
+        public System_Action_UnityEngine_Collider_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_UnityEngine_Collider_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.Collider param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.Collider param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class AMTween_EasingFunction_Event : LuaInterface.LuaDelegate {
+        public AMTween_EasingFunction_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public AMTween_EasingFunction_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public float Call(float param0, float param1, float param2, UnityEngine.AnimationCurve param3) {
+            func.BeginPCall();
+            func.Push((double)param0);
+            func.Push((double)param1);
+            func.Push((double)param2);
+            func.PushObject(param3);
+            func.PCall();
+            float a = (float)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+        public float CallWithSelf(float param0, float param1, float param2, UnityEngine.AnimationCurve param3) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push((double)param0);
+            func.Push((double)param1);
+            func.Push((double)param2);
+            func.PushObject(param3);
+            func.PCall();
+            float a = (float)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler_Event : LuaInterface.LuaDelegate {
+        public Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(int param0, object param1) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(int param0, object param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class OnUITweenFinish_Event : LuaInterface.LuaDelegate {
+        public OnUITweenFinish_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public OnUITweenFinish_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UITweenBase param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UITweenBase param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class TableCellSizeForIndex_Event : LuaInterface.LuaDelegate {
+        public TableCellSizeForIndex_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public TableCellSizeForIndex_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public UnityEngine.Vector2 Call(UITableview param0, uint param1) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            UnityEngine.Vector2 a = func.CheckVector2();
+            func.EndPCall();
+            return a;
+        }
+        public UnityEngine.Vector2 CallWithSelf(UITableview param0, uint param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            UnityEngine.Vector2 a = func.CheckVector2();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class TableCellAtIndex_Event : LuaInterface.LuaDelegate {
+        public TableCellAtIndex_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public TableCellAtIndex_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public UITableviewCell Call(UITableview param0, uint param1) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            UITableviewCell a = (UITableviewCell)func.CheckObject(typeof(UITableviewCell));
+            func.EndPCall();
+            return a;
+        }
+        public UITableviewCell CallWithSelf(UITableview param0, uint param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            UITableviewCell a = (UITableviewCell)func.CheckObject(typeof(UITableviewCell));
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class NumberCellsInTableview_Event : LuaInterface.LuaDelegate {
+        public NumberCellsInTableview_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public NumberCellsInTableview_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public uint Call(UITableview param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            uint a = (uint)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+        public uint CallWithSelf(UITableview param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            uint a = (uint)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class UpdateCell_Event : LuaInterface.LuaDelegate {
+        public UpdateCell_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public UpdateCell_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UITableview param0, UITableviewCell param1) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UITableview param0, UITableviewCell param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class TableCellWillInsert_Event : LuaInterface.LuaDelegate {
+        public TableCellWillInsert_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public TableCellWillInsert_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public bool Call(UITableview param0, uint param1, uint param2) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+        public bool CallWithSelf(UITableview param0, uint param1, uint param2) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.Push(param2);
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class TableCellWillRemove_Event : LuaInterface.LuaDelegate {
+        public TableCellWillRemove_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public TableCellWillRemove_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public bool Call(UITableview param0, uint param1) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+        public bool CallWithSelf(UITableview param0, uint param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class ReloadTableviewFinishCallback_Event : LuaInterface.LuaDelegate {
+        public ReloadTableviewFinishCallback_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public ReloadTableviewFinishCallback_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UITableview param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UITableview param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class OnSetOffsetSpringFinish_Event : LuaInterface.LuaDelegate {
+        public OnSetOffsetSpringFinish_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public OnSetOffsetSpringFinish_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UITableview param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UITableview param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_PointerEventData_Event : LuaInterface.LuaDelegate {
+        public System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_PointerEventData_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_PointerEventData_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.GameObject param0, UnityEngine.EventSystems.PointerEventData param1) {
+            func.BeginPCall();
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.GameObject param0, UnityEngine.EventSystems.PointerEventData param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_BaseEventData_Event : LuaInterface.LuaDelegate {
+        public System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_BaseEventData_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_BaseEventData_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.GameObject param0, UnityEngine.EventSystems.BaseEventData param1) {
+            func.BeginPCall();
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.GameObject param0, UnityEngine.EventSystems.BaseEventData param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_AxisEventData_Event : LuaInterface.LuaDelegate {
+        public System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_AxisEventData_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_UnityEngine_GameObject_UnityEngine_EventSystems_AxisEventData_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.GameObject param0, UnityEngine.EventSystems.AxisEventData param1) {
+            func.BeginPCall();
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.GameObject param0, UnityEngine.EventSystems.AxisEventData param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.PushObject(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_UnityEngine_GameObject_bool_Event : LuaInterface.LuaDelegate {
+        public System_Action_UnityEngine_GameObject_bool_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_UnityEngine_GameObject_bool_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.GameObject param0, bool param1) {
+            func.BeginPCall();
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.GameObject param0, bool param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Action_UnityEngine_GameObject_string_Event : LuaInterface.LuaDelegate {
+        public System_Action_UnityEngine_GameObject_string_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Action_UnityEngine_GameObject_string_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public void Call(UnityEngine.GameObject param0, string param1) {
+            func.BeginPCall();
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+        public void CallWithSelf(UnityEngine.GameObject param0, string param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.PushSealed<UnityEngine.GameObject>(param0);
+            func.Push(param1);
+            func.PCall();
+            func.EndPCall();
+        }
+    }
+    private class System_Predicate_string_Event : LuaInterface.LuaDelegate {
+        public System_Predicate_string_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Predicate_string_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public bool Call(string param0) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+        public bool CallWithSelf(string param0) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.PCall();
+            bool a = func.CheckBoolean();
+            func.EndPCall();
+            return a;
+        }
+    }
+    private class System_Comparison_string_Event : LuaInterface.LuaDelegate {
+        public System_Comparison_string_Event(LuaInterface.LuaFunction func) : base(func) {
+        }
+        public System_Comparison_string_Event(LuaInterface.LuaFunction func, LuaInterface.LuaTable self) : base(func, self) {
+        }
+        public int Call(string param0, string param1) {
+            func.BeginPCall();
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            int a = (int)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+        public int CallWithSelf(string param0, string param1) {
+            func.BeginPCall();
+            func.Push((LuaInterface.LuaBaseRef)self);
+            func.Push(param0);
+            func.Push(param1);
+            func.PCall();
+            int a = (int)func.CheckNumber();
+            func.EndPCall();
+            return a;
+        }
+    }
 }

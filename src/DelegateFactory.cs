@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using DG.Tweening;
 using DG.Tweening.Core;
-using AMTween;
+using static AMTween;
 using UnityEngine.EventSystems;
 using Spine;
 using Framework;

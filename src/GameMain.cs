@@ -5,9 +5,9 @@ using UnityEngine;
 
 /// <summary>
 /// The game's start, held by the first scene: reads the settings from the data folder, starts the
-/// Lua state with the bindings, sets up ResourceCache.Instance by the load mode settings (its
-/// loaders hang on this object) and runs Main() of Lua/Main.lua. Everything else is started from
-/// Lua or by the engine.
+/// Lua state with the bindings and the delegate factory, sets up ResourceCache.Instance by the load
+/// mode settings (its loaders hang on this object) and runs Main() of Lua/Main.lua. Everything else
+/// is started from Lua or by the engine.
 /// </summary>
 public class GameMain : MonoBehaviour
 {
@@ -26,6 +26,7 @@ public class GameMain : MonoBehaviour
 
         luaState = new LuaState();
         LuaBinder.Bind(luaState);
+        DelegateFactory.Init();
         luaState.Start();
         ResourceCache.Instance.Init(gameObject, resourceLoadMode.resLoadMode);
         ResourceCache.Instance.isLuaBundle = resourceLoadMode.isLuaBundle;

@@ -236,7 +236,7 @@ namespace LuaInterface
 
         private void PushGeneric<T>(T value)
         {
-            ToLua.Push(L, (object)value);
+            StackTraits<T>.Push(L, value);
             _argCount++;
         }
 
