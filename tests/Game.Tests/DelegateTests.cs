@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.IO;
 using Framework;
 using LuaInterface;
 using UnityEngine;
@@ -9,32 +8,21 @@ using Xunit;
 public class DelegateTests
 {
     /// <summary>
+    /// Got(key) gives back got[key] of a Main.lua that starts with this.
+    /// </summary>
+    private const string GotLua = "got = {}\nfunction Got(k) return got[k] end\n";
+
+    /// <summary>
     /// Starts GameMain on a data folder holding the given files (path, then text) and runs frames.
-    /// Main.lua gets Got(key), which gives back got[key]. Resource names differ between tests, as
-    /// the caches live on between them.
+    /// Resource names differ between tests, as the caches live on between them.
     /// </summary>
     private static GameMain Start(params string[] files)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-dlg-" + Guid.NewGuid().ToString("N"));
-        for (int i = 0; i < files.Length; i += 2)
-        {
-            string path = Path.Combine(dir, files[i]);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, files[i] == "Lua/Main.lua" ? "got = {}\nfunction Got(k) return got[k] end\n" + files[i + 1] : files[i + 1]);
-        }
         EngineLoop.Reset();
-        EngineLoop.SetPaths(dir);
+        EngineLoop.SetPaths(ResourceTests.Data(files));
         GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
-        Frames(20);
+        ResourceTests.Frames(20);
         return main;
-    }
-
-    private static void Frames(int count)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(0.05f);
-        }
     }
 
     private static object Got(GameMain main, string key)
@@ -49,7 +37,7 @@ public class DelegateTests
             "ResourceLoadMode.txt", "resLoadMode=1;",
             "StreamingAssets/dlgmain.ab", @"{""assets"": [{""name"": ""assetbundlemanifest"", ""type"": ""manifest"", ""bundles"": [{""name"": ""dlgnote.txt.ab""}]}]}",
             "StreamingAssets/dlgnote.txt.ab", @"{""assets"": [{""name"": ""dlgnote.txt"", ""type"": ""text"", ""text"": ""Hello""}]}",
-            "Lua/Main.lua", @"
+            "Lua/Main.lua", GotLua + @"
                 function Main()
                     local cache = Framework.ResourceCache.Instance
                     cache:LoadMainManifest('dlgmain', function(ok)
@@ -63,14 +51,14 @@ public class DelegateTests
 
         Assert.Equal("Hello", ((TextAsset)Got(main, "asset")).text);
         main.StartCoroutine((IEnumerator)Got(main, "preload"));
-        Frames(5);
+        ResourceTests.Frames(5);
         Assert.Same(ResourceCache.Instance.GetResourceNoLoadIfNotExists("dlgnote.txt"), Got(main, "preloaded"));
     }
 
     [Fact]
     public void OneLuaFunctionGivesOneCachedDelegateThatRemoveDelegateTakesOff()
     {
-        GameMain main = Start("Lua/Main.lua", @"
+        GameMain main = Start("Lua/Main.lua", GotLua + @"
             got.calls = 0
             function OnAsset(o) got.calls = got.calls + 1 end
             function OnOther(o) got.calls = got.calls + 10 end
@@ -101,7 +89,7 @@ public class DelegateTests
     {
         GameMain main = Start(
             "StreamingAssets/dlghello.txt", "hi",
-            "Lua/Main.lua", @"
+            "Lua/Main.lua", GotLua + @"
                 function Keep(d) got.kept = d end
                 function Main() end");
         Resource fromCs = null;
@@ -113,7 +101,7 @@ public class DelegateTests
             local cache = Framework.ResourceCache.Instance
             cache:GetResource('dlghello.txt', got.kept)
             cache:GetResource('dlghello.txt', function(res) got.fromLua = res end)");
-        Frames(5);
+        ResourceTests.Frames(5);
         Assert.True(fromCs.IsSuccess);
         Assert.Same(fromCs, Got(main, "fromLua"));
     }

@@ -16,7 +16,7 @@ public class ResourceTests
     /// A data folder holding the given files (path, then text), StreamingAssets/ being the files the
     /// game ships. Resource names differ between tests, as the caches live on between them.
     /// </summary>
-    private static string Data(params string[] files)
+    internal static string Data(params string[] files)
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-res-" + Guid.NewGuid().ToString("N"));
         for (int i = 0; i < files.Length; i += 2)
@@ -58,7 +58,7 @@ public class ResourceTests
         return ResourceCache.Instance;
     }
 
-    private static void Frames(int count)
+    internal static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
         {
