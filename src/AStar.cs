@@ -271,7 +271,7 @@ public class AStar
                     tmpNode = tmpNode.prevAStarNode;
                 }
 
-                Singleton<ObjectPool<AStarNode>>.Instance.DisposeObject(tmpNode);
+                Singleton<ObjectPool<AStarNode>>.Instance.DisposeObject(expandNode);
                 return result;
             }
 

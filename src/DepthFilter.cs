@@ -33,7 +33,7 @@ public class DepthFilter
     }
 
     [NoToLuaAttribute]
-    public static float Filter(float yPos, float maxY, ElementLayer layer, int zOrder)
+    public static float Filter(float yPos, float maxY, ElementLayer layer, int zOrder = 0)
     {
         // Static layers ignore y. Each zOrder step moves 0.001 from maxDepth toward minDepth, so
         // zOrder 3 on the low layer gives -0.004, clamped to the band.

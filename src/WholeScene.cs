@@ -507,8 +507,9 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
         SceneMstZoneData zoneData = null;
         if (_mstZoneDatas.TryGetValue(zoneId, out zoneData))
         {
-            posX = zoneData.trans[0];
-            posY = zoneData.trans[1];
+            Vector2 zonePos = GetCellPositionByIndex((int)zoneData.trans[0], (int)zoneData.trans[1]);
+            posX = zonePos.x;
+            posY = zonePos.y;
             sizeX = zoneData.trans[2];
             sizeY = zoneData.trans[3];
 
@@ -641,8 +642,8 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
 
     /// <summary>
     /// Only the first MoveNext result is checked, and its path is cleared once its length has been
-    /// read. When a transmit group wins, the path probed runs between the two group ends it
-    /// returns, not from the player. Without a main player, this always returns false.
+    /// read. When a transmit group wins, the path probed runs from the player to the group's nearer
+    /// end. Without a main player, this always returns false.
     /// </summary>
     public bool HasPathTo(float x, float y)
     {
@@ -659,7 +660,7 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
         if (GetNearestTransmitGroupPos(from_x, from_y, x, y, out from_x, out from_y, out to_x, out to_y))
         {
             // Reuses one agent across calls, so no new PathFindingAgent is allocated per query.
-            _pathFindingAgent = GetPathAgent(from_x, from_y, to_x, to_y, _pathFindingAgent);
+            _pathFindingAgent = GetPathAgent(pos.x, pos.y, from_x, from_y, _pathFindingAgent);
         }
         else
         {
@@ -835,7 +836,7 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
             }
             else
             {
-                _onMonsterCreate.Call<int, int, int, int, float, float, float, bool>(mst.objectId, mst.objectId, mst.monsterId, mst.zoneId, pos.x, pos.y, pos.z, mst.motion);
+                _onMonsterCreate.Call<int, int, int, float, float, float, bool>(mst.objectId, mst.monsterId, mst.zoneId, pos.x, pos.y, pos.z, mst.motion);
             }
         }
     }
@@ -1432,12 +1433,13 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
             }
         }
 
-        // After five misses, the zone's raw trans[0] and trans[1] are returned as they stand. An
-        // unknown zone returns the birth point.
+        // After five misses, the zone's centre cell position is returned. An unknown zone returns
+        // the birth point.
         if (mstZone != null)
         {
-            x = mstZone.trans[0];
-            y = mstZone.trans[1];
+            Vector2 zonePos = GetCellPositionByIndex((int)mstZone.trans[0], (int)mstZone.trans[1]);
+            x = zonePos.x;
+            y = zonePos.y;
         }
         else
         {
@@ -1580,8 +1582,8 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
         pos.z = 0;
         dest.z = 0;
 
-        dest.x = Mathf.Min(dest.x, Mathf.Max(0, dest.x));
-        dest.y = Mathf.Min(dest.y, Mathf.Max(0, dest.y));
+        dest.x = Mathf.Min(size.x, Mathf.Max(0, dest.x));
+        dest.y = Mathf.Min(size.y, Mathf.Max(0, dest.y));
 
         if (IsPositionReachable(dest) && !IsIgnorePathFinding(dest))
         {
@@ -1665,8 +1667,8 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
     /// </summary>
     public void MovePosDiff(float posX, float posY, float endX, float endY, float r, out float finalX, out float finalY)
     {
-        endX = Mathf.Min(endX, Mathf.Max(0, endX));
-        endY = Mathf.Min(endY, Mathf.Max(0, endY));
+        endX = Mathf.Min(size.x, Mathf.Max(0, endX));
+        endY = Mathf.Min(size.y, Mathf.Max(0, endY));
 
         if (IsPositionReachable(endX, endY) && !IsIgnorePathFinding(endX, endY))
         {
@@ -1789,14 +1791,14 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
     [LuaInterface.NoToLuaAttribute]
     public bool IsIgnorePathFinding(int row, int col)
     {
-        if (_ingorePathFindingCells == null)
-        {
-            return false;
-        }
-
         if (IsDynamicIngoreCell(row, col))
         {
             return true;
+        }
+
+        if (_ingorePathFindingCells == null)
+        {
+            return false;
         }
 
         return _ingorePathFindingCells.ContainsKey(row) && _ingorePathFindingCells[row].ContainsKey(col);
@@ -2071,21 +2073,20 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
     }
 
     /// <summary>
-    /// This overload subtracts cellSize.y / 2 twice, so y is half a cell lower than in the Vector2
-    /// overload. Row 2, col 0 with cellSize (1,0.5) gives y = -1.0 instead of -0.75. The neighbour
-    /// searches below use this overload.
+    /// The same cell centre as the Vector2 overload, through out parameters. The neighbour searches
+    /// below use this overload.
     /// </summary>
     public void GetCellPositionByIndex(int cellRow, int cellCol, out float x, out float y)
     {
         if (cellCol <= cellRow)
         {
             x = this.position.x + Mathf.Abs(cellCol - cellRow) * cellSize.x * 0.5f;
-            y = this.position.y - cellCol * cellSize.y / 2 - cellSize.y / 2 - cellRow * cellSize.y / 2 - cellSize.y / 2;
+            y = this.position.y - cellCol * cellSize.y / 2 - cellSize.y / 2 - cellRow * cellSize.y / 2;
         }
         else
         {
             x = this.position.x - Mathf.Abs(cellCol - cellRow) * cellSize.x * 0.5f;
-            y = this.position.y - cellCol * cellSize.y / 2 - cellSize.y / 2 - cellRow * cellSize.y / 2 - cellSize.y / 2;
+            y = this.position.y - cellCol * cellSize.y / 2 - cellSize.y / 2 - cellRow * cellSize.y / 2;
         }
     }
 
@@ -2192,9 +2193,8 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
     }
 
     /// <summary>
-    /// The candidates kept are the neighbours of the destination cell for which IsPositionReachable
-    /// is false. The one whose cell position is nearest pos wins, and dest is returned when none
-    /// qualify.
+    /// The candidates kept are the reachable neighbours of the destination cell. The one whose cell
+    /// position is nearest pos wins, and dest is returned when none qualify.
     /// </summary>
     public bool FindNotBerrierAroundNearest(float posX, float posY, float destX, float destY, out float findX, out float findY)
     {
@@ -2210,7 +2210,7 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
             int newRow = rowNo + SceneUtils.aroundInfo[i, 0];
             int newCol = colNo + SceneUtils.aroundInfo[i, 1];
 
-            if (!IsPositionReachable(newRow, newCol))
+            if (IsPositionReachable(newRow, newCol))
             {
                 if (rows == null) rows = new List<int>();
                 if (cols == null) cols = new List<int>();
@@ -2626,7 +2626,7 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
             for (int j = 0; j < elements.Length; j++)
             {
                 Vector2 cellPos = GetCellPositionByIndex((int)elements[j].trans[0], (int)elements[j].trans[1]);
-                Vector3 pos = new Vector3(cellPos.x, cellPos.y, DepthFilter.Filter(elements[j].trans[1], size.y, (ElementLayer)elements[j].layer, elements[j].zOrder));
+                Vector3 pos = new Vector3(cellPos.x, cellPos.y, DepthFilter.Filter(cellPos.y, size.y, (ElementLayer)elements[j].layer, elements[j].zOrder));
                 Vector3 rot = new Vector3(elements[j].trans[2], elements[j].trans[3], elements[j].trans[4]);
                 Vector3 sca = new Vector3(elements[j].trans[5], elements[j].trans[6], elements[j].trans[7]);
                 Vector2 off = new Vector2(elements[j].trans[8] * sca.x, elements[j].trans[9] * sca.y);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
 using Framework;
 using UnityEngine;
 
@@ -52,26 +51,9 @@ public class WholeSceneEx : WholeScene
 
     protected void CreateTerrainCells(SceneData[] sceneDatas)
     {
-        cellsType = new TerrainCellType[numCellsRow, numCellsCol]; ;
-        for (var i = 0; i < sceneDatas.Length; i++)
-        {
-            // The tile's grid position is its world position divided by its size. A y position of
-            // 1024 with tiles 512 high gives tile row 2.
-            var tileCellRow = (int)(sceneDatas[i].position[1] / sceneDatas[i].size[1]);
-            var tileCellCol = (int)(sceneDatas[i].position[0] / sceneDatas[i].size[0]);
-            for (var cellIndex = 0; cellIndex < sceneDatas[i].cellTypes.Length; cellIndex++)
-            {
-                // Cell indexes are laid out in runs of cells[0]. With cells[0] at 16, index 35
-                // gives 2 and 3.
-                var cellRow = cellIndex / sceneDatas[i].cells[0];
-                var cellCol = cellIndex % sceneDatas[i].cells[0];
-
-                var row = tileCellRow * sceneDatas[i].cells[0] + cellCol;
-                var col = tileCellCol * sceneDatas[i].cells[1] + cellRow;
-                cellsType[cellCol, cellRow] = (TerrainCellType)sceneDatas[i].cellTypes[cellIndex];
-            }
-        }
-
+        // The base's grid: cellTypes row-major per piece at the piece's block offset, with the
+        // ignore-path-finding cells.
+        base.CreateTerrainCells(sceneDatas);
     }
 }
 
@@ -747,8 +729,6 @@ public class SceneObjectController
 
     public bool UpdateMstUnitPosition(int mstId, float x, float y, WholeScene ws)
     {
-        // ws must have a main player unit, or this throws before the monster is looked up.
-        Vector3 playerPos = ws.GetMainPlayerUnit().transform.localPosition;
         SceneObjectMonster obj = GetMstObject(mstId);
         return UpdateUnitPosition(obj, x, y);
     }
@@ -971,12 +951,14 @@ public class SceneObjectController
                 _oldRefreshPosition = _currentDetector.Position;
                 _refreshTime = 0;
                 _quadTree.Trigger(_currentDetector, _triggerHandle);
+                HandlesObjs();
             }
         }
     }
 
     private void TriggerHandle(ISceneObject obj)
     {
+        _currVisibleObjects.Add(obj);
     }
 
     private void HandlesMask( WholeScene ws )

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop, as UnityEngine.EngineLoop (engine-internal, not a
 // Unity API): the frame loop that the player program and the tests drive, and the host's settings
-// (data paths). One frame: Time advances; pending Starts; fixed steps (FixedUpdate, then
-// WaitForFixedUpdate coroutines); Update; Invokes and timed destroys; coroutines (null,
+// (data paths). One frame: Time advances; pending Starts; fixed steps (FixedUpdate, the 2D bodies'
+// moves, then WaitForFixedUpdate coroutines); Update; Invokes and timed destroys; coroutines (null,
 // WaitForSeconds, ...); LateUpdate; canvases; WaitForEndOfFrame coroutines; the frame's destroys.
 using System;
 
@@ -56,6 +56,7 @@ namespace UnityEngine
                                 Lifecycle.Call(behaviour.m_FixedUpdate);
                             }
                         }
+                        Rigidbody2D.StepInternal();
                         CoroutineScheduler.RunPhase(CoroutineScheduler.Phase.FixedUpdate);
                     }
                     finally
@@ -106,8 +107,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every live object at once (OnDisable, OnDestroy), drops pending coroutines,
-        /// Invokes and destroys, and puts Time, the Application quit flag, Screen and
-        /// RenderSettings back to their defaults.
+        /// Invokes and destroys, and puts Time, the Application quit flag, Screen, RenderSettings
+        /// and Input back to their defaults.
         /// </summary>
         public static void Reset()
         {
@@ -116,6 +117,7 @@ namespace UnityEngine
             Application.ResetInternal();
             Screen.ResetInternal();
             RenderSettings.ResetInternal();
+            Input.ResetInternal();
         }
     }
 }

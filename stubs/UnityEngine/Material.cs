@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's UnityEngine.Material: a shader and its colour properties (nothing is
-// drawn). color is the "_Color" property.
+// Stand-in for the Unity engine's UnityEngine.Material: a shader, its colour properties and its main
+// texture with the texture's offset (nothing is drawn). color is the "_Color" property.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -21,6 +21,8 @@ namespace UnityEngine
         {
             shader = source.shader;
             name = source.name;
+            mainTexture = source.mainTexture;
+            mainTextureOffset = source.mainTextureOffset;
             foreach (KeyValuePair<string, Color> pair in source.m_Colors)
             {
                 m_Colors[pair.Key] = pair.Value;
@@ -28,6 +30,10 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
+
+        public Texture mainTexture { get; set; }
+
+        public Vector2 mainTextureOffset { get; set; }
 
         public Color color
         {

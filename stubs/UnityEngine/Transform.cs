@@ -69,7 +69,24 @@ namespace UnityEngine
         public Vector3 localEulerAngles
         {
             get { return m_LocalRotation.eulerAngles; }
-            set { m_LocalRotation = Quaternion.Euler(value); }
+            set
+            {
+                m_LocalRotation = Quaternion.Euler(value);
+                m_EulerHint = value;
+                m_EulerHintRotation = m_LocalRotation;
+            }
+        }
+
+        // The angles last given to localEulerAngles, as given (370 stays 370), while the rotation is
+        // still the one they made: what the editor shows, read by reflection as the engine allows.
+        private Vector3 m_EulerHint;
+        private Quaternion m_EulerHintRotation;
+
+        internal RotationOrder rotationOrder { get { return RotationOrder.OrderZXY; } }
+
+        internal Vector3 GetLocalEulerAngles(RotationOrder order)
+        {
+            return m_LocalRotation == m_EulerHintRotation ? m_EulerHint : m_LocalRotation.eulerAngles;
         }
 
         /// <summary>

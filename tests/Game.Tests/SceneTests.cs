@@ -1,0 +1,329 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Framework;
+using LuaInterface;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The shipped sample scene (data/StreamingAssets/scene/configs/demo): an 8x8 diamond grid of
+/// 1 x 0.5 cells whose top vertex is at (4, 4), so cell (r, c) is centred at
+/// (4 + (r - c) / 2, 3.75 - (r + c) / 4). Row 3 is a wall but for its gap at (3, 7), which barrier
+/// group 1 closes. A test's Main.lua loads the config through ResourceCache and records every
+/// callback; C# hands the callbacks to the scene as a wrap would.
+/// </summary>
+public class SceneTests
+{
+    private const string Config = "scene/configs/demo/demo.json";
+
+    private const string Recorder = @"
+        log = {}
+        local function rec(name)
+            return function(...)
+                local t = {name}
+                for i = 1, select('#', ...) do
+                    local v = select(i, ...)
+                    if type(v) == 'table' and v.x then v = string.format('(%g,%g)', v.x, v.y) end
+                    if type(v) == 'number' then v = string.format('%g', v) end
+                    t[#t + 1] = (tostring(v):gsub(' %(UnityEngine%.GameObject%)', ''))
+                end
+                log[#log + 1] = table.concat(t, ' ')
+            end
+        end
+        for _, name in ipairs({'NpcVisible', 'NpcCreate', 'NpcDestroy', 'MstVisible', 'MstCreate', 'MstDestroy',
+                'ObjVisible', 'ObjCreate', 'ObjDestroy', 'PlayerVisible', 'PlayerCreate', 'PlayerDestroy', 'Trigger', 'Point', 'Group', 'Select', 'FindWay', 'None', 'Moved'}) do
+            _G['On' .. name] = rec(name)
+        end
+        function Take() local s = table.concat(log, '|'); log = {}; return s end
+        function Main()
+            Framework.ResourceCache.Instance:GetResource('" + Config + @"', function(res) end)
+        end";
+
+    private static string SampleAssets([CallerFilePath] string file = "")
+    {
+        return Path.Combine(Path.GetDirectoryName(file), "..", "..", "data", "StreamingAssets");
+    }
+
+    private static GameMain Start()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-scene-" + Guid.NewGuid().ToString("N"));
+        string assets = SampleAssets();
+        foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(dir, "StreamingAssets", Path.GetRelativePath(assets, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(file, to);
+        }
+        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
+        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), Recorder);
+        EngineLoop.Reset();
+        EngineLoop.SetPaths(dir);
+        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        Frames(3);
+        return main;
+    }
+
+    private static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            EngineLoop.RunFrame(0.1f);
+        }
+    }
+
+    private static LuaFunction F(GameMain main, string name)
+    {
+        return main.luaState.GetFunction(name);
+    }
+
+    private static string Take(GameMain main)
+    {
+        return F(main, "Take").Invoke<int, string>(0);
+    }
+
+    /// <summary>
+    /// Creates and builds the sample scene the way Lua does, with the NPC callbacks, for a camera
+    /// at z -50.
+    /// </summary>
+    private static WholeSceneEx Build(GameMain main)
+    {
+        DepthFilter.Initialize(-50f);
+        AoSceneManager.CreateSceneManager();
+        var scene = (WholeSceneEx)AoSceneManager.Instance.CreateSceneNoLoadIfNotExists(new[] { Config },
+            F(main, "OnNpcVisible"), F(main, "OnNpcCreate"), F(main, "OnNpcDestroy"), null, null);
+        scene.BuildScene();
+        return scene;
+    }
+
+    private static Vector2 Cell(int row, int col)
+    {
+        return new Vector2(4f + (row - col) * 0.5f, 3.75f - (row + col) * 0.25f);
+    }
+
+    [Fact]
+    public void AoSceneManagerBuildsTheSampleSceneFromItsConfig()
+    {
+        GameMain main = Start();
+        DepthFilter.Initialize(-50f);
+        AoSceneManager.CreateSceneManager();
+        var scene = (WholeSceneEx)AoSceneManager.Instance.CreateSceneNoLoadIfNotExists(new[] { Config },
+            F(main, "OnNpcVisible"), F(main, "OnNpcCreate"), F(main, "OnNpcDestroy"), null, null);
+        Assert.Equal(new[] { "scene/configs/demo/tiles/tile_0_0_p.prefab" }, scene.GetTerrainResources());
+        Assert.Equal(new[] { "scene/elements/prefabs/stone_p.prefab" }, scene.GetTerrainElementsResources());
+        Assert.Equal(new[] { "npc/guard.prefab", "npc/trader.prefab" }, scene.GetNpcsResources(true));
+        scene.BuildScene();
+        Assert.Equal("NpcCreate 1001 (4,0.75) (0,1.5) SceneNpcPath[] 0 false", Take(main));
+        Assert.Same(scene, AoSceneManager.Instance.GetCurrScene());
+        BoxCollider ground = GameObject.Find("SceneObjectsRoot").GetComponent<BoxCollider>();
+        Assert.Equal(new Vector3(4, 4, 0.5f), ground.center);
+        Assert.Equal(LayerMask.NameToLayer("FindWay"), ground.gameObject.layer);
+        AoSceneManager.Instance.DestroyScene();
+    }
+    [Fact]
+    public void GridQueriesMapCellsAndPositionsBothWaysOnTheRowMajorGrid()
+    {
+        WholeSceneEx scene = Build(Start());
+        Assert.True(scene.IsPositionReachable(Cell(0, 0).x, Cell(0, 0).y));
+        Assert.False(scene.IsPositionReachable(Cell(3, 0).x, Cell(3, 0).y));
+        Assert.True(scene.IsPositionReachable(Cell(3, 7).x, Cell(3, 7).y));
+        Assert.False(scene.IsPositionReachable(-1f, 2f));
+        Assert.Equal(TerrainCellType.BARRIER, scene.GetCellTypeAtPosition(Cell(3, 2).x, Cell(3, 2).y));
+        Assert.Equal((TerrainCellType)0, scene.GetCellTypeAtPosition(Cell(2, 3).x, Cell(2, 3).y));
+
+        int row, col;
+        float x, y;
+        scene.GetCellIndexByPositionForLua(Cell(3, 7).x, Cell(3, 7).y, out row, out col);
+        Assert.Equal((3, 7), (row, col));
+        scene.GetCellPositionByIndex(3, 7, out x, out y);
+        Assert.Equal(Cell(3, 7), new Vector2(x, y));
+        Assert.Equal(Cell(3, 7), scene.GetCellPositionByIndex(3, 7));
+
+        // Around the wall cell (3, 3): the first free neighbour, and the free one nearest (0, 0).
+        Assert.True(scene.FindNotBerrierAround(Cell(3, 3).x, Cell(3, 3).y, out x, out y));
+        Assert.Equal(Cell(2, 3), new Vector2(x, y));
+        Assert.True(scene.FindNotBerrierAroundNearest(Cell(0, 0).x, Cell(0, 0).y, Cell(3, 3).x, Cell(3, 3).y, out x, out y));
+        Assert.Equal(Cell(2, 2), new Vector2(x, y));
+        // A step off the map's left edge ends on it.
+        scene.MovePosDiff(1f, 2f, -1f, 2f, 0.1f, out x, out y);
+        Assert.Equal(new Vector2(0f, 2f), new Vector2(x, y));
+
+        float w, h, maxX, maxY;
+        Assert.True(scene.GetMonsterZone(1, out x, out y, out w, out h));
+        Assert.Equal(new[] { 5.5f, 2f, 1f, 0.5f }, new[] { x, y, w, h });
+        scene.GetRandomWalkablePosInZone(1, out x, out y);
+        Assert.True(Math.Abs(x - 5.5f) <= 0.5f && Math.Abs(y - 2f) <= 0.25f && scene.IsPositionReachable(x, y));
+        Assert.True(scene.GetTriggerPos(1, out x, out y) && new Vector2(x, y) == Cell(2, 2));
+        Assert.True(scene.GetTransmitPointPos(2, out x, out y) && new Vector2(x, y) == Cell(7, 7));
+        Assert.True(scene.GetPositionNodePos(1, out x, out y) && new Vector2(x, y) == new Vector2(4, 2));
+        scene.GetCameraRange(out x, out y, out maxX, out maxY);
+        Assert.Equal(new[] { 0f, 0f, 8f, 4f }, new[] { x, y, maxX, maxY });
+        AoSceneManager.Instance.DestroyScene();
+    }
+
+    /// <summary>
+    /// The cells of a path as (row, col), checking that each is one 4-direction step from the last
+    /// and free.
+    /// </summary>
+    private static string Steps(WholeScene scene, UnitPath path)
+    {
+        string cells = "";
+        int lastRow = 0, lastCol = 0;
+        for (int i = 0; i < path.Length; i++)
+        {
+            float x, y;
+            int row, col;
+            path.GetPathPoint(i, out x, out y);
+            scene.GetCellIndexByPositionForLua(x, y, out row, out col);
+            Assert.Equal(new Vector2(x, y), Cell(row, col));
+            Assert.True(scene.IsPositionReachable(row, col));
+            Assert.True(i == 0 || Math.Abs(row - lastRow) + Math.Abs(col - lastCol) == 1);
+            cells += "(" + row + "," + col + ")";
+            lastRow = row;
+            lastCol = col;
+        }
+        return cells;
+    }
+
+    [Fact]
+    public void APathGoesRoundTheWallThroughItsGapUnlessTheBarrierGroupClosesIt()
+    {
+        WholeSceneEx scene = Build(Start());
+        Vector2 from = Cell(0, 0), to = Cell(6, 0);
+        UnitPath path = scene.GetPathAgent(from.x, from.y, to.x, to.y, null).MoveNext();
+        Assert.Equal(20, path.Length);
+        string cells = Steps(scene, path);
+        Assert.Contains("(2,7)(3,7)(4,7)", cells);
+        Assert.EndsWith("(6,0)", cells);
+        // Same column, no wall between: straight to the end.
+        Assert.Equal("(6,0)", Steps(scene, scene.GetPathAgent(Cell(4, 0).x, Cell(4, 0).y, to.x, to.y, null).MoveNext()));
+
+        scene.TriggerBarrierGroup(1, true);
+        Assert.False(scene.IsPositionReachable(Cell(3, 7).x, Cell(3, 7).y));
+        Assert.True(scene.IsIgnorePathFinding(Cell(2, 7).x, Cell(2, 7).y));
+        Assert.Equal(0, scene.GetPathAgent(from.x, from.y, to.x, to.y, null).MoveNext().Length);
+        // The player reaches the far side through the transmit group whose near end is at (1, 0).
+        Assert.False(scene.HasPathTo(to.x, to.y));
+        GameObject player = new GameObject("player");
+        player.transform.position = from;
+        scene.AddMainPlayerUnit(player);
+        Assert.True(scene.HasPathTo(to.x, to.y));
+
+        scene.TriggerBarrierGroup(1, false);
+        Assert.False(scene.IsIgnorePathFinding(Cell(2, 7).x, Cell(2, 7).y));
+        Assert.Equal(20, scene.GetPathAgent(from.x, from.y, to.x, to.y, null).MoveNext().Length);
+        AoSceneManager.Instance.DestroyScene();
+    }
+    private static Transform Child(string name)
+    {
+        return GameObject.Find("SceneObjectsRoot").transform.Find(name);
+    }
+
+    [Fact]
+    public void TheDetectorLoadsWhatItReachesAndHidesWhatItLeavesInDepthOrder()
+    {
+        GameMain main = Start();
+        WholeSceneEx scene = Build(main);
+        Take(main);
+        // As tall as the map, two cells wide: at x 7 it reaches the stone at cell (7, 0), at x 4
+        // the guard at cell (6, 6).
+        GameObject detector = new GameObject("detector");
+        detector.transform.position = new Vector3(7f, 2.5f);
+        scene.SetDetector(detector, 2f, 4f);
+        Frames(3);
+        Assert.True(Child("demo(Clone)").gameObject.activeSelf);
+        Transform stone = Child("stone_p(Clone)");
+        Assert.True(stone.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("NPC_1001"));
+
+        detector.transform.position = new Vector3(4f, 2.5f);
+        Frames(3);
+        Assert.False(stone.gameObject.activeSelf);
+        Transform guard = GameObject.Find("NPC_1001").transform;
+        Assert.Equal("NpcVisible 1001 guard(Clone) true", Take(main));
+        Assert.Equal(new Vector2(4f, 0.75f), (Vector2)guard.position);
+        // Lower on the map is nearer the camera (at z -50): the guard is drawn over the stone.
+        Assert.True(guard.position.z < stone.position.z && stone.position.z < 0f);
+
+        detector.transform.position = new Vector3(7f, 2.5f);
+        Frames(3);
+        Assert.False(guard.gameObject.activeSelf);
+        Assert.True(stone.gameObject.activeSelf);
+        Assert.Equal("NpcVisible 1001 NPC_1001 false", Take(main));
+        AoSceneManager.Instance.DestroyScene();
+    }
+    [Fact]
+    public void NpcsMonstersObjectsAndPlayersReportCreationSightAndDestructionToLuaInOrder()
+    {
+        GameMain main = Start();
+        WholeSceneEx scene = Build(main);
+        scene.RegisterMonsterHandler(F(main, "OnMstVisible"), F(main, "OnMstCreate"), F(main, "OnMstDestroy"), null);
+        scene.RegisterObjectHandler(F(main, "OnObjVisible"), F(main, "OnObjCreate"), F(main, "OnObjDestroy"), null);
+        scene.RegisterOnPlayerHandler(F(main, "OnPlayerVisible"), F(main, "OnPlayerCreate"), F(main, "OnPlayerDestroy"), null);
+        Take(main);
+        GameObject detector = new GameObject("detector");
+        detector.transform.position = new Vector3(5.5f, 2.5f);
+        scene.SetDetector(detector, 1f, 4f);
+        Frames(3);
+
+        scene.CreateMonster(1, 7, 30, "npc/guard.prefab", 1f, 1f, 1f, true);
+        Frames(3);
+        Assert.Matches(@"^MstCreate 7 30 1 5\.?\d* [12]\.?\d* -3\d\.\d+ true\|MstVisible 7 guard\(Clone\) true$", Take(main));
+        scene.UpdateMstUnitPosition(7, 2f, 2f);
+        scene.UpdateMstUnitPosition(7, 5.5f, 2f);
+        Frames(3);
+        scene.DestroyMonster(7);
+        Assert.Equal("MstVisible 7 Monster_7 false|MstVisible 7 Monster_7 true|MstVisible 7 Monster_7 false|MstDestroy 7", Take(main));
+
+        scene.CreateNpc(1002);
+        scene.UpdateNpcUnitPosition(1002, 5.5f, 2.5f);
+        Frames(3);
+        float x, y, z;
+        scene.GetNpcUnitPosition(1002, out x, out y, out z);
+        Assert.Equal(new Vector2(5.5f, 2.5f), new Vector2(x, y));
+        scene.GetNpcHudOffset(1002, out x, out y, out z);
+        Assert.Equal(new Vector3(0f, 1.5f, 0f), new Vector3(x, y, z));
+        Assert.Equal("npc/trader.prefab", scene.GetNpcModel(1002));
+        scene.DestroyNpc(1002);
+        Assert.Equal("NpcCreate 1002 (2.5,2) (0,1.5) SceneNpcPath[] 0 false|NpcVisible 1002 trader(Clone) true"
+            + "|NpcVisible 1002 NPC_1002 false|NpcDestroy 1002", Take(main));
+
+        scene.CreateCommonObject("box", 5, 77, "npc/trader.prefab", 5.5f, 1.5f, 1f, 1f, 1f, false, "gift");
+        scene.CreatePlayer("p1", "npc/guard.prefab", 5.5f, 3f, 1f, 1f, 1f);
+        Frames(3);
+        scene.DestroyCommonObject("box", 5);
+        scene.DestroyPlayer("p1");
+        // Instances are pooled by asset, so the box and the player reuse the NPC's and the monster's.
+        Assert.Equal("ObjCreate box 5 77 gift 5.5 1.5 -34.3744 false|ObjVisible box 5 NPC_1002 true|PlayerCreate p1 5.5 3"
+            + "|PlayerVisible p1 Monster_7 true|ObjVisible box 5 box_5 false|ObjDestroy box 5|PlayerVisible p1 Player_p1 false|PlayerDestroy p1", Take(main));
+        AoSceneManager.Instance.DestroyScene();
+    }
+    [Fact]
+    public void TriggersTransmitPointsAndGroupsCallLuaAsATargetWalksInAndOut()
+    {
+        GameMain main = Start();
+        WholeSceneEx scene = Build(main);
+        Take(main);
+        Transform hero = new GameObject("hero").transform;
+        scene.SetTriggerTarget(hero);
+        scene.SetTransmitPointsTarget(hero);
+        scene.SetTransmiGroupsTarget(hero);
+        scene.RegisterTriggerListener(F(main, "OnTrigger"), null);
+        scene.RegisterTransmitPointsListener(F(main, "OnPoint"), null);
+        scene.RegisterTransmitGroupsListener(F(main, "OnGroup"), null);
+        scene.AddTrigger(5, 1);
+        Frames(1);
+        foreach (Vector2 at in new[] { Cell(2, 2), Cell(7, 7), new Vector2(4.5f, 3.5f), Cell(0, 7) })
+        {
+            hero.position = at;
+            Frames(1);
+        }
+        Assert.Equal("Trigger 5 1 true|Trigger 5 1 false|Point true 2|Group true 1 4.5 3.5 6.5 2.5|Point|Group", Take(main));
+
+        scene.RemoveTrigger(5, 1);
+        hero.position = Cell(2, 2);
+        Frames(1);
+        Assert.Equal("", Take(main));
+        AoSceneManager.Instance.DestroyScene();
+    }
+}
