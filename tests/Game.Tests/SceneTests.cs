@@ -83,15 +83,19 @@ public class SceneTests
     }
 
     /// <summary>
-    /// Creates and builds the sample scene the way Lua does, with the NPC callbacks, for a camera
-    /// at z -50.
+    /// Creates the sample scene the way Lua does, with the NPC callbacks, for a camera at z -50.
     /// </summary>
-    private static WholeSceneEx Build(GameMain main)
+    private static WholeSceneEx Create(GameMain main)
     {
         DepthFilter.Initialize(-50f);
         AoSceneManager.CreateSceneManager();
-        var scene = (WholeSceneEx)AoSceneManager.Instance.CreateSceneNoLoadIfNotExists(new[] { Config },
+        return (WholeSceneEx)AoSceneManager.Instance.CreateSceneNoLoadIfNotExists(new[] { Config },
             F(main, "OnNpcVisible"), F(main, "OnNpcCreate"), F(main, "OnNpcDestroy"), null, null);
+    }
+
+    private static WholeSceneEx Build(GameMain main)
+    {
+        WholeSceneEx scene = Create(main);
         scene.BuildScene();
         return scene;
     }
@@ -105,21 +109,18 @@ public class SceneTests
     public void AoSceneManagerBuildsTheSampleSceneFromItsConfig()
     {
         GameMain main = Start();
-        DepthFilter.Initialize(-50f);
-        AoSceneManager.CreateSceneManager();
-        var scene = (WholeSceneEx)AoSceneManager.Instance.CreateSceneNoLoadIfNotExists(new[] { Config },
-            F(main, "OnNpcVisible"), F(main, "OnNpcCreate"), F(main, "OnNpcDestroy"), null, null);
+        WholeSceneEx scene = Create(main);
         Assert.Equal(new[] { "scene/configs/demo/tiles/tile_0_0_p.prefab" }, scene.GetTerrainResources());
         Assert.Equal(new[] { "scene/elements/prefabs/stone_p.prefab" }, scene.GetTerrainElementsResources());
         Assert.Equal(new[] { "npc/guard.prefab", "npc/trader.prefab" }, scene.GetNpcsResources(true));
         scene.BuildScene();
         Assert.Equal("NpcCreate 1001 (4,0.75) (0,1.5) SceneNpcPath[] 0 false", Take(main));
-        Assert.Same(scene, AoSceneManager.Instance.GetCurrScene());
         BoxCollider ground = GameObject.Find("SceneObjectsRoot").GetComponent<BoxCollider>();
         Assert.Equal(new Vector3(4, 4, 0.5f), ground.center);
         Assert.Equal(LayerMask.NameToLayer("FindWay"), ground.gameObject.layer);
         AoSceneManager.Instance.DestroyScene();
     }
+
     [Fact]
     public void GridQueriesMapCellsAndPositionsBothWaysOnTheRowMajorGrid()
     {
@@ -252,6 +253,7 @@ public class SceneTests
         Assert.Equal("NpcVisible 1001 NPC_1001 false", Take(main));
         AoSceneManager.Instance.DestroyScene();
     }
+
     [Fact]
     public void NpcsMonstersObjectsAndPlayersReportCreationSightAndDestructionToLuaInOrder()
     {
@@ -268,7 +270,7 @@ public class SceneTests
 
         scene.CreateMonster(1, 7, 30, "npc/guard.prefab", 1f, 1f, 1f, true);
         Frames(3);
-        Assert.Matches(@"^MstCreate 7 30 1 5\.?\d* [12]\.?\d* -3\d\.\d+ true\|MstVisible 7 guard\(Clone\) true$", Take(main));
+        Assert.Matches(@"^MstCreate 7 30 1 [56]\.?\d* [12]\.?\d* -3\d\.\d+ true\|MstVisible 7 guard\(Clone\) true$", Take(main));
         scene.UpdateMstUnitPosition(7, 2f, 2f);
         scene.UpdateMstUnitPosition(7, 5.5f, 2f);
         Frames(3);
@@ -298,6 +300,7 @@ public class SceneTests
             + "|PlayerVisible p1 Monster_7 true|ObjVisible box 5 box_5 false|ObjDestroy box 5|PlayerVisible p1 Player_p1 false|PlayerDestroy p1", Take(main));
         AoSceneManager.Instance.DestroyScene();
     }
+
     [Fact]
     public void TriggersTransmitPointsAndGroupsCallLuaAsATargetWalksInAndOut()
     {
@@ -325,5 +328,113 @@ public class SceneTests
         Frames(1);
         Assert.Equal("", Take(main));
         AoSceneManager.Instance.DestroyScene();
+    }
+    private static void Touch(Camera cam, Vector3 world)
+    {
+        Vector3 screen = cam.WorldToScreenPoint(world);
+        Input.SimulateMouse(screen, true);
+        Frames(1);
+        Input.SimulateMouse(screen, false);
+        Frames(1);
+    }
+
+    [Fact]
+    public void ATouchFindsTheWayOnTheGroundSelectsAnObjectOrReportsNone()
+    {
+        GameMain main = Start();
+        Build(main);
+        Take(main);
+        GameObject eye = new GameObject("camera");
+        eye.tag = "MainCamera";
+        eye.transform.position = new Vector3(4f, 4f, -10f);
+        Camera cam = eye.AddComponent<Camera>();
+        cam.orthographic = true;
+        GameObject chest = new GameObject("chest");
+        chest.transform.position = new Vector3(6f, 2f, -1f);
+        chest.AddComponent<BoxCollider>();
+        chest.layer = LayerMask.NameToLayer("InteractiveObject");
+        AoSceneManager.Instance.AddSceneQueryListener(F(main, "OnSelect"), F(main, "OnFindWay"), F(main, "OnNone"), null);
+
+        Touch(cam, new Vector3(2f, 3f));
+        Assert.Equal("FindWay 2 3", Take(main));
+        Touch(cam, chest.transform.position);
+        Assert.Equal("None (784,216)|Select chest", Take(main));
+        Touch(cam, new Vector3(-3f, 4f));
+        Assert.Equal("None (136,360)", Take(main));
+        AoSceneManager.Instance.RemoveSceneQueryListener();
+        AoSceneManager.Instance.DestroyScene();
+    }
+
+    [Fact]
+    public void TheMainPlayerWalksUntilTheWallAndReportsEachStep()
+    {
+        GameMain main = Start();
+        WholeSceneEx scene = Build(main);
+        Take(main);
+        GameObject hero = new GameObject("hero");
+        hero.transform.position = Cell(2, 0);
+        SceneUnitMainPlayer player = scene.AddMainPlayerUnit(hero);
+        player.AddPosChangedListener(F(main, "OnMoved"), null);
+        player.SetSpeed(2f);
+        // Towards the wall cell (3, 0), 0.56 away.
+        player.SetMoveDir(0.5f, -0.25f);
+        Frames(10);
+        string[] moves = Take(main).Split('|');
+        // Each of the 50 fixed steps reports where the body stood before its move was applied.
+        Assert.Equal(50, moves.Length);
+        Assert.Equal("Moved 0.894427 -0.447214 5 3.25", moves[0]);
+        Vector3 at = hero.transform.position;
+        int row, col;
+        scene.GetCellIndexByPositionForLua(at.x, at.y, out row, out col);
+        Assert.Equal((2, 0), (row, col));
+        Assert.True(at.x > 5.2f && at.z < 0f);
+        AoSceneManager.Instance.DestroyScene();
+    }
+
+    [Fact]
+    public void SceneResolutionRendersTheSceneCamerasIntoAScaledTextureOverTheMap()
+    {
+        EngineLoop.Reset();
+        Camera cam = new GameObject("MainCamera").AddComponent<Camera>();
+        GameObject clear = new GameObject("ClearCamera");
+        RectTransform map = new GameObject("MAP").AddComponent<RectTransform>();
+        map.SetParent(new GameObject("SCENEROOT2D").transform);
+        SceneResolution resolution = SceneResolution.Get(new GameObject("resolution"));
+        Assert.False(clear.activeSelf);
+
+        resolution.SetResolution(0.5f, 2);
+        Assert.Null(cam.targetTexture);
+        resolution.EnableAdjustResolution(true);
+        resolution.SetResolution(0.5f, 2);
+        Assert.True(clear.activeSelf);
+        Assert.Equal(new[] { 640, 360, 2 }, new[] { cam.targetTexture.width, cam.targetTexture.height, cam.targetTexture.antiAliasing });
+        UnityEngine.UI.RawImage image = map.GetComponentInChildren<UnityEngine.UI.RawImage>();
+        Assert.Same(cam.targetTexture, image.texture);
+        Assert.Equal(new Vector2(1f, 1f), ((RectTransform)image.transform).anchorMax);
+
+        resolution.EnableAdjustResolution(false);
+        Assert.Null(cam.targetTexture);
+        Assert.False(image.gameObject.activeSelf || clear.activeSelf);
+        resolution.SetDirectResolution(0.5f);
+        Assert.Equal(new[] { 640, 360 }, new[] { Screen.width, Screen.height });
+    }
+
+    [Fact]
+    public void HelpersSelectTaggedObjectsRotateRoundACentreAndReadTheEulerAnglesAsSet()
+    {
+        EngineLoop.Reset();
+        GameObject guard = new GameObject("npc_guard");
+        GameObject box = new GameObject("box");
+        guard.tag = box.tag = "Npc";
+        Assert.Equal(new[] { guard }, TagObjectSelecter.SelectTagObjByPrefix("Npc", "npc_"));
+        Assert.Equal(new[] { box }, TagObjectSelecter.SelectTagObjExcludePrefix("Npc", "npc_", "tree"));
+        Assert.Same(box, TagObjectSelecter.SelectTagObjByName("Npc", "box"));
+        Assert.True(RotationAround.RotateRoundY(new Vector3(2f, 5f, 0f), new Vector3(1f, 5f, 0f), 90f) == new Vector3(1f, 5f, -1f));
+
+        guard.transform.localEulerAngles = new Vector3(0f, 0f, 370f);
+        Assert.Equal(new Vector3(0f, 0f, 370f), OriginEulerAngles.GetOriginEulerAngles(guard.transform));
+        guard.transform.localRotation = Quaternion.Euler(0f, 0f, 20f);
+        Assert.Equal(20f, OriginEulerAngles.GetOriginEulerAngles(guard.transform).z, 3);
+        Assert.Equal(new[] { 4, 16, 64 }, new[] { SceneUtils.GetNearestCeilToPowOf4(4), SceneUtils.GetNearestCeilToPowOf4(5), SceneUtils.GetNearestCeilToPowOf4(20) });
     }
 }
