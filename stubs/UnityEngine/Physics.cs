@@ -2,6 +2,7 @@
 // objects (enabled, on a layer in the mask), in each box's own space, so moved, rotated and scaled
 // boxes are hit where they are. There is no simulation, and other shapes are not hit.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -15,27 +16,37 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             float nearest = maxDistance;
             bool found = false;
-            foreach (Transform t in Lifecycle.AllTransforms())
+            foreach (BoxCollider box in OnLayers<BoxCollider>(layerMask))
             {
-                GameObject go = t.gameObject;
-                if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0)
+                float distance;
+                if (box.enabled && HitBox(box, ray, out distance) && distance <= nearest)
                 {
-                    continue;
-                }
-                foreach (BoxCollider box in go.GetComponents<BoxCollider>())
-                {
-                    float distance;
-                    if (box.enabled && HitBox(box, ray, out distance) && distance <= nearest)
-                    {
-                        nearest = distance;
-                        hitInfo.collider = box;
-                        hitInfo.point = ray.GetPoint(distance);
-                        hitInfo.distance = distance;
-                        found = true;
-                    }
+                    nearest = distance;
+                    hitInfo.collider = box;
+                    hitInfo.point = ray.GetPoint(distance);
+                    hitInfo.distance = distance;
+                    found = true;
                 }
             }
             return found;
+        }
+
+        /// <summary>
+        /// The components of type T on the active objects whose layer is in the mask.
+        /// </summary>
+        internal static IEnumerable<T> OnLayers<T>(int layerMask)
+        {
+            foreach (Transform t in Lifecycle.AllTransforms())
+            {
+                GameObject go = t.gameObject;
+                if (go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0)
+                {
+                    foreach (T component in go.GetComponents<T>())
+                    {
+                        yield return component;
+                    }
+                }
+            }
         }
 
         /// <summary>

@@ -15,21 +15,13 @@ namespace UnityEngine
             RaycastHit2D hit = new RaycastHit2D();
             direction = direction.normalized;
             float nearest = distance;
-            foreach (Transform t in Lifecycle.AllTransforms())
+            foreach (Collider2D collider in Physics.OnLayers<Collider2D>(layerMask))
             {
-                GameObject go = t.gameObject;
-                if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0)
+                float at;
+                if (collider.enabled && Hit(collider, origin, direction, out at) && at <= nearest)
                 {
-                    continue;
-                }
-                foreach (Collider2D collider in go.GetComponents<Collider2D>())
-                {
-                    float at;
-                    if (collider.enabled && Hit(collider, origin, direction, out at) && at <= nearest)
-                    {
-                        nearest = at;
-                        hit.collider = collider;
-                    }
+                    nearest = at;
+                    hit.collider = collider;
                 }
             }
             return hit;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
-using Framework;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
@@ -32,7 +31,8 @@ public class SceneTests
             end
         end
         for _, name in ipairs({'NpcVisible', 'NpcCreate', 'NpcDestroy', 'MstVisible', 'MstCreate', 'MstDestroy',
-                'ObjVisible', 'ObjCreate', 'ObjDestroy', 'PlayerVisible', 'PlayerCreate', 'PlayerDestroy', 'Trigger', 'Point', 'Group', 'Select', 'FindWay', 'None', 'Moved'}) do
+                'ObjVisible', 'ObjCreate', 'ObjDestroy', 'PlayerVisible', 'PlayerCreate', 'PlayerDestroy',
+                'Trigger', 'Point', 'Group', 'Select', 'FindWay', 'None', 'Moved'}) do
             _G['On' .. name] = rec(name)
         end
         function Take() local s = table.concat(log, '|'); log = {}; return s end
@@ -93,11 +93,27 @@ public class SceneTests
             F(main, "OnNpcVisible"), F(main, "OnNpcCreate"), F(main, "OnNpcDestroy"), null, null);
     }
 
+    /// <summary>
+    /// The scene created and built, with the build's callbacks taken from the log.
+    /// </summary>
     private static WholeSceneEx Build(GameMain main)
     {
         WholeSceneEx scene = Create(main);
         scene.BuildScene();
+        Take(main);
         return scene;
+    }
+
+    /// <summary>
+    /// A detector as tall as the map (it also reaches the object tree's box above it), at x.
+    /// </summary>
+    private static GameObject Detector(WholeScene scene, float x, float width)
+    {
+        GameObject detector = new GameObject("detector");
+        detector.transform.position = new Vector3(x, 2.5f);
+        scene.SetDetector(detector, width, 4f);
+        Frames(3);
+        return detector;
     }
 
     private static Vector2 Cell(int row, int col)
@@ -215,6 +231,7 @@ public class SceneTests
         Assert.Equal(20, scene.GetPathAgent(from.x, from.y, to.x, to.y, null).MoveNext().Length);
         AoSceneManager.Instance.DestroyScene();
     }
+
     private static Transform Child(string name)
     {
         return GameObject.Find("SceneObjectsRoot").transform.Find(name);
@@ -225,13 +242,8 @@ public class SceneTests
     {
         GameMain main = Start();
         WholeSceneEx scene = Build(main);
-        Take(main);
-        // As tall as the map, two cells wide: at x 7 it reaches the stone at cell (7, 0), at x 4
-        // the guard at cell (6, 6).
-        GameObject detector = new GameObject("detector");
-        detector.transform.position = new Vector3(7f, 2.5f);
-        scene.SetDetector(detector, 2f, 4f);
-        Frames(3);
+        // Two cells wide: at x 7 it reaches the stone at cell (7, 0), at x 4 the guard at cell (6, 6).
+        GameObject detector = Detector(scene, 7f, 2f);
         Assert.True(Child("demo(Clone)").gameObject.activeSelf);
         Transform stone = Child("stone_p(Clone)");
         Assert.True(stone.gameObject.activeSelf);
@@ -262,11 +274,7 @@ public class SceneTests
         scene.RegisterMonsterHandler(F(main, "OnMstVisible"), F(main, "OnMstCreate"), F(main, "OnMstDestroy"), null);
         scene.RegisterObjectHandler(F(main, "OnObjVisible"), F(main, "OnObjCreate"), F(main, "OnObjDestroy"), null);
         scene.RegisterOnPlayerHandler(F(main, "OnPlayerVisible"), F(main, "OnPlayerCreate"), F(main, "OnPlayerDestroy"), null);
-        Take(main);
-        GameObject detector = new GameObject("detector");
-        detector.transform.position = new Vector3(5.5f, 2.5f);
-        scene.SetDetector(detector, 1f, 4f);
-        Frames(3);
+        Detector(scene, 5.5f, 1f);
 
         scene.CreateMonster(1, 7, 30, "npc/guard.prefab", 1f, 1f, 1f, true);
         Frames(3);
@@ -306,7 +314,6 @@ public class SceneTests
     {
         GameMain main = Start();
         WholeSceneEx scene = Build(main);
-        Take(main);
         Transform hero = new GameObject("hero").transform;
         scene.SetTriggerTarget(hero);
         scene.SetTransmitPointsTarget(hero);
@@ -329,6 +336,7 @@ public class SceneTests
         Assert.Equal("", Take(main));
         AoSceneManager.Instance.DestroyScene();
     }
+
     private static void Touch(Camera cam, Vector3 world)
     {
         Vector3 screen = cam.WorldToScreenPoint(world);
@@ -343,7 +351,6 @@ public class SceneTests
     {
         GameMain main = Start();
         Build(main);
-        Take(main);
         GameObject eye = new GameObject("camera");
         eye.tag = "MainCamera";
         eye.transform.position = new Vector3(4f, 4f, -10f);
@@ -370,7 +377,6 @@ public class SceneTests
     {
         GameMain main = Start();
         WholeSceneEx scene = Build(main);
-        Take(main);
         GameObject hero = new GameObject("hero");
         hero.transform.position = Cell(2, 0);
         SceneUnitMainPlayer player = scene.AddMainPlayerUnit(hero);
