@@ -528,8 +528,8 @@ public class SceneObjectController
     public void AddMaskObject( SceneObjectMask obj)
     {
         obj.SetController( this );
-        // Masks are shown at once and never go into the quadtree, so only RemoveMaskObject or
-        // Clear hides them.
+        // Masks are shown at once and never go into the quadtree, so the detector never finds
+        // them: its next refresh hides them, as RemoveMaskObject and Clear do.
         OnObjectVisible(obj);
 
         if (_mask == null)

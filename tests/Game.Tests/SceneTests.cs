@@ -364,6 +364,14 @@ public class SceneTests
 
         Touch(cam, new Vector3(2f, 3f));
         Assert.Equal("FindWay 2 3", Take(main));
+        // A touch on a UI panel at the centre of the screen is no touch on the ground.
+        GameObject ui = new GameObject("ui");
+        ui.AddComponent<Canvas>();
+        new GameObject("events").AddComponent<UnityEngine.EventSystems.EventSystem>();
+        new GameObject("panel").AddComponent<UnityEngine.UI.Image>().transform.SetParent(ui.transform, false);
+        Touch(cam, new Vector3(4f, 4f));
+        Assert.Equal("None (640,360)", Take(main));
+        ui.SetActive(false);
         Touch(cam, chest.transform.position);
         Assert.Equal("None (784,216)|Select chest", Take(main));
         Touch(cam, new Vector3(-3f, 4f));
