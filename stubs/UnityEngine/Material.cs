@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UnityEngine.Material: a shader, its colour properties, the main
-// texture's offset and tiling, and the render queue (nothing is drawn). color is the "_Color"
+// texture with its offset and tiling, and the render queue (nothing is drawn). color is the "_Color"
 // property, mainTextureOffset the "_MainTex" offset.
 using System.Collections.Generic;
 
@@ -25,6 +25,7 @@ namespace UnityEngine
             shader = source.shader;
             name = source.name;
             renderQueue = source.renderQueue;
+            mainTexture = source.mainTexture;
             foreach (KeyValuePair<string, Color> pair in source.m_Colors)
             {
                 m_Colors[pair.Key] = pair.Value;
@@ -40,6 +41,8 @@ namespace UnityEngine
         /// the geometry queue, 2000.
         /// </summary>
         public int renderQueue { get; set; } = 2000;
+
+        public Texture mainTexture { get; set; }
 
         public Color color
         {
