@@ -25,6 +25,7 @@ public class AMCameraFovFade : MonoBehaviour {
         c.fromFov = fromFov;
         c.toFov = toFov;
         c.easeType = easeType;
+        c._easeFunc = AMTween.GetEasingFunction(easeType);
         c.curve = curve;
         c.enabled = true;
     }

@@ -355,7 +355,7 @@ public class AMEventNode
             fParam[1] = action.floats[1];
             fParam[2] = action.floats[2];
             fParam[3] = action.ints[0] > 0 ? action.ints[0] + 0.001f : action.ints[0] - 0.01f;
-            fParam[4] = action.ints[1] > 0 ? action.ints[0] + 0.001f : action.ints[0] - 0.01f;
+            fParam[4] = action.ints[1] > 0 ? action.ints[1] + 0.001f : action.ints[1] - 0.01f;
             fParam[5] = action.colors[0].r;
             fParam[6] = action.colors[0].g;
             fParam[7] = action.colors[0].b;
@@ -366,7 +366,7 @@ public class AMEventNode
             fParam[12] = action.colors[1].a;
             // The ease type gets a 0.01 bias so the enum cast in OnFadeColorCamera recovers it.
             fParam[13] = action.easeType + 0.01f;
-            fParam[14] = action.ints[2] > 0 ? action.ints[0] + 0.001f : action.ints[0] - 0.01f;
+            fParam[14] = action.ints[2] > 0 ? action.ints[2] + 0.001f : action.ints[2] - 0.01f;
             customEase = action.customEase;
         }
         else if (action.method == SKILLCAMERA)
@@ -590,7 +590,7 @@ public class AMEventNode
             this.fParam[9] = action.floats[3];
             this.fParam[10] = action.bools[0] ? 1.0f : -1.0f;
             this.fParam[11] = action.ints[0] + 0.1f;
-            this.fParam[12] = action.ints[0] + 0.1f;
+            this.fParam[12] = action.ints[1] + 0.1f;
         }
         else if (action.method == STARTFAKEFMT)
         {
@@ -966,6 +966,14 @@ public class AMEventNode
         else if (type == DEACTIVEEFFECT)
         {
             OnDeActiveEffect();
+        }
+        else if (type == PAUSEEFFECT)
+        {
+            OnPauseEffect();
+        }
+        else if (type == RESUMEEFFECT)
+        {
+            OnResumeEffect();
         }
         else if (type == HURTEX)
         {
@@ -1945,7 +1953,7 @@ public class AMEventNode
         obj.controller.evtHandler.OnLinkingTarget(
             obj.obj,
             son,
-            targetNodeMode2,
+            targetNodeMode1,
             strParam[1],
             new Vector3(fParam[0], fParam[1], fParam[2]),
             parent,
@@ -2068,7 +2076,7 @@ public class AMEventNode
             this.fParam[1],
             this.fParam[2],
             this.fParam[3],
-            (int)this.fParam[0]);
+            (int)this.fParam[4]);
     }
 
     void OnResumeTargetPosition()

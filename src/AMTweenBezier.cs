@@ -186,8 +186,8 @@ public class AMBezier
         float speedX = 0;
         if (_pointLen == 3)
         {
-            speedX = _points[1].x - 2 * _points[0].x;
-            speedX += u * 2 * (_points[0].x + _points[2].x - _points[1].x);
+            speedX = 2 * (_points[1].x - _points[0].x);
+            speedX += u * 2 * (_points[0].x - 2 * _points[1].x + _points[2].x);
         }
         else if (_pointLen == 4)
         {
@@ -208,8 +208,8 @@ public class AMBezier
         float speedY = 0;
         if (_pointLen == 3)
         {
-            speedY = _points[1].y - 2 * _points[0].y;
-            speedY += u * 2 * (_points[0].y + _points[2].y  -_points[1].y);
+            speedY = 2 * (_points[1].y - _points[0].y);
+            speedY += u * 2 * (_points[0].y - 2 * _points[1].y + _points[2].y);
         }
         else if (_pointLen == 4)
         {
@@ -229,8 +229,8 @@ public class AMBezier
         float speedZ = 0;
         if (_pointLen == 3)
         {
-            speedZ = _points[1].z - 2 * _points[0].z;
-            speedZ += u * 2 * (_points[0].z + _points[2].z - _points[1].z);
+            speedZ = 2 * (_points[1].z - _points[0].z);
+            speedZ += u * 2 * (_points[0].z - 2 * _points[1].z + _points[2].z);
         }
         else if (_pointLen == 4)
         {

@@ -46,6 +46,11 @@ namespace UnityEngine
             get { return m_Controller != null && isActiveAndEnabled; }
         }
 
+        /// <summary>
+        /// Stored only: it places the playback of a recording, and nothing is recorded here.
+        /// </summary>
+        public float playbackTime { get; set; }
+
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
             return layerIndex == 0 && m_Clip != null ? new[] { new AnimatorClipInfo(m_Clip) } : new AnimatorClipInfo[0];

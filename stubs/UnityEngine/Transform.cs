@@ -152,6 +152,11 @@ namespace UnityEngine
             return Quaternion.Inverse(rotation) * direction;
         }
 
+        public Vector3 InverseTransformDirection(float x, float y, float z)
+        {
+            return InverseTransformDirection(new Vector3(x, y, z));
+        }
+
         // ---- movement ----
 
         public void Translate(Vector3 translation)
