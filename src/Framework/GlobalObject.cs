@@ -8,6 +8,8 @@ namespace Framework
     /// </summary>
     public static class GlobalObject
     {
+        public static Vector2 gVec2;
+
         public static Vector3 gVec3;
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop, as UnityEngine.EngineLoop (engine-internal, not a
 // Unity API): the frame loop that the player program and the tests drive, and the host's settings
-// (data paths). One frame: Time advances; pending Starts; fixed steps (FixedUpdate, then
-// WaitForFixedUpdate coroutines); Update; Invokes and timed destroys; coroutines (null,
+// (data paths). One frame: Time advances; pending Starts; fixed steps (FixedUpdate, the 2D bodies'
+// moves, then WaitForFixedUpdate coroutines); Update; Invokes and timed destroys; coroutines (null,
 // WaitForSeconds, ...); Animators and Animations (their clips' events); LateUpdate; canvases;
 // WaitForEndOfFrame coroutines; the frame's destroys; the end of the frame's input.
 using System;
@@ -57,6 +57,7 @@ namespace UnityEngine
                                 Lifecycle.Call(behaviour.m_FixedUpdate);
                             }
                         }
+                        Rigidbody2D.StepInternal();
                         CoroutineScheduler.RunPhase(CoroutineScheduler.Phase.FixedUpdate);
                     }
                     finally

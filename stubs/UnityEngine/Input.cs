@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's UnityEngine.Input: the mouse and touches of the current frame. There is
-// no device: there are none unless the host reports them with SetFrameInputInternal (engine-internal,
-// not a Unity API) before a frame; they hold for that one frame.
+// no device: there are none unless the host reports them before a frame with SetFrameInputInternal or
+// SimulateMouse (engine-internal, not Unity APIs); presses and releases hold for that one frame.
 using System;
 
 namespace UnityEngine
@@ -8,6 +8,8 @@ namespace UnityEngine
     public static class Input
     {
         private static int s_MouseButtonUp = -1;
+        private static int s_MouseButtonDown = -1;
+        private static bool s_Pressed;
         private static Vector3 s_MousePosition;
         private static Touch[] s_Touches = new Touch[0];
 
@@ -22,6 +24,14 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button)
         {
             return button >= 0 && button == s_MouseButtonUp;
+        }
+
+        /// <summary>
+        /// True in the frame the button went down.
+        /// </summary>
+        public static bool GetMouseButtonDown(int button)
+        {
+            return button >= 0 && button == s_MouseButtonDown;
         }
 
         public static int touchCount
@@ -50,11 +60,33 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Moves the pointer to position and holds the left button down or lets it go; a press or a
+        /// release shows in the next frame.
+        /// </summary>
+        public static void SimulateMouse(Vector3 position, bool pressed)
+        {
+            s_MousePosition = position;
+            if (pressed != s_Pressed)
+            {
+                s_Pressed = pressed;
+                if (pressed)
+                {
+                    s_MouseButtonDown = 0;
+                }
+                else
+                {
+                    s_MouseButtonUp = 0;
+                }
+            }
+        }
+
+        /// <summary>
         /// At the end of a frame: releases and touches are over; the mouse stays where it is.
         /// </summary>
         internal static void EndFrameInternal()
         {
             s_MouseButtonUp = -1;
+            s_MouseButtonDown = -1;
             s_Touches = new Touch[0];
         }
 
@@ -62,6 +94,7 @@ namespace UnityEngine
         {
             EndFrameInternal();
             s_MousePosition = Vector3.zero;
+            s_Pressed = false;
         }
     }
 }
