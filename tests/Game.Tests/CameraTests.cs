@@ -19,10 +19,7 @@ public class CameraTests
 
     private static void Frames(int count, float dt = Frame)
     {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(dt);
-        }
+        TestGame.Frames(count, dt);
     }
 
     private static void AssertNear(Vector3 expected, Vector3 actual, float tolerance = 1e-2f)

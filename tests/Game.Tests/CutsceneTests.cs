@@ -33,10 +33,7 @@ public class CutsceneTests
 
     private static void Frames(int count)
     {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(Frame);
-        }
+        TestGame.Frames(count, Frame);
     }
 
     /// <summary>
@@ -46,7 +43,6 @@ public class CutsceneTests
     /// </summary>
     private static GameMain Start(params string[] takes)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-take-" + Guid.NewGuid().ToString("N"));
         var files = new List<string> { "StreamingAssets/fx/slash.prefab", "", "StreamingAssets/fx/hit.prefab", "", "Lua/Main.lua", @"
             function Main() end
             local heard = {}
@@ -68,16 +64,8 @@ public class CutsceneTests
             files.Add("StreamingAssets/takes/" + takes[i]);
             files.Add(takes[i + 1]);
         }
-        for (int i = 0; i < files.Count; i += 2)
-        {
-            string path = Path.Combine(dir, files[i]);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, files[i + 1]);
-        }
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(dir);
         AMJsonTakeCache.Clear();
-        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        GameMain main = TestGame.Start(TestGame.Data(files.ToArray()));
         Frames(1);
         return main;
     }

@@ -18,9 +18,7 @@ public class DelegateTests
     /// </summary>
     private static GameMain Start(params string[] files)
     {
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(ResourceTests.Data(files));
-        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        GameMain main = TestGame.Start(TestGame.Data(files));
         ResourceTests.Frames(20);
         return main;
     }

@@ -36,7 +36,7 @@ public class DownloadTests : IDisposable
 
     private static readonly string[] GROUP = { "ui/a.ab", "ui/b.ab" };
 
-    private readonly string data = Path.Combine(Path.GetTempPath(), "game-dl-" + Guid.NewGuid().ToString("N"));
+    private readonly string data = TestGame.Data();
     private readonly HttpFileServer server;
     private readonly string manifestUrl;
     private GameMain main;
@@ -60,9 +60,7 @@ public class DownloadTests : IDisposable
     {
         Write("Lua/Main.lua", MAIN_LUA);
         Write("StreamingAssets/version", "{\"version\": \"1.0.0\"}");
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(data);
-        main = new GameObject("GameMain").AddComponent<GameMain>();
+        main = TestGame.Start(data);
         GameObject scene = new GameObject("Scene");
         scene.AddComponent<NativeMgr>();
         scene.AddComponent<HttpConnnection>();

@@ -20,12 +20,7 @@ public class GameObjectUtilTests
 
     internal static GameMain Start(string mainLua)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), "function Main() end\n" + mainLua);
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(dir);
-        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        GameMain main = TestGame.Start(TestGame.Data("Lua/Main.lua", "function Main() end\n" + mainLua));
         EngineLoop.RunFrame(Frame);
         return main;
     }
@@ -51,10 +46,7 @@ public class GameObjectUtilTests
 
     private static void Frames(int count)
     {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(Frame);
-        }
+        TestGame.Frames(count, Frame);
     }
 
     private static void AssertNear(Vector3 expected, Vector3 actual)

@@ -18,10 +18,7 @@ public class ListTests
 
     private static void Frames(int count)
     {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(Frame);
-        }
+        TestGame.Frames(count, Frame);
     }
 
     private static RectTransform Rect(string name, Transform parent, float width, float height)
@@ -285,9 +282,7 @@ public class ListTests
     [Fact]
     public void TreeLoopFilledFromLuaBindsTheRowsInViewThroughTheLuaHandler()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), @"
+        string dir = TestGame.Data("Lua/Main.lua", @"
             local target, calls = {}, {}
             function Main() end
             function Target() return target end

@@ -36,12 +36,7 @@ public class NetworkTests
     /// </summary>
     private void StartGame(int throughput, params int[] socketTypes)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), MAIN_LUA);
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(dir);
-        main = new GameObject("GameMain").AddComponent<GameMain>();
+        main = TestGame.Start(TestGame.Data("Lua/Main.lua", MAIN_LUA));
         mgr = new GameObject("SocketMgr").AddComponent<SocketMgr>();
         EngineLoop.RunFrame(1f / 30f);
         mgr.Init(throughput, main.luaState.GetFunction("OnMsg"));

@@ -12,22 +12,6 @@ using Xunit;
 
 public class ResourceTests
 {
-    /// <summary>
-    /// A data folder holding the given files (path, then text), StreamingAssets/ being the files the
-    /// game ships. Resource names differ between tests, as the caches live on between them.
-    /// </summary>
-    internal static string Data(params string[] files)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "game-res-" + Guid.NewGuid().ToString("N"));
-        for (int i = 0; i < files.Length; i += 2)
-        {
-            string path = Path.Combine(dir, files[i]);
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, files[i + 1]);
-        }
-        return dir;
-    }
-
     private static string Bundle(params string[] assets)
     {
         return "{\"assets\": [" + string.Join(",", assets) + "]}";
@@ -43,9 +27,7 @@ public class ResourceTests
 
     private static GameMain Start(string data)
     {
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(data);
-        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        GameMain main = TestGame.Start(data);
         Frames(30);
         return main;
     }
@@ -60,16 +42,13 @@ public class ResourceTests
 
     internal static void Frames(int count)
     {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(0.05f);
-        }
+        TestGame.Frames(count, 0.05f);
     }
 
     [Fact]
     public void LuaLoadsBundlesWithTheirDependenciesThroughTheStart()
     {
-        string data = Data(
+        string data = TestGame.Data(
             "ResourceLoadMode.txt", "isLuaBundle=1;resLoadMode=1;",
             "StreamingAssets/lmain.ab", Bundle(@"{""name"": ""assetbundlemanifest"", ""type"": ""manifest"", ""bundles"": [
                 {""name"": ""lhero.prefab.ab"", ""dependencies"": [""lskin.ab""]}, {""name"": ""lskin.ab""}, {""name"": ""lscripts.ab""}]}"),
@@ -120,7 +99,7 @@ public class ResourceTests
     [Fact]
     public void LuaLoadsFilesInDirectModeThroughTheStart()
     {
-        string data = Data(
+        string data = TestGame.Data(
             "ResourceLoadMode.txt", "isLuaBundle=0;resLoadMode=0;",
             "StreamingAssets/dtext.txt", "direct text",
             "StreamingAssets/dhero.prefab", "",
@@ -149,7 +128,7 @@ public class ResourceTests
     [Fact]
     public void ManifestAnswersDependenciesCountsAndHashesAndTheCacheSettingsAreShared()
     {
-        ResourceCache cache = Cache(Data("StreamingAssets/mmain.ab", Bundle(@"{""name"": ""m"", ""type"": ""manifest"", ""bundles"": [
+        ResourceCache cache = Cache(TestGame.Data("StreamingAssets/mmain.ab", Bundle(@"{""name"": ""m"", ""type"": ""manifest"", ""bundles"": [
             {""name"": ""ma.ab"", ""hash"": ""00112233445566778899AABBCCDDEEFF"", ""dependencies"": [""mb.ab""]},
             {""name"": ""mx.ab"", ""dependencies"": [""mb.ab""]}, {""name"": ""mb.ab"", ""dependencies"": [""mc.ab""]}, {""name"": ""mc.ab""}]}")), 1);
         cache.LoadMainManifest("mmain");
@@ -174,7 +153,7 @@ public class ResourceTests
     [Fact]
     public void GetAssetAsyncCallsBackForUnfinishedResourcesAndLoadsByName()
     {
-        ResourceCache cache = Cache(Data("StreamingAssets/amulti.ab", Bundle(@"{""name"": ""a/one.txt"", ""type"": ""text"", ""text"": ""1""}",
+        ResourceCache cache = Cache(TestGame.Data("StreamingAssets/amulti.ab", Bundle(@"{""name"": ""a/one.txt"", ""type"": ""text"", ""text"": ""1""}",
             @"{""name"": ""a/two.txt"", ""type"": ""text"", ""text"": ""2""}")), 1);
         Resource res = cache.GetResource("amulti", (ResourceListener.CompleteHandler)null);
         int nulls = 0;
@@ -196,7 +175,7 @@ public class ResourceTests
     [Fact]
     public void AFileThatIsNoBundleFailsAfterItsTries()
     {
-        ResourceCache cache = Cache(Data("StreamingAssets/broken.ab", "not a bundle"), 1);
+        ResourceCache cache = Cache(TestGame.Data("StreamingAssets/broken.ab", "not a bundle"), 1);
         Resource done = null;
         cache.GetResource("broken", res => done = res);
         Frames(3);
@@ -210,7 +189,7 @@ public class ResourceTests
     [Fact]
     public void DynamicImagesShowABundledTextureAndReportItsSize()
     {
-        Cache(Data("StreamingAssets/big.png.ab", Bundle(@"{""name"": ""big.png"", ""type"": ""texture"", ""width"": 256, ""height"": 128}")), 1);
+        Cache(TestGame.Data("StreamingAssets/big.png.ab", Bundle(@"{""name"": ""big.png"", ""type"": ""texture"", ""width"": 256, ""height"": 128}")), 1);
         GameObject bgObject = new GameObject("bg"), iconObject = new GameObject("icon");
         ImageBigBG bg = ImageBigBG.Get(bgObject);
         ImageDynIcon icon = ImageDynIcon.Get(iconObject);
@@ -310,7 +289,7 @@ public class ResourceTests
             }
         }
         source.SetWalkable(6, 9);
-        string data = Data();
+        string data = TestGame.Data();
         Directory.CreateDirectory(Path.Combine(data, "StreamingAssets"));
         File.WriteAllBytes(Path.Combine(data, "StreamingAssets", "map1.bytes"), source.Encode().Buff);
         Cache(data, 0);

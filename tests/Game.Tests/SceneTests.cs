@@ -47,7 +47,7 @@ public class SceneTests
 
     private static GameMain Start()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-scene-" + Guid.NewGuid().ToString("N"));
+        string dir = TestGame.Data("Lua/Main.lua", Recorder);
         string assets = SampleAssets();
         foreach (string file in Directory.GetFiles(assets, "*", SearchOption.AllDirectories))
         {
@@ -55,21 +55,14 @@ public class SceneTests
             Directory.CreateDirectory(Path.GetDirectoryName(to));
             File.Copy(file, to);
         }
-        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), Recorder);
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(dir);
-        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        GameMain main = TestGame.Start(dir);
         Frames(3);
         return main;
     }
 
     private static void Frames(int count)
     {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(0.1f);
-        }
+        TestGame.Frames(count, 0.1f);
     }
 
     private static LuaFunction F(GameMain main, string name)

@@ -13,9 +13,7 @@ public class SdkTests
     /// </summary>
     private static GameMain Start()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), @"
+        GameMain main = TestGame.Start(TestGame.Data("Lua/Main.lua", @"
             local heard = {}
             function Hear(...)
                 local args = {}
@@ -27,10 +25,7 @@ public class SdkTests
                 heard = {}
                 return s
             end
-            function Main() end");
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(dir);
-        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+            function Main() end"));
         EngineLoop.RunFrame(0.1f);
         return main;
     }

@@ -6,23 +6,9 @@ using Xunit;
 
 public class StartTests
 {
-    private static string DataFolder(string mainLua, string resourceLoadMode = null)
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), mainLua);
-        if (resourceLoadMode != null)
-        {
-            File.WriteAllText(Path.Combine(dir, GameMain.RESOURCE_LOAD_MODE_FILE), resourceLoadMode);
-        }
-        return dir;
-    }
-
     private static GameMain Start(string dataFolder)
     {
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(dataFolder);
-        GameMain main = new GameObject("GameMain").AddComponent<GameMain>();
+        GameMain main = TestGame.Start(dataFolder);
         EngineLoop.RunFrame(1f / 30f);
         return main;
     }
@@ -30,13 +16,11 @@ public class StartTests
     [Fact]
     public void GameMainRunsMainWithTheBindingsAndSettings()
     {
-        string data = DataFolder(@"
+        GameMain main = Start(TestGame.Data("Lua/Main.lua", @"
             require 'setup'
             function Main()
                 FogSetter.SetFog(1, '#FF0000', GeometryUtil.AddAngle(350, 20), fogEnd)
-            end", "isLuaBundle=1;resLoadMode=1;");
-        File.WriteAllText(Path.Combine(data, "Lua", "setup.lua"), "fogEnd = 30");
-        GameMain main = Start(data);
+            end", "Lua/setup.lua", "fogEnd = 30", GameMain.RESOURCE_LOAD_MODE_FILE, "isLuaBundle=1;resLoadMode=1;"));
 
         Assert.True(RenderSettings.fog);
         Assert.Equal(FogMode.Linear, RenderSettings.fogMode);
@@ -58,7 +42,7 @@ public class StartTests
         Console.SetOut(output);
         try
         {
-            Start(DataFolder("function Main() GeometryUtil.GetSize(1, 2, 3) end"));
+            Start(TestGame.Data("Lua/Main.lua", "function Main() GeometryUtil.GetSize(1, 2, 3) end"));
             EngineLoop.RunFrame(1f / 30f);
         }
         finally

@@ -50,12 +50,7 @@ public class WidgetTests
 
     private void Start()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(Path.Combine(dir, "Lua"));
-        File.WriteAllText(Path.Combine(dir, "Lua", "Main.lua"), MainLua);
-        EngineLoop.Reset();
-        EngineLoop.SetPaths(dir);
-        main = new GameObject("GameMain").AddComponent<GameMain>();
+        main = TestGame.Start(TestGame.Data("Lua/Main.lua", MainLua));
         EngineLoop.RunFrame(1f / 30f);
     }
 
@@ -80,14 +75,6 @@ public class WidgetTests
         return Lua<string>("Log", null);
     }
 
-    private static void Frames(int count, float deltaTime)
-    {
-        for (int i = 0; i < count; i++)
-        {
-            EngineLoop.RunFrame(deltaTime);
-        }
-    }
-
     [Fact]
     public void AButtonClickReachesLuaWithItsTargetAndTheIntervalHoldsBackLaterClicks()
     {
@@ -101,14 +88,14 @@ public class WidgetTests
         button.onClick.Invoke();
         adapter.SetClickInterval(0.5f);
         button.onClick.Invoke();
-        Frames(9, 0.05f);
+        TestGame.Frames(9, 0.05f);
         button.onClick.Invoke();
-        Frames(2, 0.05f);
+        TestGame.Frames(2, 0.05f);
         button.onClick.Invoke();
         Assert.Equal("T T", Log());
 
         adapter.RemoveClickListener();
-        Frames(20, 0.05f);
+        TestGame.Frames(20, 0.05f);
         button.onClick.Invoke();
         Assert.Equal("", Log());
     }
@@ -175,10 +162,10 @@ public class WidgetTests
         Assert.Equal(" True", cSharp);
 
         click.SetClickInterval(0.5f);
-        Frames(1, 0.25f);
+        TestGame.Frames(1, 0.25f);
         click.OnPointerDown(data);
         click.OnPointerClick(data);
-        Frames(1, 0.3f);
+        TestGame.Frames(1, 0.3f);
         click.RemoveClickDownListener();
         click.OnPointerDown(data);
         click.OnPointerClick(data);
@@ -208,11 +195,11 @@ public class WidgetTests
         var data = new PointerEventData();
 
         press.OnPointerDown(data);
-        Frames(1, 0.25f);
+        TestGame.Frames(1, 0.25f);
         Assert.Equal("", Log());
-        Frames(3, 0.25f);
+        TestGame.Frames(3, 0.25f);
         press.OnPointerUp(data);
-        Frames(4, 0.25f);
+        TestGame.Frames(4, 0.25f);
         Assert.Equal("T,0,p T,1,p T,2,p T,3,p", Log());
 
         press.OnPointerDown(data);
@@ -221,7 +208,7 @@ public class WidgetTests
 
         press.OnPointerDown(data);
         go.SetActive(false);
-        Frames(4, 0.25f);
+        TestGame.Frames(4, 0.25f);
         Assert.Equal("", Log());
     }
 
@@ -235,11 +222,11 @@ public class WidgetTests
         touch.AddIgnoreTargetListener(On, Target);
 
         Input.SetFrameInputInternal(new Vector3(10f, 20f, 0f), 0);
-        Frames(2, 0.1f);
+        TestGame.Frames(2, 0.1f);
         Input.SetFrameInputInternal(Vector3.zero, -1, new Touch { phase = TouchPhase.Moved, position = new Vector2(70f, 0f) });
-        Frames(1, 0.1f);
+        TestGame.Frames(1, 0.1f);
         Input.SetFrameInputInternal(Vector3.zero, -1, new Touch { phase = TouchPhase.Ended, position = new Vector2(70f, 0f) });
-        Frames(1, 0.1f);
+        TestGame.Frames(1, 0.1f);
         Assert.Equal("nil,10.0,20.0 nil,70.0,0.0 T,70.0,0.0", Log());
 
         touch.RemoveGlobalListener();
@@ -324,7 +311,7 @@ public class WidgetTests
         Assert.Equal(new Vector2(0.5f, 0.5f), renderer.material.mainTextureScale);
 
         uv.loop = false;
-        Frames(2, 0.1f);
+        TestGame.Frames(2, 0.1f);
         Assert.False(go.activeSelf);
         uv.Restart();
         EngineLoop.RunFrame(0.1f);
