@@ -16,8 +16,10 @@ namespace Framework
         public List<string> compNames = new List<string>();
         private List<LuaComponentEntry> _entries = new List<LuaComponentEntry>();
         /// <summary>
-        /// Every dispatch copies _entries here first, so a callback that adds or removes components
-        /// doesn't change the list being walked.
+        /// Every dispatch appends a copy of _entries here and walks only its own part, so a callback
+        /// that adds or removes components doesn't change the list being walked. A dispatch nested
+        /// in another (OnDisable when a callback hides the object) clears the list at its end,
+        /// which ends the outer walk.
         /// </summary>
         private List<LuaComponentEntry> _tempList = new List<LuaComponentEntry>();
 
@@ -271,10 +273,11 @@ namespace Framework
             // callback is awakened by Add and not missed.
             _isAwakeInvoked = true;
 
+            int start = _tempList.Count;
             _tempList.AddRange(_entries);
 
             int len = _tempList.Count;
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < len; i++)
             {
                 if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].awakeFunc != null)
@@ -288,10 +291,11 @@ namespace Framework
 
         private void Update()
         {
+            int start = _tempList.Count;
             _tempList.AddRange(_entries);
 
             int len = _tempList.Count;
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < len; i++)
             {
                 // A callback can fire another handler on this container; for example, deactivating
                 // the object runs OnDisable. That handler appends to and then clears the shared
@@ -312,10 +316,11 @@ namespace Framework
 
         private void OnTriggerEnter(Collider collider)
         {
+            int start = _tempList.Count;
             _tempList.AddRange(_entries);
 
             int len = _tempList.Count;
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < len; i++)
             {
                 if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].triggerEnterFunc != null)
@@ -329,10 +334,11 @@ namespace Framework
 
         private void OnTriggerExit(Collider collider)
         {
+            int start = _tempList.Count;
             _tempList.AddRange(_entries);
 
             int len = _tempList.Count;
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < len; i++)
             {
                 if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].triggerExitFunc != null)
@@ -346,10 +352,11 @@ namespace Framework
 		
 		private void OnEnable()
         {
+            int start = _tempList.Count;
             _tempList.AddRange(_entries);
 
             int len = _tempList.Count;
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < len; i++)
             {
                 if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].enableFunc != null)
@@ -363,10 +370,11 @@ namespace Framework
 
         private void OnDisable()
         {
+            int start = _tempList.Count;
             _tempList.AddRange(_entries);
 
             int len = _tempList.Count;
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < len; i++)
             {
                 if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].disableFunc != null)
@@ -380,10 +388,11 @@ namespace Framework
 
         private void OnDestroy()
         {
+            int start = _tempList.Count;
             _tempList.AddRange(_entries);
 
             int len = _tempList.Count;
-            for (int i = 0; i < len; i++)
+            for (int i = start; i < len; i++)
             {
                 if (i >= _tempList.Count) break;
                 if (_tempList[i].compTarget != null && _tempList[i].destroyFunc != null)

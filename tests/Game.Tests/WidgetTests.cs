@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Framework;
 using LuaInterface;
 using UnityEngine;
@@ -41,8 +40,8 @@ public class WidgetTests
         end
         Sub = class('Sub', Base)
         Other = class('Other')
-        Hider = class('Hider')
-        function Hider:OnEnable() if hide then GameObjectUtil.SetVisible(hide, false) end end
+        Hider = class('Hider', Base)
+        function Hider:Update() if hide then GameObjectUtil.SetVisible(hide, false) end end
         function Hide(go) hide = go end
         function Class(name) return _G[name] end";
 
@@ -387,28 +386,20 @@ public class WidgetTests
     }
 
     [Fact]
-    public void ALuaComponentDeactivatingItsObjectInOnEnableEndsTheLoopWithoutAnError()
+    public void ALuaComponentHidingItsObjectInUpdateDisablesEachComponentOnce()
     {
         Start();
         var go = new GameObject("Holder");
         LuaComponentContainer.Add(go, Lua<LuaTable>("Class", "Hider"));
         LuaComponentContainer.Add(go, Lua<LuaTable>("Class", "Sub"));
-        go.SetActive(false);
         Log();
         main.luaState.GetFunction("Hide").Call(go);
-
-        var output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try
-        {
-            go.SetActive(true);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        Assert.DoesNotContain("Exception", output.ToString());
+        EngineLoop.RunFrame(0.1f);
         Assert.False(go.activeSelf);
+        Assert.Equal("Hider.OnDisable Sub.OnDisable", Log());
+
+        main.luaState.GetFunction("Hide").Call((object)null);
+        go.SetActive(true);
+        Assert.Equal("Hider.OnEnable Sub.OnEnable", Log());
     }
 }
