@@ -258,6 +258,7 @@ namespace Framework {
 
             }else if (isErrorOccurred) {
                 Status = SocketStatus.DisConnect;
+                UdpManager.Instance.Close(socketType);
                 InvokConnectCallBack(socketType, false);
                 kcpConnector = null;
             }
@@ -274,6 +275,7 @@ namespace Framework {
             }else {
                 // A stopped handler is reported once as a disconnect and then cleared.
                 Status = SocketStatus.DisConnect;
+                UdpManager.Instance.Close(socketType);
                 InvokDisConnectCallBack(socketType);
                 kcpHandler = null;
             }

@@ -216,6 +216,14 @@ public class NetworkTests
         Assert.Contains("connect 11 false", LuaLog());
         Assert.Equal(SocketStatus.DisConnect, mgr.GetStatus(SocketType.LOGIN));
         Assert.Equal(SocketStatus.DisConnect, mgr.GetStatus(11));
+
+        using (KcpMsgServer server = new KcpMsgServer(0))
+        {
+            Assert.True(mgr.BeginConnect("127.0.0.1", server.Port, 11));
+            Assert.True(Pump(() => mgr.IsConnected(11)));
+            mgr.SendProtoMsg(3, 5, Body("again"), 11);
+            Assert.True(Pump(() => LuaLog().EndsWith(" again")));
+        }
         Settle();
     }
 
@@ -247,10 +255,17 @@ public class NetworkTests
 
             mgr.SetTimeout(300, SocketType.BATTLE);
             server.Dispose();
+            mgr.SendProtoMsg(3, 5, Body("lost"), SocketType.BATTLE);
             Assert.True(Pump(() => calls.Contains("disconnect 10")));
             Assert.Equal("connect 10 True|connect 10 True|disconnect 10", string.Join("|", calls));
             Assert.EndsWith("|connect 10 true|disconnect 10", LuaLog());
             Assert.Equal(SocketStatus.DisConnect, mgr.GetStatus(SocketType.BATTLE));
+
+            server = new KcpMsgServer(server.Port);
+            Assert.True(mgr.BeginConnect("127.0.0.1", server.Port, SocketType.BATTLE));
+            Assert.True(Pump(() => mgr.IsConnected(SocketType.BATTLE)));
+            mgr.SendProtoMsg(3, 5, Body("again"), SocketType.BATTLE);
+            Assert.True(Pump(() => LuaLog().EndsWith(" again")));
             Settle();
         }
         finally
