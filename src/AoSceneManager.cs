@@ -231,8 +231,7 @@ public class AoSceneManager : SingletonMonoBehaviour<AoSceneManager>, ISceneQuer
     [NoToLuaAttribute]
     public bool HasPathTo(float x, float y)
     {
-        // Always reports a path, whatever the coordinates.
-        return true;
+        return _currScene != null && _currScene.HasPathTo(x, y);
     }
 
     /// <summary>

@@ -517,9 +517,8 @@ public class SceneObjectController
         }
         _quadTree.Add(obj);
         obj.SetController(this);
-        // While a detector is set, every added object is shown at once without testing it against
-        // the detector.
-        if ( _currentDetector!=null && !obj.IsVisible)
+        // While a detector is set, an added object that the detector reaches is shown at once.
+        if ( _currentDetector!=null && !obj.IsVisible && _currentDetector.IsDetected(obj.Bounds))
         {
             OnObjectVisible(obj);
         }

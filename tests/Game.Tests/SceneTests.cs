@@ -256,6 +256,13 @@ public class SceneTests
         Assert.False(guard.gameObject.activeSelf);
         Assert.True(stone.gameObject.activeSelf);
         Assert.Equal("NpcVisible 1001 NPC_1001 false", Take(main));
+
+        // An NPC requested where the detector reaches is shown at once.
+        detector.transform.position = new Vector3(2.5f, 2.5f);
+        Frames(3);
+        scene.CreateNpc(1002);
+        Frames(3);
+        Assert.Equal("NpcCreate 1002 (2.5,2) (0,1.5) SceneNpcPath[] 0 false|NpcVisible 1002 trader(Clone) true", Take(main));
         AoSceneManager.Instance.DestroyScene();
     }
 
@@ -278,7 +285,10 @@ public class SceneTests
         scene.DestroyMonster(7);
         Assert.Equal("MstVisible 7 Monster_7 false|MstVisible 7 Monster_7 true|MstVisible 7 Monster_7 false|MstDestroy 7", Take(main));
 
+        // Requested at (2.5, 2), outside the detector: created, not shown until it walks in.
         scene.CreateNpc(1002);
+        Frames(3);
+        Assert.Equal("NpcCreate 1002 (2.5,2) (0,1.5) SceneNpcPath[] 0 false", Take(main));
         scene.UpdateNpcUnitPosition(1002, 5.5f, 2.5f);
         Frames(3);
         float x, y, z;
@@ -288,8 +298,7 @@ public class SceneTests
         Assert.Equal(new Vector3(0f, 1.5f, 0f), new Vector3(x, y, z));
         Assert.Equal("npc/trader.prefab", scene.GetNpcModel(1002));
         scene.DestroyNpc(1002);
-        Assert.Equal("NpcCreate 1002 (2.5,2) (0,1.5) SceneNpcPath[] 0 false|NpcVisible 1002 trader(Clone) true"
-            + "|NpcVisible 1002 NPC_1002 false|NpcDestroy 1002", Take(main));
+        Assert.Equal("NpcVisible 1002 trader(Clone) true|NpcVisible 1002 NPC_1002 false|NpcDestroy 1002", Take(main));
 
         scene.CreateCommonObject("box", 5, 77, "npc/trader.prefab", 5.5f, 1.5f, 1f, 1f, 1f, false, "gift");
         scene.CreatePlayer("p1", "npc/guard.prefab", 5.5f, 3f, 1f, 1f, 1f);
@@ -343,7 +352,10 @@ public class SceneTests
     public void ATouchFindsTheWayOnTheGroundSelectsAnObjectOrReportsNone()
     {
         GameMain main = Start();
-        Build(main);
+        WholeSceneEx scene = Build(main);
+        GameObject player = new GameObject("player");
+        player.transform.position = Cell(0, 0);
+        scene.AddMainPlayerUnit(player);
         GameObject eye = new GameObject("camera");
         eye.tag = "MainCamera";
         eye.transform.position = new Vector3(4f, 4f, -10f);
@@ -355,8 +367,9 @@ public class SceneTests
         chest.layer = LayerMask.NameToLayer("InteractiveObject");
         AoSceneManager.Instance.AddSceneQueryListener(F(main, "OnSelect"), F(main, "OnFindWay"), F(main, "OnNone"), null);
 
-        Touch(cam, new Vector3(2f, 3f));
-        Assert.Equal("FindWay 2 3", Take(main));
+        // Cell (4, 3), behind the wall, has a path while barrier group 1 leaves the gap open.
+        Touch(cam, Cell(4, 3));
+        Assert.Equal("FindWay 4.5 2", Take(main));
         // A touch on a UI panel at the centre of the screen is no touch on the ground.
         GameObject ui = new GameObject("ui");
         ui.AddComponent<Canvas>();
@@ -369,6 +382,9 @@ public class SceneTests
         Assert.Equal("None (784,216)|Select chest", Take(main));
         Touch(cam, new Vector3(-3f, 4f));
         Assert.Equal("None (136,360)", Take(main));
+        scene.TriggerBarrierGroup(1, true);
+        Touch(cam, Cell(4, 3));
+        Assert.Equal("None (676,216)", Take(main));
         AoSceneManager.Instance.RemoveSceneQueryListener();
         AoSceneManager.Instance.DestroyScene();
     }
