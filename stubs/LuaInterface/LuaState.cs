@@ -116,6 +116,8 @@ return H
         public LuaState()
         {
             lua = new KLua(true);
+            // Lua strings are UTF-8 bytes; the states KLua.FromIntPtr makes for threads take this on.
+            lua.Encoding = Encoding.UTF8;
             L = lua.Handle;
             _states[L] = this;
 

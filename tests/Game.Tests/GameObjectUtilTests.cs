@@ -141,6 +141,22 @@ public class GameObjectUtilTests
     }
 
     [Fact]
+    public void NamesThatAreNotAsciiCrossBothWaysUnchanged()
+    {
+        GameMain main = Start(@"
+            function Name(parentName)
+                local parent = GameObjectUtil.AddNewChildToParent(nil, parentName)
+                local child = GameObjectUtil.AddNewChildToParent(parent, '角色')
+                assert(GameObjectUtil.FindOffspring(parent, '角色') == child)
+                return tostring(child) .. ' under ' .. tostring(parent)
+            end");
+
+        string name = main.luaState.GetFunction("Name").Invoke<string, string>("héros");
+
+        Assert.Equal("角色 (UnityEngine.GameObject) under héros (UnityEngine.GameObject)", name);
+    }
+
+    [Fact]
     public void ALuaScriptSetsSortingOrdersWithAndWithoutChildren()
     {
         GameMain main = Start(@"
