@@ -32,7 +32,7 @@ public class SpineBoneFollower : MonoBehaviour
     {
         if (skeletonComponent == null)
         {
-            if (skeletonComponent is not null)
+            if ((object)skeletonComponent != null)
             {
                 Stop();
             }
@@ -45,7 +45,6 @@ public class SpineBoneFollower : MonoBehaviour
         {
             return;
         }
-        float x = skeleton.FlipX ? -bone.worldX : bone.worldX;
-        transform.position = skeletonComponent.transform.TransformPoint(new Vector3(x, bone.worldY, 0f));
+        transform.position = skeletonComponent.transform.TransformPoint(new Vector3(bone.worldX, bone.worldY, 0f));
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Spine's Spine.Bone: a bone of a skeleton, in its setup pose (animations do not move it).
 // Its world values are in the skeleton's space: the parent's world position plus the bone's offset
-// turned by the parent's world rotation (scale is not applied to positions).
+// turned by the parent's world rotation (scale is not applied to positions). As in Spine, they follow
+// the skeleton's FlipX when read: flipped, the world x and the x axis are mirrored in x.
 using System;
 
 namespace Spine
@@ -8,11 +9,17 @@ namespace Spine
     public class Bone
     {
         public float x, y, rotation, scaleX, scaleY;
-        public float worldX, worldY;
+        public float worldY;
 
-        public Bone(BoneData data, Bone parent)
+        private readonly Skeleton skeleton;
+
+        // World x and rotation of the x axis as if the skeleton were not flipped.
+        private float unflippedWorldX, unflippedWorldRotationX;
+
+        public Bone(BoneData data, Skeleton skeleton, Bone parent)
         {
             Data = data;
+            this.skeleton = skeleton;
             Parent = parent;
             x = data.X;
             y = data.Y;
@@ -27,25 +34,37 @@ namespace Spine
         public Bone Parent { get; }
 
         /// <summary>
-        /// The world rotation of the bone's x axis, in degrees.
+        /// The world x, negated when the skeleton is flipped.
         /// </summary>
-        public float WorldRotationX { get; private set; }
+        public float worldX
+        {
+            get { return skeleton.FlipX ? -unflippedWorldX : unflippedWorldX; }
+        }
+
+        /// <summary>
+        /// The world rotation of the bone's x axis, in degrees; when the skeleton is flipped the axis
+        /// is mirrored in x, so the angle is 180 less the unflipped one.
+        /// </summary>
+        public float WorldRotationX
+        {
+            get { return skeleton.FlipX ? 180f - unflippedWorldRotationX : unflippedWorldRotationX; }
+        }
 
         private void UpdateWorldTransform()
         {
             if (Parent == null)
             {
-                worldX = x;
+                unflippedWorldX = x;
                 worldY = y;
-                WorldRotationX = rotation;
+                unflippedWorldRotationX = rotation;
                 return;
             }
-            double radians = Parent.WorldRotationX * Math.PI / 180.0;
+            double radians = Parent.unflippedWorldRotationX * Math.PI / 180.0;
             float cos = (float)Math.Cos(radians);
             float sin = (float)Math.Sin(radians);
-            worldX = Parent.worldX + cos * x - sin * y;
+            unflippedWorldX = Parent.unflippedWorldX + cos * x - sin * y;
             worldY = Parent.worldY + sin * x + cos * y;
-            WorldRotationX = Parent.WorldRotationX + rotation;
+            unflippedWorldRotationX = Parent.unflippedWorldRotationX + rotation;
         }
 
         public override string ToString()

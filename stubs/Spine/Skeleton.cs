@@ -16,7 +16,7 @@ namespace Spine
                 {
                     made.TryGetValue(boneData.Parent, out parent);
                 }
-                Bone bone = new Bone(boneData, parent);
+                Bone bone = new Bone(boneData, this, parent);
                 made[boneData] = bone;
                 Bones.Add(bone);
             }

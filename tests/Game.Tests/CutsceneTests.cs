@@ -98,12 +98,14 @@ public class CutsceneTests
     }
 
     /// <summary>
-    /// The player (Hero, at (10, 0, 5), with a skeleton that has a 3 s attack), a target, a UI
-    /// camera and a fade overlay.
+    /// The player (Hero, at (10, 0, 5), with a skeleton that has a 3 s attack and a bone hand at
+    /// x 1), a target, a UI camera and a fade overlay.
     /// </summary>
     private static GameObject Scene()
     {
         var data = new SkeletonData { Name = "hero" };
+        var root = new BoneData("root", null);
+        data.Bones.AddRange(new[] { root, new BoneData("hand", root) { X = 1f } });
         data.Animations.Add(new Spine.Animation("attack", 3f));
         var hero = new GameObject("Hero");
         hero.transform.position = new Vector3(10, 0, 5);
@@ -220,17 +222,22 @@ public class CutsceneTests
             {""method"": ""setTargetPos"", ""go"": ""Target"", ""delay"": 1.5, ""strings"": ["""", ""UICamera""], ""floats"": [1, 0, 60, 40, 1]},
             {""method"": ""follow"", ""go"": ""UICamera"", ""strings"": [""Hero"", """"], ""path"": [{""x"": 1}],
                 ""bools"": [true, false, true, false, false, false], ""floats"": [0, 0]},
+            {""method"": ""follow"", ""go"": ""Effect"", ""strings"": [""Hero"", ""hand""], ""path"": [{""x"": 0}],
+                ""bools"": [true, false, false, false, false, false], ""floats"": [0, 0]},
             {""method"": ""invokemethod"", ""go"": ""Target"", ""strings"": [""X"", ""CameraSharkBounce""],
                 ""eventParams"": [{""val_int"": 2}, {}, {""val_vect3"": {""x"": 1}}, {""val_float"": 0.25}, {}, {}, {""val_bool"": true}]}]}";
         GameMain main = Start("events.json", Events);
         GameObject hero = Scene();
         GameObject target = GameObject.Find("Target");
+        GameObject effect = new GameObject("Effect");
         AMAnimatorController take = Play(main, "takes/events.json", hero);
         // Each end of a link keeps its own node mode.
         Assert.Equal("linkingTarget,Target,Hero,1,hand,1.0 0.0 0.0,Target,2,,0.0 2.0 0.0,0.5,0.25,0.75,21,true PauseEffect,Target", Heard(main));
         Camera camera = GameObject.Find("UICamera").GetComponent<Camera>();
         // The camera follows the player, 1 to the right in world space, from the follow on.
         Assert.Equal(new Vector3(11, 0, 5), camera.transform.position);
+        // The effect is kept on the hand bone.
+        Assert.Equal(new Vector3(11, 0, 5), effect.transform.position);
         hero.transform.position = new Vector3(20, 1, 2);
         // A bounce shake goes to +range and -range in turn, then back where it began.
         Frames(1);
@@ -249,6 +256,12 @@ public class CutsceneTests
         Assert.Equal(40f, camera.fieldOfView, 3);
         Frames(2);
         Assert.Equal(45f, camera.fieldOfView, 3);
+
+        // The hand, and the effect on it, go to the side a flipped skeleton faces, as in Spine.
+        Assert.Equal(new Vector3(21, 1, 2), effect.transform.position);
+        hero.GetComponentInChildren<SkeletonAnimation>().Skeleton.FlipX = true;
+        Frames(1);
+        Assert.Equal(new Vector3(19, 1, 2), effect.transform.position);
     }
 
     [Fact]

@@ -267,6 +267,14 @@ public class GameObjectUtilTests
         Assert.Equal("idle", anim.AnimationName);
         Assert.False(anim.AnimationState.GetCurrent(0).Loop);
         Assert.Equal(5, events.Count);
+
+        // On a flipped skeleton the bone is on the side the skeleton faces, as in Spine.
+        anim.Skeleton.FlipX = true;
+        heroParent.transform.position = new Vector3(47.5f, 0f, 0f);
+        GoUtil.StartFollowBone(follower, heroParent, "hand");
+        AssertNear(new Vector3(46.5f, 0f, 0f), follower.transform.position);
+        GoUtil.StartFollowBone(follower, heroParent, "finger");
+        AssertNear(new Vector3(46.5f, 0.5f, 0f), follower.transform.position);
     }
 
     [Fact]
