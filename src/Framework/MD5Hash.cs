@@ -1,4 +1,3 @@
-using System;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -11,7 +10,13 @@ namespace Framework
         /// </summary>
         public static string Get(string input)
         {
-            return Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(input)));
+            byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(input));
+            StringBuilder sb = new StringBuilder();
+            foreach (byte b in hash)
+            {
+                sb.Append(b.ToString("x2"));
+            }
+            return sb.ToString();
         }
     }
 }

@@ -19,40 +19,6 @@ namespace DG.Tweening
             return Add(new TweenerCore<float>(null, setter, startValue, endValue, duration, LerpFloat));
         }
 
-        public static TweenerCore<float> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-        {
-            return Add(new TweenerCore<float>(getter, setter, 0f, endValue, duration, LerpFloat));
-        }
-
-        public static TweenerCore<double> To(DOGetter<double> getter, DOSetter<double> setter, double endValue, float duration)
-        {
-            return Add(new TweenerCore<double>(getter, setter, 0d, endValue, duration, (a, b, t) => a + (b - a) * t));
-        }
-
-        /// <summary>
-        /// Steps are rounded to the nearest whole number.
-        /// </summary>
-        public static TweenerCore<int> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        {
-            return Add(new TweenerCore<int>(getter, setter, 0, endValue, duration,
-                (a, b, t) => (int)System.Math.Round(a + (b - a) * (double)t)));
-        }
-
-        public static TweenerCore<Vector2> To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
-        {
-            return Add(new TweenerCore<Vector2>(getter, setter, default(Vector2), endValue, duration, (a, b, t) => a + (b - a) * t));
-        }
-
-        public static TweenerCore<Vector3> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
-        {
-            return Add(new TweenerCore<Vector3>(getter, setter, default(Vector3), endValue, duration, (a, b, t) => a + (b - a) * t));
-        }
-
-        public static TweenerCore<Color> To(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration)
-        {
-            return Add(new TweenerCore<Color>(getter, setter, default(Color), endValue, duration, (a, b, t) => a + (b - a) * t));
-        }
-
         /// <summary>
         /// Kills every tween whose target is targetOrId; with complete each first jumps to its end and
         /// calls OnComplete. Returns how many were killed.

@@ -287,11 +287,6 @@ namespace LuaInterface
             get { return GetValue(key); }
         }
 
-        public object this[int index]
-        {
-            get { return GetValue(index); }
-        }
-
         private object GetValue(object key)
         {
             KLua lua = luaState.lua;

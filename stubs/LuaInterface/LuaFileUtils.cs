@@ -1,7 +1,6 @@
-// Stand-in for ToLua's LuaInterface.LuaFileUtils: finds Lua scripts by module name on the search
-// paths, by default the Lua folder under Application.dataPath. While beZip is set, a script is first
-// looked for in the bundles added with AddSearchBundle, as a text asset named after its path
-// ("a.b" is the asset "a/b.lua").
+// Stand-in for ToLua's LuaInterface.LuaFileUtils: finds Lua scripts by module name in the Lua folder
+// under Application.dataPath. While beZip is set, a script is first looked for in the bundles added
+// with AddSearchBundle, as a text asset named after its path ("a.b" is the asset "a/b.lua").
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -11,7 +10,6 @@ namespace LuaInterface
     public class LuaFileUtils
     {
         private static LuaFileUtils _instance;
-        private readonly List<string> _searchPaths = new List<string>();
         private readonly Dictionary<string, AssetBundle> _searchBundles = new Dictionary<string, AssetBundle>();
 
         public static LuaFileUtils Instance
@@ -23,17 +21,6 @@ namespace LuaInterface
         /// Whether scripts come from asset bundles instead of files.
         /// </summary>
         public bool beZip { get; set; }
-
-        /// <summary>
-        /// A path pattern such as "dir/?.lua"; the first added is searched first.
-        /// </summary>
-        public void AddSearchPath(string path)
-        {
-            if (!_searchPaths.Contains(path))
-            {
-                _searchPaths.Add(path);
-            }
-        }
 
         /// <summary>
         /// A bundle of scripts, searched while beZip is set; a second bundle of the same name replaces
@@ -54,17 +41,8 @@ namespace LuaInterface
                 fileName = fileName.Substring(0, fileName.Length - 4);
             }
             fileName = fileName.Replace('.', '/');
-            var paths = new List<string>(_searchPaths);
-            paths.Add(UnityEngine.Application.dataPath + "/Lua/?.lua");
-            foreach (string pattern in paths)
-            {
-                string path = pattern.Replace("?", fileName);
-                if (File.Exists(path))
-                {
-                    return path;
-                }
-            }
-            return null;
+            string path = UnityEngine.Application.dataPath + "/Lua/" + fileName + ".lua";
+            return File.Exists(path) ? path : null;
         }
 
         public byte[] ReadFile(string fileName)

@@ -306,9 +306,6 @@ namespace LuaInterface
             Push(L, (object)value);
         }
 
-        public static void Push(IntPtr L, string str) { LuaDLL.lua_pushstring(L, str); }
-        public static void Push(IntPtr L, bool b) { LuaDLL.lua_pushboolean(L, b); }
-        public static void Push(IntPtr L, double n) { LuaDLL.lua_pushnumber(L, n); }
         public static void Push(IntPtr L, LuaBaseRef lbr) { Push(L, (object)lbr); }
         public static void Push(IntPtr L, UnityEngine.Object obj) { Push(L, (object)obj); }
         public static void Push(IntPtr L, Vector2 v) { PushFields(L, "x", v.x, "y", v.y); }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player, the host's part only: it sets the application paths
 // from its arguments, creates one GameObject holding the game's start component GameMain, and
-// runs frames until Application.Quit() or --frames N.
+// runs frames until --frames N or Ctrl+C.
 //   Player [--data DIR] [--frames N]
 using System;
 using System.Diagnostics;
@@ -36,7 +36,7 @@ public static class Program
         new GameObject("GameMain").AddComponent<GameMain>();
 
         Stopwatch clock = Stopwatch.StartNew();
-        for (int frame = 0; frame != frames && !EngineLoop.QuitRequested; frame++)
+        for (int frame = 0; frame != frames; frame++)
         {
             EngineLoop.RunFrame(FRAME_TIME);
             int wait = (int)((frame + 1) * FRAME_TIME * 1000 - clock.ElapsedMilliseconds);

@@ -65,11 +65,6 @@ namespace Spine
             return Begin(trackIndex, new TrackEntry(trackIndex, animation, loop));
         }
 
-        public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
-        {
-            return AddAnimation(trackIndex, Find(animationName), loop, delay);
-        }
-
         /// <summary>
         /// Queues the animation after the last entry of the track: delay seconds after that entry's
         /// start, or when delay is 0 or less, at its end plus delay. On an empty track it plays now.
@@ -108,14 +103,6 @@ namespace Spine
             m_Tracks[trackIndex] = null;
             current.Next = null;
             Raise(End, current);
-        }
-
-        public void ClearTracks()
-        {
-            for (int i = 0; i < m_Tracks.Count; i++)
-            {
-                ClearTrack(i);
-            }
         }
 
         /// <summary>

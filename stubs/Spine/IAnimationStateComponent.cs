@@ -4,6 +4,5 @@ namespace Spine.Unity
 {
     public interface IAnimationStateComponent
     {
-        AnimationState AnimationState { get; }
     }
 }

@@ -31,8 +31,6 @@ namespace Spine
         /// </summary>
         public bool FlipX { get; set; }
 
-        public bool FlipY { get; set; }
-
         public Bone FindBone(string boneName)
         {
             return Bones.Find(b => b.Data.Name == boneName);

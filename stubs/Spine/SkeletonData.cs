@@ -12,11 +12,6 @@ namespace Spine
 
         public List<Animation> Animations { get; } = new List<Animation>();
 
-        public BoneData FindBone(string boneName)
-        {
-            return Bones.Find(b => b.Name == boneName);
-        }
-
         public Animation FindAnimation(string animationName)
         {
             return Animations.Find(a => a.Name == animationName);

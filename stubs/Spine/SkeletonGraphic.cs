@@ -35,8 +35,6 @@ namespace Spine.Unity
             }
         }
 
-        public bool IsValid { get { return m_Skeleton != null; } }
-
         public void Initialize(bool overwrite)
         {
             if (m_Skeleton != null && !overwrite)

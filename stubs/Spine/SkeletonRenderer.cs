@@ -26,8 +26,6 @@ namespace Spine.Unity
             }
         }
 
-        public bool valid { get { return m_Skeleton != null; } }
-
         /// <summary>
         /// Makes the skeleton from the asset (again, with overwrite).
         /// </summary>

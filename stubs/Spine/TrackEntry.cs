@@ -31,11 +31,6 @@ namespace Spine
         public float AnimationEnd { get { return Animation.Duration; } }
 
         /// <summary>
-        /// The entry has played to the end at least once.
-        /// </summary>
-        public bool IsComplete { get { return TrackTime >= AnimationEnd; } }
-
-        /// <summary>
         /// The entry queued to follow this one, or null.
         /// </summary>
         public TrackEntry Next { get; internal set; }

@@ -1,23 +1,9 @@
-// Stand-in for the Unity engine's UnityEngine.Application: the player's paths and platform, and Quit.
-// The host sets the paths with EngineLoop.SetPaths; by default dataPath is "data" under the current
-// directory. Quit only raises EngineLoop.QuitRequested; the player stops its loop on it.
+// Stand-in for the Unity engine's UnityEngine.Application: the player's paths. The host sets the paths
+// with EngineLoop.SetPaths; by default dataPath is "data" under the current directory.
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16,
-        WebGLPlayer = 17
-    }
-
     public enum LogType
     {
         Error = 0,
@@ -35,7 +21,6 @@ namespace UnityEngine
 
         public delegate void AdvertisingIdentifierCallback(string advertisingId, bool trackingEnabled, string errorMsg);
 
-        internal static bool s_QuitRequested;
         private static string s_DataPath;
         private static string s_PersistentDataPath;
         private static string s_StreamingAssetsPath;
@@ -63,28 +48,10 @@ namespace UnityEngine
 
         public static string temporaryCachePath { get { return s_TemporaryCachePath; } }
 
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-
-        public static bool isPlaying { get { return true; } }
-
-        public static bool isEditor { get { return false; } }
-
-        public static bool isMobilePlatform { get { return false; } }
-
         public static int targetFrameRate { get; set; } = -1;
-
-        public static string version { get { return "1.0"; } }
-
-        public static string identifier { get { return "com.DefaultCompany.Game"; } }
-
-        public static void Quit()
-        {
-            s_QuitRequested = true;
-        }
 
         internal static void ResetInternal()
         {
-            s_QuitRequested = false;
             targetFrameRate = -1;
         }
     }

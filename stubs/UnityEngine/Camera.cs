@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityEngine.Camera: rendering is not done (Render does nothing), but
+// Stand-in for the Unity engine's UnityEngine.Camera: rendering is not done, but
 // the projection is real: perspective or orthographic, from the camera's position and rotation (it looks
 // along its +Z), on the viewport rect of the screen or of its target texture.
 using System;
@@ -32,7 +32,6 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.192156866f, 0.3019608f, 0.4745098f, 0.0196078438f);
@@ -103,15 +102,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// The viewport rectangle, as fractions of the screen (or target texture).
-        /// </summary>
-        public Rect rect
-        {
-            get { return m_Rect; }
-            set { m_Rect = value; }
-        }
-
         private Vector2 TargetSize
         {
             get
@@ -135,10 +125,6 @@ namespace UnityEngine
             }
         }
 
-        public int pixelWidth { get { return (int)Math.Round(pixelRect.width); } }
-
-        public int pixelHeight { get { return (int)Math.Round(pixelRect.height); } }
-
         /// <summary>
         /// The projection, in OpenGL's convention: from the field of view (or orthographic size),
         /// aspect and clip planes, unless one was set. Rendering is not done, and the conversions
@@ -152,14 +138,6 @@ namespace UnityEngine
                 m_Projection = value;
                 m_ProjectionSet = true;
             }
-        }
-
-        /// <summary>
-        /// Goes back to the projection computed from the camera's settings.
-        /// </summary>
-        public void ResetProjectionMatrix()
-        {
-            m_ProjectionSet = false;
         }
 
         private Matrix4x4 ComputeProjection()
@@ -270,13 +248,6 @@ namespace UnityEngine
             Vector3 onNear = ScreenToWorldPoint(new Vector3(pos.x, pos.y, nearClipPlane));
             Vector3 direction = orthographic ? transform.forward : onNear - transform.position;
             return new Ray(onNear, direction);
-        }
-
-        /// <summary>
-        /// Does nothing: the stand-in does not render.
-        /// </summary>
-        public void Render()
-        {
         }
     }
 }

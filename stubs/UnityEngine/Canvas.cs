@@ -18,8 +18,6 @@ namespace UnityEngine
     {
         public delegate void WillRenderCanvases();
 
-        public static event WillRenderCanvases willRenderCanvases;
-
         private static readonly List<Canvas> s_Canvases = new List<Canvas>();
 
         private RenderMode m_RenderMode = RenderMode.ScreenSpaceOverlay;
@@ -29,8 +27,6 @@ namespace UnityEngine
 
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
 
         public RenderMode renderMode
         {
@@ -42,18 +38,6 @@ namespace UnityEngine
         {
             get { return m_WorldCamera; }
             set { m_WorldCamera = value; DriveRootRect(); }
-        }
-
-        public float scaleFactor
-        {
-            get { return m_ScaleFactor; }
-            set { m_ScaleFactor = value > 0f ? value : 1f; DriveRootRect(); }
-        }
-
-        public float planeDistance
-        {
-            get { return m_PlaneDistance; }
-            set { m_PlaneDistance = value; DriveRootRect(); }
         }
 
         /// <summary>
@@ -142,8 +126,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Called by the frame loop before the end of the frame: lays out the root canvases and
-        /// raises willRenderCanvases.
+        /// Called by the frame loop before the end of the frame: lays out the root canvases.
         /// </summary>
         internal static void UpdateCanvasesInternal()
         {
@@ -153,11 +136,6 @@ namespace UnityEngine
                 {
                     canvas.DriveRootRect();
                 }
-            }
-            WillRenderCanvases handler = willRenderCanvases;
-            if (handler != null)
-            {
-                Lifecycle.Call(() => handler());
             }
         }
     }

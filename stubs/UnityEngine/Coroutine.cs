@@ -217,17 +217,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopRoutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in s_Active.ToArray())
-            {
-                if (c.m_Owner == (object)owner && c.m_Routine == routine)
-                {
-                    Stop(c);
-                }
-            }
-        }
-
         /// <summary>
         /// Resumes the coroutines whose wait ends in this phase. A coroutine that yielded during the
         /// phase waits for the next one; per-frame waits resume no earlier than the next frame.

@@ -13,11 +13,6 @@ namespace UnityEngine
         private static bool s_InFrame;
 
         /// <summary>
-        /// True once Application.Quit() has been called.
-        /// </summary>
-        public static bool QuitRequested { get { return Application.s_QuitRequested; } }
-
-        /// <summary>
         /// Sets Application.dataPath (made absolute) and the paths under it: persistentDataPath =
         /// dataPath/persistent, streamingAssetsPath = dataPath/StreamingAssets, temporaryCachePath = dataPath/cache.
         /// </summary>
@@ -111,7 +106,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Destroys every live object at once (OnDisable, OnDestroy), drops pending coroutines,
-        /// Invokes and destroys, and puts Time, the Application quit flag, Screen,
+        /// Invokes and destroys, and puts Time, Application, Screen,
         /// RenderSettings and Input back to their defaults.
         /// </summary>
         public static void Reset()

@@ -18,18 +18,6 @@ namespace UnityEngine
 
         private static int s_NextUserLayer = 8;
 
-        private int m_Mask;
-
-        public int value
-        {
-            get { return m_Mask; }
-            set { m_Mask = value; }
-        }
-
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
-
         /// <summary>
         /// The layer index of the name; -1 for an empty name or once all 32 layers are named.
         /// </summary>
@@ -54,21 +42,6 @@ namespace UnityEngine
                 s_Layers[layerName] = layer;
                 return layer;
             }
-        }
-
-        public static string LayerToName(int layer)
-        {
-            lock (s_Layers)
-            {
-                foreach (KeyValuePair<string, int> entry in s_Layers)
-                {
-                    if (entry.Value == layer)
-                    {
-                        return entry.Key;
-                    }
-                }
-            }
-            return "";
         }
     }
 }

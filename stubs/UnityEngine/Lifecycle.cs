@@ -16,7 +16,6 @@ namespace UnityEngine
             public MonoBehaviour Owner;
             public string Method;
             public double Due;
-            public float Rate;
             public bool Cancelled;
         }
 
@@ -461,9 +460,9 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void AddInvoke(MonoBehaviour owner, string methodName, float time, float repeatRate)
+        internal static void AddInvoke(MonoBehaviour owner, string methodName, float time)
         {
-            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = methodName, Due = Time.s_Time + Math.Max(0f, time), Rate = repeatRate });
+            s_Invokes.Add(new InvokeEntry { Owner = owner, Method = methodName, Due = Time.s_Time + Math.Max(0f, time) });
         }
 
         internal static void CancelInvokes(MonoBehaviour owner, string methodName)
@@ -521,15 +520,8 @@ namespace UnityEngine
                     s_Invokes.Remove(entry);
                     continue;
                 }
-                if (entry.Rate > 0f)
-                {
-                    entry.Due += entry.Rate;
-                }
-                else
-                {
-                    entry.Cancelled = true;
-                    s_Invokes.Remove(entry);
-                }
+                entry.Cancelled = true;
+                s_Invokes.Remove(entry);
                 MethodInfo method = FindMethod(entry.Owner.GetType(), entry.Method);
                 if (method == null)
                 {

@@ -45,47 +45,12 @@ namespace UnityEngine
             return CoroutineScheduler.Start(this, routine, false);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            CoroutineScheduler.StopRoutine(this, routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null && routine.m_Owner == this)
-            {
-                CoroutineScheduler.Stop(routine);
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            CoroutineScheduler.StopAll(this);
-        }
-
         /// <summary>
         /// Calls the method (any visibility, no parameters) after time seconds of scaled time.
         /// </summary>
         public void Invoke(string methodName, float time)
         {
-            Lifecycle.AddInvoke(this, methodName, time, 0f);
-        }
-
-        /// <summary>
-        /// Calls the method after time seconds, then every repeatRate seconds (0: only once).
-        /// </summary>
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            if (repeatRate <= 1E-05f && repeatRate != 0f)
-            {
-                throw new UnityException("Invoke repeat rate has to be larger than 0.00001F)");
-            }
-            Lifecycle.AddInvoke(this, methodName, time, repeatRate);
-        }
-
-        public void CancelInvoke()
-        {
-            Lifecycle.CancelInvokes(this, null);
+            Lifecycle.AddInvoke(this, methodName, time);
         }
 
         public void CancelInvoke(string methodName)

@@ -134,11 +134,6 @@ namespace UnityEngine
             return ObjectCloner.Clone(original, null, false, false, default(Vector3), default(Quaternion));
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Instantiate(original, parent, false);
-        }
-
         public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
         {
             return ObjectCloner.Clone(original, parent, instantiateInWorldSpace, false, default(Vector3), default(Quaternion));
@@ -147,11 +142,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return ObjectCloner.Clone(original, null, true, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return ObjectCloner.Clone(original, parent, true, true, position, rotation);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -172,11 +162,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's UnityEngine.ParticleSystem: no particles are simulated. The main
-// module's timing settings (duration, loop, start delay, start lifetime, play on awake) are stored, and
+// module's timing settings (duration, loop, start delay, start lifetime) are stored, and
 // so is the playback state: playing, paused or stopped, and the playback time that Simulate and time
-// set. A system plays from the start when playOnAwake is set. Adding one adds its ParticleSystemRenderer.
+// set. A system plays from the start, as with playOnAwake set. Adding one adds its ParticleSystemRenderer.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -29,19 +29,6 @@ namespace UnityEngine
             public float constantMin { get; set; }
 
             public float constantMax { get; set; }
-
-            /// <summary>
-            /// The constant (the upper one of two).
-            /// </summary>
-            public float constant
-            {
-                get { return constantMax; }
-                set
-                {
-                    constantMin = value;
-                    constantMax = value;
-                }
-            }
 
             public static implicit operator MinMaxCurve(float constant)
             {
@@ -85,12 +72,6 @@ namespace UnityEngine
                 get { return m_System.m_StartLifetime; }
                 set { m_System.m_StartLifetime = value; }
             }
-
-            public bool playOnAwake
-            {
-                get { return m_System.m_PlayOnAwake; }
-                set { m_System.m_PlayOnAwake = value; }
-            }
         }
 
         internal float m_Duration = 5f;
@@ -107,8 +88,6 @@ namespace UnityEngine
         public bool isPlaying { get { return m_Playing; } }
 
         public bool isPaused { get { return m_Paused; } }
-
-        public bool isStopped { get { return !m_Playing && !m_Paused; } }
 
         /// <summary>
         /// The playback position in seconds.

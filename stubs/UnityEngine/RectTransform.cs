@@ -12,14 +12,6 @@ namespace UnityEngine
             Vertical = 1
         }
 
-        public enum Edge
-        {
-            Left = 0,
-            Right = 1,
-            Top = 2,
-            Bottom = 3
-        }
-
         public delegate void ReapplyDrivenProperties(RectTransform driven);
 
         private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
@@ -47,44 +39,6 @@ namespace UnityEngine
         /// The pivot's position relative to the anchors' reference point.
         /// </summary>
         public Vector2 anchoredPosition { get { return m_AnchoredPosition; } set { m_AnchoredPosition = value; } }
-
-        public Vector3 anchoredPosition3D
-        {
-            get { return new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z); }
-            set
-            {
-                m_AnchoredPosition = new Vector2(value.x, value.y);
-                m_LocalPosition.z = value.z;
-            }
-        }
-
-        /// <summary>
-        /// The lower-left corner relative to the lower-left anchor.
-        /// </summary>
-        public Vector2 offsetMin
-        {
-            get { return m_AnchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot); }
-            set
-            {
-                Vector2 offset = value - offsetMin;
-                m_SizeDelta -= offset;
-                m_AnchoredPosition += Vector2.Scale(offset, Vector2.one - m_Pivot);
-            }
-        }
-
-        /// <summary>
-        /// The upper-right corner relative to the upper-right anchor.
-        /// </summary>
-        public Vector2 offsetMax
-        {
-            get { return m_AnchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot); }
-            set
-            {
-                Vector2 offset = value - offsetMax;
-                m_SizeDelta += offset;
-                m_AnchoredPosition += Vector2.Scale(offset, m_Pivot);
-            }
-        }
 
         /// <summary>
         /// The parent's rectangle in its local space; a zero rectangle at the origin when the parent
@@ -180,28 +134,6 @@ namespace UnityEngine
             Vector2 delta = m_SizeDelta;
             delta[i] = size - ParentRect.size[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
             m_SizeDelta = delta;
-        }
-
-        /// <summary>
-        /// Anchors to one edge of the parent and places the rectangle inset from it with this size.
-        /// </summary>
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool fromMax = edge == Edge.Top || edge == Edge.Right;
-            float anchorValue = fromMax ? 1f : 0f;
-            Vector2 min = m_AnchorMin;
-            Vector2 max = m_AnchorMax;
-            min[axis] = anchorValue;
-            max[axis] = anchorValue;
-            m_AnchorMin = min;
-            m_AnchorMax = max;
-            Vector2 delta = m_SizeDelta;
-            delta[axis] = size;
-            m_SizeDelta = delta;
-            Vector2 anchored = m_AnchoredPosition;
-            anchored[axis] = fromMax ? -inset - size * (1f - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-            m_AnchoredPosition = anchored;
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's UnityEngine.Renderer: the base of the components that draw. Nothing
-// is drawn; what decides drawing is stored: enabled, the sorting layer and order, the materials and
-// shadow settings. Reading material (or materials) gives this renderer its own copy of the shared
+// is drawn; what decides drawing is stored: enabled, the sorting order, the materials and
+// shadow casting. Reading material (or materials) gives this renderer its own copy of the shared
 // material the first time, as the engine does.
 using UnityEngine.Rendering;
 
@@ -20,21 +20,7 @@ namespace UnityEngine
 
         public int sortingOrder { get; set; }
 
-        public string sortingLayerName { get; set; } = "Default";
-
-        public int sortingLayerID { get; set; }
-
         public ShadowCastingMode shadowCastingMode { get; set; } = ShadowCastingMode.On;
-
-        public bool receiveShadows { get; set; } = true;
-
-        /// <summary>
-        /// Enabled and on an active GameObject (nothing is culled by cameras).
-        /// </summary>
-        public bool isVisible
-        {
-            get { return m_Enabled && !m_Destroyed && (object)m_GameObject != null && m_GameObject.activeInHierarchy; }
-        }
 
         public Material sharedMaterial
         {

@@ -1,17 +1,10 @@
 // Stand-in for the Unity engine's UnityEngine.Transform: position, rotation and scale of a GameObject
 // relative to its parent, the parent/child hierarchy, and the world/local conversions (T * R * S per level).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space
-    {
-        World = 0,
-        Self = 1
-    }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform m_Parent;
@@ -156,14 +149,6 @@ namespace UnityEngine
             return Vector3.Scale(InverseScale(m_LocalScale), p);
         }
 
-        /// <summary>
-        /// Rotates a direction into world space (scale is ignored).
-        /// </summary>
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
         public Vector3 InverseTransformDirection(Vector3 direction)
         {
             return Quaternion.Inverse(rotation) * direction;
@@ -172,68 +157,6 @@ namespace UnityEngine
         public Vector3 InverseTransformDirection(float x, float y, float z)
         {
             return InverseTransformDirection(new Vector3(x, y, z));
-        }
-
-        // ---- movement ----
-
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            Rotate(eulers, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                localRotation = m_LocalRotation * q;
-            }
-            else
-            {
-                rotation = q * rotation;
-            }
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-        }
-
-        public void Rotate(Vector3 axis, float angle)
-        {
-            localRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
-        }
-
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
-        public void LookAt(Vector3 worldPosition)
-        {
-            LookAt(worldPosition, Vector3.up);
-        }
-
-        /// <summary>
-        /// Turns forward towards the point, up as close to worldUp as possible.
-        /// </summary>
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            Vector3 direction = worldPosition - position;
-            if (direction.sqrMagnitude > 0f)
-            {
-                rotation = Quaternion.LookRotation(direction, worldUp);
-            }
         }
 
         // ---- hierarchy ----
@@ -298,19 +221,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while ((object)t.m_Parent != null)
-                {
-                    t = t.m_Parent;
-                }
-                return t;
-            }
-        }
-
         public int childCount { get { return m_Children.Count; } }
 
         public Transform GetChild(int index)
@@ -356,11 +266,6 @@ namespace UnityEngine
             return current;
         }
 
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
         /// <summary>
         /// True for the Transform itself and for any of its descendants of p.
         /// </summary>
@@ -379,43 +284,6 @@ namespace UnityEngine
         private List<Transform> SiblingList
         {
             get { return (object)m_Parent == null ? Lifecycle.Roots : m_Parent.m_Children; }
-        }
-
-        public int GetSiblingIndex()
-        {
-            return SiblingList.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            List<Transform> siblings = SiblingList;
-            siblings.Remove(this);
-            if (index < 0)
-            {
-                index = 0;
-            }
-            siblings.Insert(Math.Min(index, siblings.Count), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        /// <summary>
-        /// Moves every child to the roots, keeping its world position.
-        /// </summary>
-        public void DetachChildren()
-        {
-            foreach (Transform child in m_Children.ToArray())
-            {
-                child.SetParent(null, true);
-            }
         }
 
         public IEnumerator GetEnumerator()

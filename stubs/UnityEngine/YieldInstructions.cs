@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's yield instructions: UnityEngine.YieldInstruction, WaitForSeconds,
-// WaitForSecondsRealtime, WaitForEndOfFrame, WaitForFixedUpdate, CustomYieldInstruction, WaitUntil,
-// WaitWhile and AsyncOperation. CoroutineScheduler decides when a coroutine that yields one resumes.
-using System;
+// WaitForSecondsRealtime, WaitForEndOfFrame, WaitForFixedUpdate, CustomYieldInstruction and
+// AsyncOperation. CoroutineScheduler decides when a coroutine that yields one resumes.
 using System.Collections;
 
 namespace UnityEngine
@@ -91,30 +90,6 @@ namespace UnityEngine
         {
             m_WaitUntil = -1.0;
         }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting { get { return m_Predicate(); } }
     }
 
     /// <summary>
