@@ -28,6 +28,8 @@ public class AMCameraFovFade : MonoBehaviour {
         c._easeFunc = AMTween.GetEasingFunction(easeType);
         c.curve = curve;
         c.enabled = true;
+        c._elapsed = 0f;
+        c.Apply(0f);
     }
 
     // Use this for initialization
