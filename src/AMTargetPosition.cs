@@ -103,7 +103,7 @@ public class AMTargetPosition
         }
 
         UnityEngine.Vector3 localPos = new UnityEngine.Vector3(offsetX, offsetY, offsetZ);
-        if (skelBone == null)
+        if (skelBone == null && target != null)
         {
             if (offsetUseWorld)
             {
