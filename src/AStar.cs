@@ -315,6 +315,12 @@ public class AStar
                 curNode.gx = childNode.gx;
                 curNode.fx = childNode.fx;
                 curNode.prevAStarNode = childNode.prevAStarNode;
+                List<AStarNode> openNodes = new List<AStarNode>(_openTable.Data);
+                _openTable.Clear();
+                foreach (AStarNode openNode in openNodes)
+                {
+                    _openTable.Add(openNode);
+                }
             }
         }
         else
