@@ -72,10 +72,11 @@ public class AoSceneManager : SingletonMonoBehaviour<AoSceneManager>, ISceneQuer
     public WholeScene CreateScene(string[] sceneConfigs)
     {
         // Returns the new scene at once, before its data arrives. Data, parent, OnEnter and
-        // collider size are only applied when the last load callback finishes. With an empty
-        // config array that never happens.
+        // collider size are only applied when the last load callback finishes, and only while
+        // this scene is still the current one. With an empty config array that never happens.
         DestroyScene();
         _currScene = new WholeScene();
+        WholeScene scene = _currScene;
         int len = sceneConfigs.Length;
 
         int resLoadCount = len;
@@ -93,7 +94,7 @@ public class AoSceneManager : SingletonMonoBehaviour<AoSceneManager>, ISceneQuer
                     sceneDatas[index] = JsonUtility.FromJson<SceneData>(textAsset.text);
 
                     resLoadCount--;
-                    if (resLoadCount == 0)
+                    if (resLoadCount == 0 && _currScene == scene)
                     {
                         _currScene.SetSceneDatas(sceneDatas);
                         _currScene.SetObjectsParent(_objectParent);
