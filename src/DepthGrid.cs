@@ -103,6 +103,7 @@ public class UnitDepthAreadAdapter : MonoBehaviour
     void OnTriggerExit(Collider collider)
     {
         SceneUnit unit = collider.GetComponentInParent<SceneUnit>();
-        unit.inAdapter = null;
+        if (unit.inAdapter == this)
+            unit.inAdapter = null;
     }
 }
