@@ -222,6 +222,23 @@ namespace Framework
                     }
                 }
             }
+            else
+            {
+                // A failed load drops the entry and unbinds its images, so a later SetImage
+                // requests it again.
+                DynImageResource dynImgRes;
+                if (_resDict.TryGetValue(res.ResPath, out dynImgRes) && dynImgRes.res == null)
+                {
+                    int leng = dynImgRes.users.Count;
+                    for (int i = 0; i < leng; ++i)
+                    {
+                        _useFlags.Remove(dynImgRes.users[i]);
+                        _reqCallbacks.Remove(dynImgRes.users[i]);
+                    }
+                    dynImgRes.users.Clear();
+                    _resDict.Remove(res.ResPath);
+                }
+            }
         }
     }
 }

@@ -189,7 +189,8 @@ public class ResourceTests
     [Fact]
     public void DynamicImagesShowABundledTextureAndReportItsSize()
     {
-        Cache(TestGame.Data("StreamingAssets/big.png.ab", Bundle(@"{""name"": ""big.png"", ""type"": ""texture"", ""width"": 256, ""height"": 128}")), 1);
+        string data = TestGame.Data("StreamingAssets/big.png.ab", Bundle(@"{""name"": ""big.png"", ""type"": ""texture"", ""width"": 256, ""height"": 128}"));
+        Cache(data, 1);
         GameObject bgObject = new GameObject("bg"), iconObject = new GameObject("icon");
         ImageBigBG bg = ImageBigBG.Get(bgObject);
         ImageDynIcon icon = ImageDynIcon.Get(iconObject);
@@ -215,6 +216,15 @@ public class ResourceTests
         DynImageCache.Instance.ReleaseAllUnused();
         Assert.False(icon.image.enabled);
         Assert.Equal(1, res.RefCount);
+
+        // A url whose load failed is asked for again when another image shows it.
+        icon.SetImage("late.png");
+        Frames(3);
+        File.WriteAllText(Path.Combine(data, "StreamingAssets", "late.png.ab"), Bundle(@"{""name"": ""late.png"", ""type"": ""texture"", ""width"": 16, ""height"": 8}"));
+        bg.SetImage("late.png", (w, h) => bgSize = w + "x" + h);
+        Frames(3);
+        Assert.Equal("16x8", bgSize);
+        Assert.True(bg.image.enabled);
     }
 
     /// <summary>
