@@ -57,7 +57,7 @@ namespace Framework
 
         /// <summary>
         /// One handler is kept per event, and a later call replaces it. OnValueChanged is added as
-        /// a listener on every call.
+        /// a listener only once.
         /// </summary>
         public void AddOnValueChanged(LuaFunction luaHandler, LuaTable luaTarget = null)
         {
@@ -69,6 +69,7 @@ namespace Framework
                 _input = gameObject.GetComponent<InputField>();
             }
 
+            _input.onValueChanged.RemoveListener(OnValueChanged);
             _input.onValueChanged.AddListener(OnValueChanged);
         }
 
@@ -88,7 +89,7 @@ namespace Framework
         }
 
         /// <summary>
-        /// A later call replaces the end-edit handler, and OnEndEdit is added again each time.
+        /// A later call replaces the end-edit handler, and OnEndEdit stays a single listener.
         /// </summary>
         public void AddOnEndEdit(LuaFunction luaHandler, LuaTable luaTarget = null)
         {
@@ -100,6 +101,7 @@ namespace Framework
                 _input = gameObject.GetComponent<InputField>();
             }
 
+            _input.onEndEdit.RemoveListener(OnEndEdit);
             _input.onEndEdit.AddListener(OnEndEdit);
         }
 
