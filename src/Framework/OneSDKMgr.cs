@@ -17,15 +17,26 @@ namespace Framework
         {
             string method = "sensorsTrack";
 
-            Dictionary<string, object> map = new Dictionary<string, object>();
-            map.Add("eventId", eventId);
-            map.Add("properties", properties);
-            map.Add("isFlush", isFlush);
+            TrackParam map = new TrackParam();
+            map.eventId = eventId;
+            map.properties = properties;
+            map.isFlush = isFlush;
 
             string param = JsonUtility.ToJson(map);
 
 
             NativeMgr.Instance.CallStatic(clazz, method, param);
+        }
+
+        /// <summary>
+        /// JsonUtility writes a Dictionary as "{}", so the call's fields are a serializable class.
+        /// </summary>
+        [Serializable]
+        private class TrackParam
+        {
+            public string eventId;
+            public string properties;
+            public bool isFlush;
         }
     }
 }
