@@ -115,6 +115,10 @@ namespace Framework
             {
                 Rect rect = (gameObject.transform as RectTransform).rect;
                 _producer = PhotoProducerCache.Instance.Fetch(Mathf.CeilToInt(rect.width), Mathf.CeilToInt(rect.height));
+                if (_producer == null)
+                {
+                    return;
+                }
                 _rawImg.texture = _producer.renderTexture;
             }
 
