@@ -50,6 +50,7 @@ namespace Framework
         public void Dispose()
         {
             GameObjectUtil.Destroy(_rtContainer);
+            GameObjectUtil.Destroy(_rt);
         }
 
         #region member data
