@@ -250,6 +250,11 @@ namespace Framework
                     {
                         yield return null;
                     }
+                    if (_assetObject != null || _bytesUnloaded)
+                    {
+                        callback(this);
+                        yield break;
+                    }
                     // This point is reached only after any running request on this bundle has
                     // finished. _asyncRequest is shared with GetAssetAsync, and a second request
                     // would overwrite it.
@@ -367,7 +372,7 @@ namespace Framework
 			// On a failed or unfinished load the callback gets null at once.
 			if (!IsSuccess)
 			{
-                callback(null);
+                if (callback != null) callback(null);
                 yield break;
 			}
 
@@ -485,7 +490,7 @@ namespace Framework
 				}
 			}
 			
-			callback(asset);		
+			if (callback != null) callback(asset);		
 		}
 
 		public UnityEngine.Object GetMainAsset()

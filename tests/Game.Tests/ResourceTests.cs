@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -170,6 +171,12 @@ public class ResourceTests
         Frames(3);
         Assert.Equal("2", two.text);
         Assert.Equal("1", first.text);
+
+        // Run with no callback, as a Lua coroutine runs it, it ends without an error.
+        IEnumerator run = res.GetAssetAsync();
+        while (run.MoveNext())
+        {
+        }
     }
 
     [Fact]
@@ -184,6 +191,7 @@ public class ResourceTests
         Assert.Contains("broken.ab] failed", done.ErrorText);
         Assert.Null(done.assetBundle);
         Assert.Null(cache.GetResourceNoLoadIfNotExists("broken"));
+        Assert.False(done.GetAssetAsync().MoveNext());
     }
 
     [Fact]
