@@ -429,8 +429,10 @@ namespace Framework
 
             Resource res;
             _resources.TryGetValue(resPath, out res);
-            // Unlike GetResource, this always builds and loads a new Resource and overwrites any
-            // stored entry for the path. It accepts C# callbacks only.
+            // A stored entry for the path is reused through GetResource; otherwise a new Resource
+            // is built and loaded. It accepts C# callbacks only.
+            if (res != null)
+                return GetResource(resPath, onComplete, null, null, resType, needPreloadAsset);
             res = new Resource();
             res.NeedPreLoad = needPreloadAsset;
             res.ResPath = resPath;
