@@ -69,7 +69,7 @@ namespace Framework
                 float viewportHeight = (scrollRect.transform as RectTransform).GetHeight();
                 float normalizedPos = scrollRect.verticalNormalizedPosition;
                 // This is the pixel distance from the bottom, since normalized 0 is the bottom.
-                float distance = (contentHeight - viewportHeight) * (1 - normalizedPos);
+                float distance = (contentHeight - viewportHeight) * normalizedPos;
 
                 // lockAction fires only when the state changes. true means the view has moved
                 // beyond the threshold.

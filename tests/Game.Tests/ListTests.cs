@@ -392,5 +392,15 @@ public class ListTests
         scroll.content.sizeDelta = new Vector2(300, 1500);
         scrollLock.LockPosition();
         Assert.Equal(800f, scroll.content.anchoredPosition.y, 2);
+
+        var locks = new List<bool>();
+        scrollLock.lockForever = false;
+        scrollLock.lockThreshold = 50f;
+        scrollLock.lockAction = locked => locks.Add(locked);
+        scroll.verticalNormalizedPosition = 0f;
+        EngineLoop.RunFrame(Frame);
+        scroll.verticalNormalizedPosition = 1f;
+        EngineLoop.RunFrame(Frame);
+        Assert.Equal(new[] { true }, locks);
     }
 }
