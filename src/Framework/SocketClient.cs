@@ -302,7 +302,7 @@ namespace Framework
         {
             // Version is bumped before the sender and receiver are created, so they carry the
             // version of the connection they serve. A report from an older connection is ignored.
-            if (whickReportLost.Version == Version)
+            if (whickReportLost.Version == Version && Status == SocketStatus.Connected)
                 Destroy();
         }
 
