@@ -96,6 +96,8 @@ namespace Framework
             return string.Format(str, args);
         }
 
+        private static int rep = 0;
+
         /// <summary>
         /// 生成字母和数字的随机组合
         /// </summary>
@@ -103,7 +105,6 @@ namespace Framework
         /// <returns>随机数</returns>
         public static string GenerateString(int codeCount)
         {
-            int rep = 0;
             string str = string.Empty;
             DateTime time = DateTime.Now;
             long lRandom = time.Ticks + rep;
