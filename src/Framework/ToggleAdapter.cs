@@ -59,10 +59,21 @@ namespace Framework
         /// </summary>
         public bool isOn
         {
-            get { return _toggle.isOn; }
+            get
+            {
+                if (_toggle == null)
+                {
+                    _toggle = gameObject.GetComponent<Toggle>();
+                }
+                return _toggle.isOn;
+            }
 
             set
             {
+                if (_toggle == null)
+                {
+                    _toggle = gameObject.GetComponent<Toggle>();
+                }
                 _toggle.isOn = value;
             }
         }

@@ -136,6 +136,12 @@ public class WidgetTests
         toggle.isOn = false;
         Assert.Equal("T," + go + ",true " + go + ",false " + go + ",false", Log());
 
+        var hidden = new GameObject("Hidden");
+        hidden.SetActive(false);
+        hidden.AddComponent<Toggle>();
+        ToggleAdapter.Get(hidden).isOn = true;
+        Assert.True(ToggleAdapter.Get(hidden).isOn);
+
         ScrollRect scroll = go.AddComponent<ScrollRect>();
         ScrollRectAdapter.Get(go).AddOnValueChanged(On, Target);
         scroll.onValueChanged.Invoke(new Vector2(0f, 0.5f));
