@@ -78,7 +78,7 @@ namespace Framework
             //算出整个内容区域除以显示区域后的差值,就是可以滑动的长度(实际数值非比例数值)
             var divideSize = contentSize - visualSize;
             //标准化位置，位置看做布局单位指差值而来的，标准化位置大于1时，算到底部
-            var newNormalizedPos = posSize / divideSize;
+            var newNormalizedPos = divideSize > 0 ? Mathf.Clamp01(posSize / divideSize) : 0f;
 
             //如果是纵向拉动， 被选中的元素应该显示在 容器的上侧，而不是显示在下侧，需要调整 
             if (treeLoop.Direction == ScrollDir.Vertical)

@@ -277,6 +277,12 @@ public class ListTests
         Assert.Equal(1700f, loop.VerticalScrollPixel, 1);
         Assert.NotNull(loop.GetRenderCellRect(10, -1));
         Assert.Null(loop.GetRenderCellRect(3, -1));
+
+        // The last root lies past the furthest scroll, so the focus ends there.
+        transition.FocusRoot(99, true, () => focused++);
+        Frames(60);
+        Assert.Equal(2, focused);
+        Assert.Equal(16600f, loop.VerticalScrollPixel, 1);
     }
 
     [Fact]
