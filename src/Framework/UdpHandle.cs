@@ -70,19 +70,37 @@ namespace Framework
         {
             // Runs on a thread-pool thread, so the listener is called off the Unity main thread.
             // EndReceive overwrites serverAddr with the sender's endpoint.
-            // After Close, or an ICMP refusal when no server listens, EndReceive throws: logged,
-            // and receiving ends.
+            // After Close, EndReceive throws and receiving ends quietly. An ICMP refusal when no
+            // server listens throws too; it is skipped and receiving goes on.
             try
             {
             UdpClient udp = (UdpClient)ar.AsyncState;
-            byte[] data = udp.EndReceive(ar, ref serverAddr);
+            byte[] data;
+            try
+            {
+                data = udp.EndReceive(ar, ref serverAddr);
+            }
+            catch (ObjectDisposedException)
+            {
+                return;
+            }
+            catch (SocketException)
+            {
+                data = null;
+            }
 
             // 消息传出。
-            if (listener != null)
+            if (data != null && listener != null)
             {
                 listener.UdpReceived(data);
             }
-            udp.BeginReceive(Received, ar.AsyncState);
+            try
+            {
+                udp.BeginReceive(Received, ar.AsyncState);
+            }
+            catch (ObjectDisposedException)
+            {
+            }
             }
             catch (Exception e)
             {
