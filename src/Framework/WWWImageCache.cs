@@ -99,7 +99,8 @@ namespace Framework
         }
 
         /// <summary>
-        /// This runs only once; later calls return at once. Only the texture reference is dropped.
+        /// This runs only once; later calls return at once. The texture is destroyed and its
+        /// reference dropped.
         /// </summary>
         public void Destroy()
         {
@@ -107,6 +108,7 @@ namespace Framework
                 return;
 
             _isDestroy = true;
+            GameObjectUtil.Destroy(tex2D);
             tex2D = null;
         }
         #endregion
