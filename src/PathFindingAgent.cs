@@ -585,8 +585,8 @@ public class PathFindingAgent {
 			int ci = 0;
 			_wholeScene.GetCellIndexByPosition(destPos, ref ci, ref ri);
 			Vector2 point = _wholeScene.GetCellPositionByIndex(ci, ri);
-			// The destination cell's centre is appended, not the exact _destination.
-			_pathResult.Add(destPos.x, destPos.y);
+			// The exact _destination is appended as the end point.
+			_pathResult.Add(_destination.x, _destination.y);
 		}
 	}
 

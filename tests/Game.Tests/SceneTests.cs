@@ -207,6 +207,12 @@ public class SceneTests
         Assert.EndsWith("(6,0)", cells);
         // Same column, no wall between: straight to the end.
         Assert.Equal("(6,0)", Steps(scene, scene.GetPathAgent(Cell(4, 0).x, Cell(4, 0).y, to.x, to.y, null).MoveNext()));
+        // A point off its cell's centre is where the path ends.
+        Vector2 near = to + new Vector2(0.1f, 0.05f);
+        UnitPath exact = scene.GetPathAgent(Cell(4, 0).x, Cell(4, 0).y, near.x, near.y, null).MoveNext();
+        float endX, endY;
+        exact.GetPathPoint(exact.Length - 1, out endX, out endY);
+        Assert.Equal(near, new Vector2(endX, endY));
 
         scene.TriggerBarrierGroup(1, true);
         Assert.False(scene.IsPositionReachable(Cell(3, 7).x, Cell(3, 7).y));
