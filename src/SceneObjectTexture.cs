@@ -9,6 +9,7 @@ public class SceneObjectTexture : SceneObjectBase
 	private string _texturePath;
 	private Resource _resourceTex;
 	private Texture2D _texture;
+	private Material _material;
 	
 	public SceneObjectTexture(string texturePath, string assetPath, Vector3 position, Vector3 scale, Vector3 rotate, Vector2 size, float sizeCenter, ElementLayer elementLayer)
 		: base(assetPath, position, scale, rotate, size, sizeCenter, elementLayer)
@@ -69,9 +70,13 @@ public class SceneObjectTexture : SceneObjectBase
 		if (_texture != null && _gameObject != null && _isVisible)
 		{
 			Renderer r = _gameObject.GetComponentInChildren<Renderer>();
-			// A fresh material is built per apply, so the texture does not change the prefab's
-			// shared material for other instances.
-			r.sharedMaterial = new Material(r.sharedMaterial.shader);
+			// A material of its own is built on the first apply and reused, so the texture does not
+			// change the prefab's shared material for other instances.
+			if (_material == null)
+			{
+				_material = new Material(r.sharedMaterial.shader);
+			}
+			r.sharedMaterial = _material;
 			r.sharedMaterial.mainTexture = _texture;
 		}
 	}
