@@ -142,8 +142,12 @@ public static class SceneUtils
 		
 		int pow = GetNearestPowOf4(num);
 		// E.g. 5 gives 4^2 = 16 and 20 gives 4^3 = 64.
-		num = (int)Mathf.Pow(4, pow+1);
-		return num;
+		int ceil = (int)Mathf.Pow(4, pow+1);
+		if (ceil < num)
+		{
+			ceil *= 4;
+		}
+		return ceil;
 	}
 	
 	public static bool IsElementTexture(string assetPath)
