@@ -664,7 +664,7 @@ public partial class UITableview : UIDragContainerForLua
             // Shown cells from idx onward shift by numCell indices.
             for (int i = 0; i < _indices.Count; ++i)
             {
-                if (_indices[i] < cell.index)
+                if (_indices[i] < idx)
                 {
                     continue;
                 }
