@@ -53,7 +53,7 @@ namespace Framework
         private LuaTable _luaHandlerTarget;
 
         /// <summary>
-        /// A later call replaces the stored handler, and OnValueChanged is added again each time.
+        /// A later call replaces the stored handler, and OnValueChanged stays a single listener.
         /// </summary>
         public void AddOnValueChanged(LuaFunction luaHandler, LuaTable luaTarget = null)
         {
@@ -65,6 +65,7 @@ namespace Framework
                 _scrollRect = gameObject.GetComponent<ScrollRect>();
             }
 
+            _scrollRect.onValueChanged.RemoveListener(OnValueChanged);
             _scrollRect.onValueChanged.AddListener(OnValueChanged);
         }
 

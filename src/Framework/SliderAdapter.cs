@@ -78,7 +78,7 @@ namespace Framework
         private LuaTable _luaHandlerTarget;
 
         /// <summary>
-        /// A later call replaces the stored handler, and OnVlaueChanged is added again each time.
+        /// A later call replaces the stored handler, and OnVlaueChanged stays a single listener.
         /// </summary>
         public void AddOnValueChanged(LuaFunction luaHandler, LuaTable luaTarget = null)
         {
@@ -90,6 +90,7 @@ namespace Framework
                 _slider = gameObject.GetComponent<Slider>();
             }
 
+            _slider.onValueChanged.RemoveListener(OnVlaueChanged);
             _slider.onValueChanged.AddListener(OnVlaueChanged);
         }
 

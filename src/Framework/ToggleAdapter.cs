@@ -80,7 +80,7 @@ namespace Framework
         
 
         /// <summary>
-        /// A later call replaces the stored handler, and OnVlaueChanged is added again each time.
+        /// A later call replaces the stored handler, and OnVlaueChanged stays a single listener.
         /// </summary>
         public void AddOnValueChanged(LuaFunction luaHandler, LuaTable luaTarget = null)
         {
@@ -92,6 +92,7 @@ namespace Framework
                 _toggle = gameObject.GetComponent<Toggle>();
             }
 
+            _toggle.onValueChanged.RemoveListener(OnVlaueChanged);
             _toggle.onValueChanged.AddListener(OnVlaueChanged);
         }
 

@@ -134,7 +134,7 @@ public class WidgetTests
         toggle.isOn = true;
         toggle.AddOnValueChanged(On);
         toggle.isOn = false;
-        Assert.Equal("T," + go + ",true " + go + ",false " + go + ",false", Log());
+        Assert.Equal("T," + go + ",true " + go + ",false", Log());
 
         var hidden = new GameObject("Hidden");
         hidden.SetActive(false);
