@@ -59,17 +59,28 @@ namespace Framework
         /// </summary>
         public bool isOn
         {
-            get { return _toggle.isOn; }
+            get
+            {
+                if (_toggle == null)
+                {
+                    _toggle = gameObject.GetComponent<Toggle>();
+                }
+                return _toggle.isOn;
+            }
 
             set
             {
+                if (_toggle == null)
+                {
+                    _toggle = gameObject.GetComponent<Toggle>();
+                }
                 _toggle.isOn = value;
             }
         }
         
 
         /// <summary>
-        /// A later call replaces the stored handler, and OnVlaueChanged is added again each time.
+        /// A later call replaces the stored handler, and OnVlaueChanged stays a single listener.
         /// </summary>
         public void AddOnValueChanged(LuaFunction luaHandler, LuaTable luaTarget = null)
         {
@@ -81,6 +92,7 @@ namespace Framework
                 _toggle = gameObject.GetComponent<Toggle>();
             }
 
+            _toggle.onValueChanged.RemoveListener(OnVlaueChanged);
             _toggle.onValueChanged.AddListener(OnVlaueChanged);
         }
 

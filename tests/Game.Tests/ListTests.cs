@@ -277,6 +277,12 @@ public class ListTests
         Assert.Equal(1700f, loop.VerticalScrollPixel, 1);
         Assert.NotNull(loop.GetRenderCellRect(10, -1));
         Assert.Null(loop.GetRenderCellRect(3, -1));
+
+        // The last root lies past the furthest scroll, so the focus ends there.
+        transition.FocusRoot(99, true, () => focused++);
+        Frames(60);
+        Assert.Equal(2, focused);
+        Assert.Equal(16600f, loop.VerticalScrollPixel, 1);
     }
 
     [Fact]
@@ -392,5 +398,15 @@ public class ListTests
         scroll.content.sizeDelta = new Vector2(300, 1500);
         scrollLock.LockPosition();
         Assert.Equal(800f, scroll.content.anchoredPosition.y, 2);
+
+        var locks = new List<bool>();
+        scrollLock.lockForever = false;
+        scrollLock.lockThreshold = 50f;
+        scrollLock.lockAction = locked => locks.Add(locked);
+        scroll.verticalNormalizedPosition = 0f;
+        EngineLoop.RunFrame(Frame);
+        scroll.verticalNormalizedPosition = 1f;
+        EngineLoop.RunFrame(Frame);
+        Assert.Equal(new[] { true }, locks);
     }
 }

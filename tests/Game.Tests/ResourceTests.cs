@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -170,6 +171,12 @@ public class ResourceTests
         Frames(3);
         Assert.Equal("2", two.text);
         Assert.Equal("1", first.text);
+
+        // Run with no callback, as a Lua coroutine runs it, it ends without an error.
+        IEnumerator run = res.GetAssetAsync();
+        while (run.MoveNext())
+        {
+        }
     }
 
     [Fact]
@@ -184,12 +191,14 @@ public class ResourceTests
         Assert.Contains("broken.ab] failed", done.ErrorText);
         Assert.Null(done.assetBundle);
         Assert.Null(cache.GetResourceNoLoadIfNotExists("broken"));
+        Assert.False(done.GetAssetAsync().MoveNext());
     }
 
     [Fact]
     public void DynamicImagesShowABundledTextureAndReportItsSize()
     {
-        Cache(TestGame.Data("StreamingAssets/big.png.ab", Bundle(@"{""name"": ""big.png"", ""type"": ""texture"", ""width"": 256, ""height"": 128}")), 1);
+        string data = TestGame.Data("StreamingAssets/big.png.ab", Bundle(@"{""name"": ""big.png"", ""type"": ""texture"", ""width"": 256, ""height"": 128}"));
+        Cache(data, 1);
         GameObject bgObject = new GameObject("bg"), iconObject = new GameObject("icon");
         ImageBigBG bg = ImageBigBG.Get(bgObject);
         ImageDynIcon icon = ImageDynIcon.Get(iconObject);
@@ -215,6 +224,15 @@ public class ResourceTests
         DynImageCache.Instance.ReleaseAllUnused();
         Assert.False(icon.image.enabled);
         Assert.Equal(1, res.RefCount);
+
+        // A url whose load failed is asked for again when another image shows it.
+        icon.SetImage("late.png");
+        Frames(3);
+        File.WriteAllText(Path.Combine(data, "StreamingAssets", "late.png.ab"), Bundle(@"{""name"": ""late.png"", ""type"": ""texture"", ""width"": 16, ""height"": 8}"));
+        bg.SetImage("late.png", (w, h) => bgSize = w + "x" + h);
+        Frames(3);
+        Assert.Equal("16x8", bgSize);
+        Assert.True(bg.image.enabled);
     }
 
     /// <summary>

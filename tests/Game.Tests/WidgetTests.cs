@@ -134,7 +134,13 @@ public class WidgetTests
         toggle.isOn = true;
         toggle.AddOnValueChanged(On);
         toggle.isOn = false;
-        Assert.Equal("T," + go + ",true " + go + ",false " + go + ",false", Log());
+        Assert.Equal("T," + go + ",true " + go + ",false", Log());
+
+        var hidden = new GameObject("Hidden");
+        hidden.SetActive(false);
+        hidden.AddComponent<Toggle>();
+        ToggleAdapter.Get(hidden).isOn = true;
+        Assert.True(ToggleAdapter.Get(hidden).isOn);
 
         ScrollRect scroll = go.AddComponent<ScrollRect>();
         ScrollRectAdapter.Get(go).AddOnValueChanged(On, Target);
