@@ -1321,7 +1321,7 @@ public partial class DelegateFactory
         ToLua.Push(L, (Delegate)o);
     }
     /// <summary>
-    /// Same as the UILongPressTrigger handler. Its Push method opens DelegateFactory.6.cs.
+    /// Same as the UILongPressTrigger handler. Its Push method opens DelegateFactory.TableAndEventFactories.cs.
     /// </summary>
     public Framework.UILongPressTriggerEx.LongPressEntry.LongPressHandler Framework_UILongPressTriggerEx_LongPressEntry_LongPressHandler(LuaFunction func, LuaTable self, bool flag)
     {
