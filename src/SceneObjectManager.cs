@@ -84,7 +84,7 @@ public class SceneObjectManager
 						// Pooled objects come back inactive, as DelGameObject left them.
 						GameObject go = gos[0];
 						gos.RemoveAt(0);
-						return go as GameObject;
+						return go;
 					}
 				}
 				return UnityEngine.Object.Instantiate(res.GetMainAsset()) as GameObject;

@@ -213,7 +213,7 @@ public partial class UITableview : UIDragContainerForLua
     /// </summary>
     public UITableviewCell AddChild(GameObject prefabs, int tag = 0)
     {
-        GameObject childObj = GameObject.Instantiate(prefabs, _content) as GameObject;
+        GameObject childObj = GameObject.Instantiate(prefabs, _content);
         UITableviewCell cell = childObj.GetComponent<UITableviewCell>();
         if (cell == null)
         {

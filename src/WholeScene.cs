@@ -2738,7 +2738,7 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
                 Vector3 sca = new Vector3(sceneDatas[i].airWalls[j].trans[3], sceneDatas[i].airWalls[j].trans[4], sceneDatas[i].airWalls[j].trans[5]);
                 Vector3 rot = new Vector3(sceneDatas[i].airWalls[j].trans[6], sceneDatas[i].airWalls[j].trans[7], sceneDatas[i].airWalls[j].trans[8]);
                 Vector2 off = new Vector2(5, 5);
-                SceneObjectBase obj = new SceneObjectBase(SceneUtils.DefaultAirWallPrefab[(int)sceneDatas[i].airWalls[j].type], pos, rot, sca, off, 0, ElementLayer.None);
+                SceneObjectBase obj = new SceneObjectBase(SceneUtils.DefaultAirWallPrefab[sceneDatas[i].airWalls[j].type], pos, rot, sca, off, 0, ElementLayer.None);
                 obj.objName = index.ToString();
                 index++;
                 _objectsStaticController.AddSceneObject(obj);
@@ -2852,7 +2852,7 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
         Vector3 sca = new Vector3(airWall.trans[3], airWall.trans[4], airWall.trans[5]);
         Vector3 rot = new Vector3(airWall.trans[6], airWall.trans[7], airWall.trans[8]);
         Vector2 off = new Vector2(5, 5);
-        SceneObjectDynamicAirWall obj = new SceneObjectDynamicAirWall(groupId, SceneUtils.DefaultAirWallPrefab[(int)airWall.type], pos, rot, sca, off, 0, ElementLayer.None);
+        SceneObjectDynamicAirWall obj = new SceneObjectDynamicAirWall(groupId, SceneUtils.DefaultAirWallPrefab[airWall.type], pos, rot, sca, off, 0, ElementLayer.None);
         _objectsStaticController.AddAirWallObject(obj);
     }
 
@@ -2918,7 +2918,7 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
     private void CreateNpc(SceneNpcData npcData)
     {
         Vector2 cellPos = GetCellPositionByIndex((int)npcData.trans[0], (int)npcData.trans[1]);
-        Vector3 pos = new Vector3(cellPos[0], cellPos[1], DepthFilter.Filter(cellPos[1], size.y, (ElementLayer)ElementLayer.Normal));
+        Vector3 pos = new Vector3(cellPos[0], cellPos[1], DepthFilter.Filter(cellPos[1], size.y, ElementLayer.Normal));
         Vector3 rot = new Vector3(npcData.trans[2], npcData.trans[3], npcData.trans[4]);
         Vector3 sca = new Vector3(npcData.trans[5], npcData.trans[6], npcData.trans[7]);
         Vector2 off = new Vector2(npcData.trans[8] * sca.x, npcData.trans[9] * sca.y);

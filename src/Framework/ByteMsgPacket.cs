@@ -120,7 +120,7 @@ namespace Framework
 				thisData = sendData;
 			}
 			//写入包头
-			packetSize = Convert.ToInt32(thisData.Length + SEND_HEADER_SIZE - 4);
+			packetSize = thisData.Length + SEND_HEADER_SIZE - 4;
 			ByteArray buff = new ByteArray(packetSize + 4);
 			buff.WriteBytes(bigEndian.GetBytes(packetSize), 4, false);
 			buff.WriteBytes(bigEndian.GetBytes(seqNo), 4, false);

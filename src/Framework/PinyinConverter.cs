@@ -28,7 +28,7 @@ namespace Framework
                             continue;
                         }
                     }
-                    else if (Convert.ToByte(strBytes[i]) > 127)
+                    else if (strBytes[i] > 127)
                     {
                         String code = GB2312.GetString(strBytes, i, 2);
                         code = HZToCode(code);

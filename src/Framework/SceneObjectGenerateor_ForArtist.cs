@@ -86,7 +86,7 @@ namespace Framework
             for (int i = 0; i < Distances.Count; i++)
             {
                 var pos = Distances[i];
-                var nextToCopy = GameObject.Instantiate(toCopy) as GameObject;
+                var nextToCopy = GameObject.Instantiate(toCopy);
                 // i / side is the layer index, so copies in one ring share a name.
                 nextToCopy.name = objName + i / side;
                 var tempTran = nextToCopy.transform;

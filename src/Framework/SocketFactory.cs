@@ -153,8 +153,7 @@ namespace Framework
         public static IMsgPacket GetMsgPackage(int socketType)
         {
             //  everytime return a new instance,which is pooled
-            var packet = curSocketCfg.CreateIMsgPacket();
-            return packet as IMsgPacket;
+            return curSocketCfg.CreateIMsgPacket();
         }
     }
 }
