@@ -91,8 +91,7 @@ namespace Framework
         private IEnumerator AysnRequestNew(string encodeUrl, WWWForm form, HttpConnCallback callback,
             float timeout)
         {
-            string url = encodeUrl;
-            UnityWebRequest www = UnityWebRequest.Post(url, form);
+            UnityWebRequest www = UnityWebRequest.Post(encodeUrl, form);
             yield return www.SendWebRequestWithTimeout(timeout);
             
             // The callback gets one string either way: the response body on success, the error
@@ -123,8 +122,7 @@ namespace Framework
         private IEnumerator AysnRequestNew(string encodeUrl, WWWForm form, string header, string headerValue, HttpConnCallback callback,
             float timeout)
         {
-            string url = encodeUrl;
-            UnityWebRequest www = UnityWebRequest.Post(url, form);
+            UnityWebRequest www = UnityWebRequest.Post(encodeUrl, form);
             // Headers must be set before the request is sent.
             www.SetRequestHeader(header, headerValue);
             yield return www.SendWebRequestWithTimeout(timeout);

@@ -148,14 +148,13 @@ namespace Framework
             {
                 return;
             }
-            var _limit = limitNum;
 
             if (_input == null)
             {
                 _input = gameObject.GetComponent<InputField>();
             }
 
-            _input.characterLimit = _limit;
+            _input.characterLimit = limitNum;
         }
 
 

@@ -558,15 +558,12 @@ namespace Framework
         /// </summary>
         public string GetStat()
         {
-            string res = string.Empty;
-            return res;
+            return string.Empty;
         }
 
         public double GetStatValue(int statType, int mathType)
         {
-
-            double score = 0;
-            return score;
+            return 0;
         }
         #endregion
     }
