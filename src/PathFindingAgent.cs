@@ -583,8 +583,8 @@ public class PathFindingAgent {
 			Vector2 destPos = _wholeScene.GetCellPositionByIndex(_destinationRow, _destinationCol);
 			int ri = 0;
 			int ci = 0;
-			_wholeScene.GetCellIndexByPosition(destPos, ref ci, ref ri);
-			Vector2 point = _wholeScene.GetCellPositionByIndex(ci, ri);
+			_wholeScene.GetCellIndexByPosition(destPos, ref ri, ref ci);
+			Vector2 point = _wholeScene.GetCellPositionByIndex(ri, ci);
 			// The exact _destination is appended as the end point.
 			_pathResult.Add(_destination.x, _destination.y);
 		}

@@ -150,14 +150,14 @@ public abstract class PathFindingMap : IBarrierMap {
 		float rowColumn = Mathf.Sqrt(cStart * cStart + rStart * rStart);
 		int ri, ci;
 		float curSpan;
-		int numCloumn = (int)GetBarrierWidth();
-		int numRows = (int)GetBarrierHeight();
+		int numRows = (int)GetBarrierWidth();
+		int numCols = (int)GetBarrierHeight();
 		for (float i = 1; i < (rowColumn + spamCountVertical); i += spamCountVertical) {
 			curSpan = i / rowColumn;
 			ri = toRow + Mathf.RoundToInt(rStart * curSpan);
 			ci = toCol + Mathf.RoundToInt(cStart * curSpan);
 			// Leaving the grid ends the search with no cell found.
-			if (ri >= numCloumn || ri < 0 || ci >= numRows || ci < 0) {
+			if (ri >= numRows || ri < 0 || ci >= numCols || ci < 0) {
 				break;
 			}
 			if (!IsBarrier(ri, ci)) {
