@@ -217,18 +217,18 @@ public class AMTargetPosition
             Quaternion rot = Quaternion.Euler(euAngle.x, euAngle.y, euAngle.z + worldRotation);
             return rot * UnityEngine.Vector3.right;
         }
-        UnityEngine.Vector3 euler = target.transform.rotation * UnityEngine.Vector3.right;
+        UnityEngine.Vector3 dir = target.transform.rotation * UnityEngine.Vector3.right;
         if (skeletonanim != null)
         {
             if (skeletonanim.Skeleton.FlipX)
             {
                 // Without a bone, the target's +X axis is used, mirrored in x when the skeleton is
                 // flipped.
-                euler.x = -euler.x;
+                dir.x = -dir.x;
             }
         }
 
-        return euler;
+        return dir;
     }
 
     [NoToLuaAttribute]
@@ -298,15 +298,15 @@ public class AMTargetPosition
         }
         if (skeletonanim != null)
         {
-            UnityEngine.Vector3 euler = skeletonanim.transform.rotation * UnityEngine.Vector3.right;
-            euler.Normalize();
-            return euler;
+            UnityEngine.Vector3 dir = skeletonanim.transform.rotation * UnityEngine.Vector3.right;
+            dir.Normalize();
+            return dir;
         }
         else
         {
-            UnityEngine.Vector3 euler = tf.rotation * UnityEngine.Vector3.right;
-            euler.Normalize();
-            return euler;
+            UnityEngine.Vector3 dir = tf.rotation * UnityEngine.Vector3.right;
+            dir.Normalize();
+            return dir;
         }
     }
 
@@ -332,9 +332,9 @@ public class AMTargetPosition
     public static void InverseTransformDirection(UnityEngine.Transform tf, float dx, float dy, float dz, out float odx, out float ody, out float odz)
     {
         // Rotation only; the transform's scale does not affect the result.
-        var euler = tf.transform.InverseTransformDirection(dx, dy, dz);
-        odx = euler.x;
-        ody = euler.y;
-        odz = euler.z;
+        var dir = tf.transform.InverseTransformDirection(dx, dy, dz);
+        odx = dir.x;
+        ody = dir.y;
+        odz = dir.z;
     }
 }

@@ -23,11 +23,11 @@ public class SceneObjectTmx : SceneObjectBase
 		{
 			// Each direct child of "Architecture" and "Decorate" gets its z from its world x and
 			// y. Either group may be absent.
-			GameObject go1 = GoUtil.FindChildRecursively(_gameObject, "Architecture");
+			GameObject architecture = GoUtil.FindChildRecursively(_gameObject, "Architecture");
 			
-			if (go1 != null)
+			if (architecture != null)
 			{
-				foreach (GameObject go in GameObjectUtil.GetChildren(go1))
+				foreach (GameObject go in GameObjectUtil.GetChildren(architecture))
 				{
 					Vector3 pos = go.transform.position;
 					pos.z = GetZDepth(pos.x, pos.y);
@@ -36,11 +36,11 @@ public class SceneObjectTmx : SceneObjectBase
 			}
 			
 
-			GameObject go2 = GoUtil.FindChildRecursively(_gameObject, "Decorate");
+			GameObject decorate = GoUtil.FindChildRecursively(_gameObject, "Decorate");
 			
-			if (go2 != null)
+			if (decorate != null)
 			{
-				foreach (GameObject go in GameObjectUtil.GetChildren(go2))
+				foreach (GameObject go in GameObjectUtil.GetChildren(decorate))
 				{
 					Vector3 pos = go.transform.position;
 					pos.z = GetZDepth(pos.x, pos.y);

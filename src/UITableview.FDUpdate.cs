@@ -146,9 +146,9 @@ public partial class UITableview
                 }
                 else
                 {
-                    Color rate = graphic.color;
-                    rate.a = 1f;
-                    graphic.color = rate;
+                    Color color = graphic.color;
+                    color.a = 1f;
+                    graphic.color = color;
                 }
             }
             else
@@ -160,9 +160,9 @@ public partial class UITableview
                 }
                 else
                 {
-                    Color rate = graphic.color;
-                    rate.a = 0f;
-                    graphic.color = rate;
+                    Color color = graphic.color;
+                    color.a = 0f;
+                    graphic.color = color;
                 }
             }
 

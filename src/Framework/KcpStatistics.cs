@@ -195,9 +195,9 @@ namespace Framework
                 return 0;
             }
             var total = 0;
-            foreach (var sn in dictionary.Values)
+            foreach (var value in dictionary.Values)
             {
-                total += sn;
+                total += value;
             }
             return total;
         }
@@ -219,9 +219,9 @@ namespace Framework
                 return 0f;
             }
             var total = 0f;
-            foreach (var sn in dictionary.Values)
+            foreach (var value in dictionary.Values)
             {
-                total += sn;
+                total += value;
             }
             total /= dictionary.Values.Count();
             return total;
@@ -249,9 +249,9 @@ namespace Framework
                 return 0;
             }
             List<int> tmp = new List<int>();
-            foreach (var sn in dictionary.Values)
+            foreach (var value in dictionary.Values)
             {
-                tmp.Add(sn);
+                tmp.Add(value);
             }
             tmp.Sort();
             result = tmp[tmp.Count() / 2];
@@ -281,9 +281,9 @@ namespace Framework
             double result = 0;
             var average = GetAverage(dictionary);
             double total = 0;
-            foreach (var sn in dictionary.Values)
+            foreach (var value in dictionary.Values)
             {
-                total += Math.Abs(sn - average);
+                total += Math.Abs(value - average);
             }
             result = total / dictionary.Count;
             return result;
@@ -308,9 +308,9 @@ namespace Framework
             double result = 0;
             var average = GetAverage(dictionary);
             double total = 0;
-            foreach (var sn in dictionary.Values)
+            foreach (var value in dictionary.Values)
             {
-                var tmp = (sn - average) * (sn - average);
+                var tmp = (value - average) * (value - average);
                 total += tmp;
             }
             result = total / dictionary.Count;

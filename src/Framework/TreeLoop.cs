@@ -409,11 +409,11 @@ namespace Framework
                     var rootInfo = InfoList[info.rootIndex];
                     // This value holds the number of lines. For example, 10 children at 4 per line
                     // give 3.
-                    var eachLineChildCount = Mathf.CeilToInt((float)rootInfo.childNodeInfoList.Count / rootInfo.childNodeCountEachLine);
-                    var visualChildLineCount = Mathf.CeilToInt(Mathf.Abs(rootInfo.ChildMaskRatio) * eachLineChildCount);
+                    var lineCount = Mathf.CeilToInt((float)rootInfo.childNodeInfoList.Count / rootInfo.childNodeCountEachLine);
+                    var visualChildLineCount = Mathf.CeilToInt(Mathf.Abs(rootInfo.ChildMaskRatio) * lineCount);
                     var lineIndex = Mathf.FloorToInt((float)info.index / rootInfo.childNodeCountEachLine);
                     if (rootInfo.ChildMaskRatio >= 0 && lineIndex >= visualChildLineCount ||
-                        rootInfo.ChildMaskRatio < 0 && lineIndex < eachLineChildCount - visualChildLineCount)
+                        rootInfo.ChildMaskRatio < 0 && lineIndex < lineCount - visualChildLineCount)
                     {
                         continue;
                     }
@@ -727,12 +727,12 @@ namespace Framework
             // and along -y when vertical. Columns go along -y when horizontal and +x when
             // vertical.
             var dimension     = (int)Direction; //主体维度： 有效长度所在维度
-            var unSetTion     = Direction == ScrollDir.Horizontal ? 1 : 0; //非主体维度：表格短所在的维度
+            var unsetDirection = Direction == ScrollDir.Horizontal ? 1 : 0; //非主体维度：表格短所在的维度
             var invertedIndex = (int)Direction == 0 ? 1 : -1;
             var normalIndex   = (int)Direction == 0 ? -1 : 1;
 
             // content 非主体维度的尺寸 大小由 节点数量 * 节点单位长度 * 表格高度 确定
-            var unSetSize = GeometryUtil.GetSize(contentTransform, unSetTion);
+            var unSetSize = GeometryUtil.GetSize(contentTransform, unsetDirection);
 
             var count = 0f;
             var pos = Vector2.zero;
@@ -742,9 +742,9 @@ namespace Framework
                 var root = InfoList[i];
 
                 pos[dimension] = invertedIndex * count;
-                pos[unSetTion] = 0;
+                pos[unsetDirection] = 0;
                 size[dimension] = root.length;
-                size[unSetTion] = unSetSize;
+                size[unsetDirection] = unSetSize;
 
                 root.rect.position = pos;
                 root.rect.size = size;
@@ -759,8 +759,8 @@ namespace Framework
                 var childCount = root.childNodeInfoList.Count;
                 var childEachCount = root.childNodeCountEachLine;
                 var childItemLength = root.childNodeLength;
-                var eachLineChildCount = Mathf.CeilToInt((float)childCount / childEachCount);
-                var visualChildLength = eachLineChildCount * childItemLength;
+                var lineCount = Mathf.CeilToInt((float)childCount / childEachCount);
+                var visualChildLength = lineCount * childItemLength;
                 for (int j = 0, jMax = childCount; j < jMax; j++)
                 {
                     var child = root.childNodeInfoList[j];
@@ -771,7 +771,7 @@ namespace Framework
                     // 当 ChildMaskRatio 为负数时， 起始点为自身大小的-1（ChildMaskRatio为1）+ 显示部分的大小
                     if (root.ChildMaskRatio < 0)
                     {
-                        if (j / childEachCount < (1 + root.ChildMaskRatio)* eachLineChildCount)
+                        if (j / childEachCount < (1 + root.ChildMaskRatio)* lineCount)
                         {
                             pos[dimension] = invertedIndex*count;
                         }
@@ -787,11 +787,11 @@ namespace Framework
                     var unSetChildItemLength = unSetSize / childEachCount;
                     // Example: cross size 600 with 3 per line gives columns 200 wide, and child j
                     // sits in column j % 3.
-                    pos[unSetTion] = normalIndex * ((j % childEachCount) * unSetChildItemLength);
+                    pos[unsetDirection] = normalIndex * ((j % childEachCount) * unSetChildItemLength);
 
                     //size
                     size[dimension] = childItemLength;
-                    size[unSetTion] = unSetChildItemLength;
+                    size[unsetDirection] = unSetChildItemLength;
 
                     child.rect.position = pos;
                     child.rect.size     = size;
@@ -894,17 +894,17 @@ namespace Framework
                 else
                 {
                     cellRect.gameObject.name = string.Format("Node_{0}_{1}", info.rootIndex, info.index);
-                    var eachLineChildCount = Mathf.CeilToInt((float)rootInfo.childNodeInfoList.Count / rootInfo.childNodeCountEachLine);
+                    var lineCount = Mathf.CeilToInt((float)rootInfo.childNodeInfoList.Count / rootInfo.childNodeCountEachLine);
 
                     //当前这个Cell可见部分，占整个的比重
                     float visualPercent;
                     if (rootInfo.ChildMaskRatio >= 0)
                     {
-                        visualPercent = rootInfo.ChildMaskRatio * eachLineChildCount - info.index / rootInfo.childNodeCountEachLine;
+                        visualPercent = rootInfo.ChildMaskRatio * lineCount - info.index / rootInfo.childNodeCountEachLine;
                     }
                     else
                     {
-                        visualPercent = -rootInfo.ChildMaskRatio * eachLineChildCount - (eachLineChildCount - info.index / rootInfo.childNodeCountEachLine - 1);
+                        visualPercent = -rootInfo.ChildMaskRatio * lineCount - (lineCount - info.index / rootInfo.childNodeCountEachLine - 1);
                     }
 
                     // Mask components are added once and kept. They are only switched off while

@@ -192,8 +192,8 @@ namespace Framework
             var relPos = Mathf.SmoothDamp(treeLoop.NormalizedScrollPos[scrollDir], targetPos, ref currentVelocity, smoothTime);
 
             // Snaps within 0.001 of the target, so the movement always ends.
-            var delta = Mathf.Abs(relPos - targetPos) < 0.001f;
-            if (delta)
+            var moveEnd = Mathf.Abs(relPos - targetPos) < 0.001f;
+            if (moveEnd)
             {
                 relPos = targetPos;
             }
@@ -206,7 +206,7 @@ namespace Framework
             scrollRect.normalizedPosition = GeometryUtil.ChangeVector2(treeLoop.NormalizedScrollPos, scrollDir, relPos);
             // Refreshes visible cells for the position just set.
             treeLoop.OnScrollRectValueChange(scrollRect.normalizedPosition);
-            if (delta)
+            if (moveEnd)
             {
                 moveEndDelegate();
             }

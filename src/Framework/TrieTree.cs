@@ -173,8 +173,8 @@ namespace Framework
             if (resultRedundancy.Count > 0)
             {
                 // The furthest recorded end gives the longest match.
-                int length2 = resultRedundancy[resultRedundancy.Count - 1];
-                skip = length2 - startIndex + 1;
+                int lastEndIndex = resultRedundancy[resultRedundancy.Count - 1];
+                skip = lastEndIndex - startIndex + 1;
                 _result.Add(startIndex, skip);
             }
 

@@ -421,22 +421,22 @@ namespace Framework.InGameUpdate
             }
         }
 
-        private void _OnStartDownloadNotify(string downloadGroup, long currReceivedBytes, long totalBytesReceived, Action startDownload)
+        private void _OnStartDownloadNotify(string downloadGroup, long currReceivedBytes, long totalBytesToReceive, Action startDownload)
         {
             var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.StartDownloadNotify);
             _nextAction = startDownload;
             if (entry != null)
             {
-                entry.Call(downloadGroup, currReceivedBytes, totalBytesReceived);
+                entry.Call(downloadGroup, currReceivedBytes, totalBytesToReceive);
             }
         }
 
-        private void _OnGroupDownloadProgress(long currReceivedBytes, long totalBytesReceived)
+        private void _OnGroupDownloadProgress(long currReceivedBytes, long totalBytesToReceive)
         {
             var entry = _handlerMap.GetValueOrDefault(InGameUpdateEventType.GroupDownloadProgress);
             if (entry != null)
             {
-                entry.Call(currReceivedBytes, totalBytesReceived);
+                entry.Call(currReceivedBytes, totalBytesToReceive);
             }
         }
 
