@@ -43,7 +43,7 @@ namespace Framework
             locks = new Dictionary<int, System.Object>();
             // Must cover every StatType constant; any other type makes the dicts and locks lookups
             // throw KeyNotFoundException.
-            for (int type = 0; type <= 3; ++type)
+            for (int type = StatTypeUp; type <= StatTypeRto; ++type)
             {
                 var dict = new Dictionary<int, int>();
                 dicts[type] = dict;

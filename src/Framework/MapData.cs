@@ -71,7 +71,7 @@ namespace Framework
             // caller is notified.
             _loadedHandler = handler;
             _loadedHandlerTarget = handlerTarget;
-            Singleton<ResourceCache>.Instance.GetResource(path, OnLoaded, 1, false);
+            Singleton<ResourceCache>.Instance.GetResource(path, OnLoaded, ResourceType.BYTES, false);
         }
 
         /// <summary>

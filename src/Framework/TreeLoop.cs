@@ -728,8 +728,8 @@ namespace Framework
             // vertical.
             var dimension     = (int)Direction; //主体维度： 有效长度所在维度
             var unsetDirection = Direction == ScrollDir.Horizontal ? 1 : 0; //非主体维度：表格短所在的维度
-            var invertedIndex = (int)Direction == 0 ? 1 : -1;
-            var normalIndex   = (int)Direction == 0 ? -1 : 1;
+            var invertedIndex = Direction == ScrollDir.Horizontal ? 1 : -1;
+            var normalIndex   = Direction == ScrollDir.Horizontal ? -1 : 1;
 
             // content 非主体维度的尺寸 大小由 节点数量 * 节点单位长度 * 表格高度 确定
             var unSetSize = GeometryUtil.GetSize(contentTransform, unsetDirection);

@@ -228,7 +228,7 @@ namespace UnityEngine
             {
                 // Opposite: half a turn about any axis perpendicular to a.
                 Vector3 axis = Vector3.Cross(Vector3.right, a);
-                if (axis.sqrMagnitude < 1e-6f)
+                if (axis.sqrMagnitude < kEpsilon)
                 {
                     axis = Vector3.Cross(Vector3.up, a);
                 }
