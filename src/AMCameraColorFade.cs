@@ -82,7 +82,6 @@ public class AMCameraColorFade : MonoBehaviour
         // Applies the first frame at once, so fromColor shows during the delay instead of the
         // Graphic's earlier colour.
         Simulate();
-        _canvas.enabled = true;
     }
 
     // Update is called once per frame

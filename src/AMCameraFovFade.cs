@@ -37,7 +37,6 @@ public class AMCameraFovFade : MonoBehaviour {
         _camera = GetComponent<Camera>();
         _elapsed = 0;
         _easeFunc = AMTween.GetEasingFunction(easeType);
-        _elapsed = 0f;
         Apply(0f);
     }
 
