@@ -104,6 +104,14 @@ public class MinHeap<T> where T : IComparable
         return _container.Count;
     }
 
+    /// <summary>
+    /// Moves an item already in the heap whose key has dropped up to its new place.
+    /// </summary>
+    public void KeyDecreased(T data)
+    {
+        ShiftUp(_container.IndexOf(data) + 1, data);
+    }
+
     private void ShiftUp(int index, T data)
     {
         while (index > 1)
@@ -315,12 +323,7 @@ public class AStar
                 curNode.gx = childNode.gx;
                 curNode.fx = childNode.fx;
                 curNode.prevAStarNode = childNode.prevAStarNode;
-                List<AStarNode> openNodes = new List<AStarNode>(_openTable.Data);
-                _openTable.Clear();
-                foreach (AStarNode openNode in openNodes)
-                {
-                    _openTable.Add(openNode);
-                }
+                _openTable.KeyDecreased(curNode);
             }
         }
         else
