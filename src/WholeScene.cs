@@ -1282,7 +1282,9 @@ public class WholeScene : PathFindingMap, IObjectListener, ITransmitGroupListene
     public void GetNpcHudOffset(int npcId, out float ox, out float oy, out float oz)
     {
         SceneNpcData npcData = null;
-        if (_npcs.TryGetValue(npcId, out npcData))
+        // As in CreateNpc, trans holds the offset only with at least 13 entries; otherwise the
+        // object's own offset is given.
+        if (_npcs.TryGetValue(npcId, out npcData) && npcData.trans.Length > 12)
         {
             ox = npcData.trans[10];
             oy = npcData.trans[11];

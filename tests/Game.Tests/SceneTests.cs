@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
+using Framework;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
@@ -45,7 +46,10 @@ public class SceneTests
         return Path.Combine(Path.GetDirectoryName(file), "..", "..", "data", "StreamingAssets");
     }
 
-    private static GameMain Start()
+    /// <summary>
+    /// Starts with the sample assets, the config's text first replaced where one is given.
+    /// </summary>
+    private static GameMain Start(string configText = null, string replacement = null)
     {
         string dir = TestGame.Data("Lua/Main.lua", Recorder);
         string assets = SampleAssets();
@@ -55,6 +59,13 @@ public class SceneTests
             Directory.CreateDirectory(Path.GetDirectoryName(to));
             File.Copy(file, to);
         }
+        if (configText != null)
+        {
+            string config = Path.Combine(dir, "StreamingAssets", Config);
+            File.WriteAllText(config, File.ReadAllText(config).Replace(configText, replacement));
+        }
+        // The config that an earlier start loaded stays cached.
+        ResourceCache.Instance.DestroyResource(Config);
         GameMain main = TestGame.Start(dir);
         Frames(3);
         return main;
@@ -275,7 +286,10 @@ public class SceneTests
     [Fact]
     public void NpcsMonstersObjectsAndPlayersReportCreationSightAndDestructionToLuaInOrder()
     {
-        GameMain main = Start();
+        // A second trader is recorded whose trans ends after its offset (index 9), before the HUD
+        // offset.
+        const string trader = "[2, 5, 0, 0, 0, 1, 1, 1, 1, 1, 0, 1.5, 0]}";
+        GameMain main = Start(trader, trader + ", {\"npcId\": 1003, \"func\": 1, \"trans\": [2, 5, 0, 0, 0, 1, 1, 1, 1, 1]}");
         WholeSceneEx scene = Build(main);
         scene.RegisterMonsterHandler(F(main, "OnMstVisible"), F(main, "OnMstCreate"), F(main, "OnMstDestroy"), null);
         scene.RegisterObjectHandler(F(main, "OnObjVisible"), F(main, "OnObjCreate"), F(main, "OnObjDestroy"), null);
@@ -302,6 +316,8 @@ public class SceneTests
         Assert.Equal(new Vector2(5.5f, 2.5f), new Vector2(x, y));
         scene.GetNpcHudOffset(1002, out x, out y, out z);
         Assert.Equal(new Vector3(0f, 1.5f, 0f), new Vector3(x, y, z));
+        scene.GetNpcHudOffset(1003, out x, out y, out z);
+        Assert.Equal(Vector3.zero, new Vector3(x, y, z));
         Assert.Equal("npc/trader.prefab", scene.GetNpcModel(1002));
         scene.DestroyNpc(1002);
         Assert.Equal("NpcVisible 1002 trader(Clone) true|NpcVisible 1002 NPC_1002 false|NpcDestroy 1002", Take(main));
