@@ -5,6 +5,12 @@ namespace Framework
     public class RandomUtil
     {
         /// <summary>
+        /// One generator for every call: a new one seeded from the clock gives the same values to
+        /// calls made within one tick of the clock.
+        /// </summary>
+        private static System.Random ran = new System.Random();
+
+        /// <summary>
         /// 是否通过千分比概率
         /// </summary>
         /// <param name="percent"></param>
@@ -39,7 +45,6 @@ namespace Framework
         public static List<int> GenerateRandom(int iMax, int iNum)
         {
             List<int> iValues = new List<int>();
-            System.Random ran = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
             for (int i = 0; i < iNum; i++)
             {
                 int iValue = ran.Next(iMax);
@@ -55,7 +60,6 @@ namespace Framework
         /// <returns></returns>
         public static int GenerateRandom(int max)
         {
-            System.Random ran = new System.Random(unchecked((int)System.DateTime.Now.Ticks));
             int iValue = ran.Next(max);
             return iValue;
         }

@@ -22,7 +22,7 @@ public class UtilTests
     }
 
     [Fact]
-    public void GenerateRandomIsSeededFromTheClock()
+    public void GenerateRandomDrawsBelowItsMax()
     {
         var values = RandomUtil.GenerateRandom(1000000, 3);
         Assert.Equal(3, values.Count);
