@@ -12,6 +12,11 @@ namespace Framework
     public class LuaComponentContainer : MonoBehaviour
     {
         private bool _isAwakeInvoked = false;
+        /// <summary>
+        /// True while Awake calls into Lua. Unity's OnEnable follows Awake and enables what is added
+        /// then.
+        /// </summary>
+        private bool _isAwaking = false;
 
         public List<string> compNames = new List<string>();
         private List<LuaComponentEntry> _entries = new List<LuaComponentEntry>();
@@ -105,8 +110,9 @@ namespace Framework
             LuaComponentEntry entry = container.AddEntry(compName, luaComp);
             // Unity has already run this container's Awake and won't run it again for the new
             // entry. So Awake is called by hand, and OnEnable too when Unity would treat the
-            // object as enabled. If the container was added to an inactive object, its own Awake
-            // covers the entry later.
+            // object as enabled, unless Unity's OnEnable is still to come after the running Awake.
+            // If the container was added to an inactive object, its own Awake covers the entry
+            // later.
             if (entry != null && container.IsAwakeInvoked)
             {
                 if (entry.awakeFunc != null)
@@ -114,7 +120,7 @@ namespace Framework
                     entry.awakeFunc.Call(entry.compTarget);
                 }
 
-                if (go.activeInHierarchy && container.enabled && entry.enableFunc != null)
+                if (go.activeInHierarchy && container.enabled && !container._isAwaking && entry.enableFunc != null)
                 {
                     entry.enableFunc.Call(entry.compTarget);
                 }
@@ -272,6 +278,7 @@ namespace Framework
             // This is set before calling into Lua, so a component added from inside an Awake
             // callback is awakened by Add and not missed.
             _isAwakeInvoked = true;
+            _isAwaking = true;
 
             int start = _tempList.Count;
             _tempList.AddRange(_entries);
@@ -286,6 +293,7 @@ namespace Framework
                 }
             }
 
+            _isAwaking = false;
             _tempList.Clear();
         }
 

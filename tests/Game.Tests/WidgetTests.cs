@@ -41,6 +41,8 @@ public class WidgetTests
         Sub = class('Sub', Base)
         Other = class('Other')
         Hider = class('Hider', Base)
+        Adder = class('Adder', Base)
+        function Adder:Awake() Base.Awake(self) Test.AddSub() end
         function Hider:Update() if hide then GameObjectUtil.SetVisible(hide, false) end end
         function Hide(go) hide = go end
         function Class(name) return _G[name] end";
@@ -383,12 +385,18 @@ public class WidgetTests
         EngineLoop.RunFrame(0.1f);
         Assert.Equal("Sub.OnDisable Sub.OnDestroy", Log());
 
+        // Added to an inactive object, Adder adds Sub from its Awake: each is enabled once.
         var later = new GameObject("Later");
         later.SetActive(false);
-        LuaComponentContainer.Add(later, sub);
+        main.luaState.BeginModule(null);
+        main.luaState.BeginStaticLibs("Test");
+        main.luaState.RegFunction("AddSub", L => { LuaComponentContainer.Add(later, sub); return 0; });
+        main.luaState.EndStaticLibs();
+        main.luaState.EndModule();
+        LuaComponentContainer.Add(later, Lua<LuaTable>("Class", "Adder"));
         later.SetActive(true);
         UnityEngine.Object.DestroyImmediate(later);
-        Assert.Equal("Sub.Awake Sub.OnEnable Sub.OnDisable Sub.OnDestroy", Log());
+        Assert.Equal("Adder.Awake Sub.Awake Adder.OnEnable Sub.OnEnable Adder.OnDisable Sub.OnDisable Adder.OnDestroy Sub.OnDestroy", Log());
     }
 
     [Fact]
