@@ -195,7 +195,7 @@ public class DownloadTests : IDisposable
         StartGame();
         InGameUpdateMgr mgr = Manager("m", InGameUpdateEventType.RequestDownloadManifestSuccess, InGameUpdateEventType.StartDownloadNotify,
             InGameUpdateEventType.GroupDownloadProgress, InGameUpdateEventType.GroupDownloadSuccess);
-        Serve("1", "ui/a.ab", "aaaa", "ui/b.ab", "bbbbbbbb");
+        Serve("1", "ui/a.ab", "aaaa", "ui/b.ab", "bbbbbbbb", "ui/c.ab", "cc");
         mgr.RequestDownloadManifest("127.0.0.1:" + server.Port, "app", 1, "c");
         PumpUntilLogged("m RequestDownloadManifestSuccess");
         Assert.Equal(AssetsDownloadState.DidNotDownloaded, mgr.GetAssetsDownloadState("g", GROUP));
@@ -203,9 +203,15 @@ public class DownloadTests : IDisposable
         Assert.True(mgr.StartDownload("g", GROUP));
         Assert.Equal(AssetsDownloadState.Downloading, mgr.GetAssetsDownloadState("g", GROUP));
         PumpUntilLogged("m StartDownloadNotify g 0 12");
+        // A group started while g waits for DoNext goes after it.
+        Assert.True(mgr.StartDownload("h", new[] { "ui/c.ab" }));
         mgr.DoNext();
         PumpUntilLogged("m GroupDownloadSuccess g");
         Assert.All(Call("Progress").Split('|'), p => Assert.EndsWith("/12", p));
+        PumpUntilLogged("m StartDownloadNotify h 0 2");
+        mgr.DoNext();
+        PumpUntilLogged("m GroupDownloadSuccess h");
+        Assert.Equal("cc", Local("ui/c.ab"));
         Assert.Equal(AssetsDownloadState.Latest, mgr.GetAssetsDownloadState("g", GROUP));
         Assert.Equal("bbbbbbbb", Local("ui/b.ab"));
         Assert.False(Directory.Exists(FileUtils.LocalTempResRootPath2));

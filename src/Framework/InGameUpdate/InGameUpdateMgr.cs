@@ -192,6 +192,8 @@ namespace Framework.InGameUpdate
         {
             if (!_isDownloading)
             {
+                // Busy from here: a group started while this one waits for DoNext is queued.
+                _isDownloading = true;
                 _currDownloadingGroup = groupKey;
 
                 _downloadingList = _downloadMgr.StartContinueTransfer(downloadList);
@@ -208,6 +210,8 @@ namespace Framework.InGameUpdate
                             if (diskLeftSpace < _downloadMgr.TotalBytesToReceive - _downloadMgr.TotalReceivedBytes + 52428800L)
                             {
                                 CLogger.LogWarn("InGameUpdateMgr::_CheckDownload() - 磁盘空间必须至少是补丁包解压后大小+50MB, diskLeftSpace:" + diskLeftSpace + ", 补丁包大小:" + diff);
+                                _isDownloading = false;
+                                _downloadingGroupList.Remove(_currDownloadingGroup);
                                 EventCenter.Broadcast((int)InGameUpdateEventType.DiskSpaceInsufficient);
                             }
                             else
@@ -231,7 +235,6 @@ namespace Framework.InGameUpdate
                 }
                 else
                 {
-                    _isDownloading = true;
                     _OnAllDownloaded();
                 }
             }
